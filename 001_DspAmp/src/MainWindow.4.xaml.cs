@@ -1,0 +1,1026 @@
+/*
+ * Routes help clicks to online help pages and opens tutorials, manuals, product registration and
+ * update checks. It also enables or disables menus from a connection status code, runs device read
+ * and write jobs, keeps a local XML settings file and decides whether exit may go ahead. Every web
+ * action builds the same inputs: a device id string chosen by model, usually the language code,
+ * and a topic code. Any non-zero return from these calls shows one shared error box. A device read
+ * stores the live configuration and a snapshot in read_device_config, which OnExit compares to
+ * find unsaved changes. ReadConfigFile creates the settings file, and the two Write methods then
+ * edit single attributes in it and mirror them into xml_config.
+ */
+using System;
+using System.Linq;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Shapes;
+using System.IO;
+using System.Xml;
+using System.Reflection;
+
+namespace DspAmp
+{
+    /// <summary>
+    /// Interaction logic for MainWindow.xaml
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        /// <summary>
+        /// Help-mode click on the offline item: opens the fixed help topic passed below for the
+        /// current model and language, reports a failure, and leaves help mode afterward whether or
+        /// not the page opened.
+        /// </summary>
+        private void MainMenu_HelpModeOfflineItem_PreviewMouseLeftButtonDown(object sender, RoutedEventArgs e)
+        {
+            int status;
+            string serial_number;
+
+            // Only the APF_464M model maps to a fixed id string; every other model passes an empty
+            // string, in this handler and in all the web handlers below.
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            // Passing langpack.Code lets the help page follow the language the interface is
+            // currently using.
+            string language = langpack.Code;
+
+            // Any non-zero status counts as failure; no other detail of the status is read here.
+            status = WebClient.OpenHelp(serial_number, language, "0000000000000106");
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+
+            // Called on both outcomes, so the window stays in help mode for a single help request
+            // only.
+            SetHelpMode(false);
+        }
+
+        /// <summary>
+        /// Same flow as the offline item, but for the settings help topic code passed below.
+        /// </summary>
+        private void MainMenu_HelpModeSettingsItem_PreviewMouseLeftButtonDown(object sender, RoutedEventArgs e)
+        {
+            int status;
+            string serial_number;
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            string language = langpack.Code;
+
+            status = WebClient.OpenHelp(serial_number, language, "0000000000000103");
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+
+            SetHelpMode(false);
+        }
+
+        /// <summary>
+        /// Same flow, for the memories help topic code.
+        /// </summary>
+        private void MainMenu_HelpModeMemoriesItem_PreviewMouseLeftButtonDown(object sender, RoutedEventArgs e)
+        {
+            int status;
+            string serial_number;
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            string language = langpack.Code;
+
+            status = WebClient.OpenHelp(serial_number, language, "0000000000000102");
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+
+            SetHelpMode(false);
+        }
+
+        /// <summary>
+        /// Same flow, for the file menu help topic code.
+        /// </summary>
+        private void MainMenu_HelpModeFileItem_PreviewMouseLeftButtonDown(object sender, RoutedEventArgs e)
+        {
+            int status;
+            string serial_number;
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            string language = langpack.Code;
+
+            status = WebClient.OpenHelp(serial_number, language, "0000000000000101");
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+
+            SetHelpMode(false);
+        }
+
+        /// <summary>
+        /// Hover feedback for the help highlight rectangles; the cast requires the sender to be a
+        /// Rectangle, and the two opacity constants give the entered and left looks.
+        /// </summary>
+        private void HelpHighlights_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            ((Rectangle)sender).Opacity = ENTER_HELP_OPACITY;
+        }
+
+        private void HelpHighlights_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            ((Rectangle)sender).Opacity = LEAVE_HELP_OPACITY;
+        }
+
+        /// <summary>
+        /// Every highlight rectangle opens the same topic, because sender is not read here; only
+        /// the hover handlers care which rectangle was hit.
+        /// </summary>
+        private void HelpHighlights_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            int status;
+            string serial_number;
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            string language = langpack.Code;
+
+            status = WebClient.OpenHelp(serial_number, language, "0000000000000107");
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+
+            SetHelpMode(false);
+        }
+
+        /// <summary>
+        /// The car configuration control supplies its own topic in e.Code, so the control chooses
+        /// the page rather than this window; the rest matches the menu handlers.
+        /// </summary>
+        private void CarConfigItem_HelpModeEvent(object sender, CarConfigCtrl.HelpEventArgs e)
+        {
+            int status;
+            string serial_number;
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            string language = langpack.Code;
+
+            status = WebClient.OpenHelp(serial_number, language, e.Code);
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+
+            SetHelpMode(false);
+        }
+
+        /// <summary>
+        /// The channels list control supplies the topic code through e.Code, with the same error
+        /// box and help-mode exit.
+        /// </summary>
+        private void ChannelsListItem_HelpModeEvent(object sender, ChannelsListCtrl.HelpEventArgs e)
+        {
+            int status;
+            string serial_number;
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            string language = langpack.Code;
+
+            status = WebClient.OpenHelp(serial_number, language, e.Code);
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+
+            SetHelpMode(false);
+        }
+
+        /// <summary>
+        /// The levels control supplies the topic through e.Code.
+        /// </summary>
+        private void LevelsItem_HelpModeEvent(object sender, LevelsCtrl.HelpEventArgs e)
+        {
+            int status;
+            string serial_number;
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            string language = langpack.Code;
+
+            status = WebClient.OpenHelp(serial_number, language, e.Code);
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+
+            SetHelpMode(false);
+        }
+
+        /// <summary>
+        /// The dragging equalizer control supplies the topic through e.Code.
+        /// </summary>
+        private void DraggingEqualizerItem_HelpModeEvent(object sender, DraggingEqualizerCtrl.HelpEventArgs e)
+        {
+            int status;
+            string serial_number;
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            string language = langpack.Code;
+
+            status = WebClient.OpenHelp(serial_number, language, e.Code);
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+
+            SetHelpMode(false);
+        }
+
+        /// <summary>
+        /// The filter settings control supplies the topic through e.Code.
+        /// </summary>
+        private void FilterSettingsItem_HelpModeEvent(object sender, FilterSettingsCtrl.HelpEventArgs e)
+        {
+            int status;
+            string serial_number;
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            string language = langpack.Code;
+
+            status = WebClient.OpenHelp(serial_number, language, e.Code);
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+
+            SetHelpMode(false);
+        }
+
+        /// <summary>
+        /// Only turns help mode on; each help handler above turns it back off after one request.
+        /// </summary>
+        private void HelpMenu_HelpItem_Click(object sender, RoutedEventArgs e)
+        {
+            SetHelpMode(true);
+        }
+
+        /// <summary>
+        /// Tutorials take only the device id, with no language code, and unlike the help handlers
+        /// this one never changes help mode.
+        /// </summary>
+        private void HelpMenu_TutorialsItem_Click(object sender, RoutedEventArgs e)
+        {
+            int status;
+            string serial_number;
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+
+            status = WebClient.OpenTutorial(serial_number);
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// The manual opens in the current interface language; help mode is not touched.
+        /// </summary>
+        private void HelpMenu_ManualItem_Click(object sender, RoutedEventArgs e)
+        {
+            int status;
+            string serial_number;
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            string language = langpack.Code;
+
+            status = WebClient.OpenManual(serial_number, language);
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Registration sends two identifiers: the model-based id string and the serial number read
+        /// from the attached device.
+        /// </summary>
+        private void HelpMenu_RegisterProductItem_Click(object sender, RoutedEventArgs e)
+        {
+            int status;
+            string serial_number; // device id number (label sticker)
+            byte[] sn = null; // device serial number
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            // If the read leaves sn null, registration still goes ahead with an empty serial
+            // rather than stopping.
+            Message.MsgReadSerialNumber(out sn);
+
+            string device_sn;
+            // The serial bytes are decoded as UTF-8, so the bytes 0x41 0x42 0x43 become "ABC".
+            if (sn != null)
+                device_sn = System.Text.Encoding.UTF8.GetString(sn);
+            else
+                device_sn = string.Empty;
+
+            status = WebClient.RegisterProduct(serial_number, device_sn);
+
+            if (status != 0)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "07"),
+                    langpack.GetItem("08", "0701"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Startup update check that sends the app version and, when available, the device firmware
+        /// version. A return code of 1 is the only one that prompts the user, and the full check
+        /// runs only when the left button is chosen.
+        /// </summary>
+        private void AutoCheckUpdate()
+        {
+            int returnCode;
+            string serial_number; // device id number (label sticker)
+
+            if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
+                serial_number = "66755005";
+            else
+                serial_number = string.Empty;
+
+            System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
+            System.Reflection.AssemblyName appName = assembly.GetName();
+
+            string appVersion = appName.Version.Major.ToString() + "." + appName.Version.Minor.ToString() + "." +
+                appName.Version.Build.ToString() + "." + appName.Version.Revision.ToString();
+
+            // Firmware version stays empty in three cases: no usb object, no device attached, or
+            // CUSTOMIZATION equal to 1. Only the remaining case reads FirmwareVersion.
+            string firmwareVersion;
+            if (usbdev == null)
+                firmwareVersion = string.Empty;
+            else
+            {
+                if (usbdev.IsDeviceAttached)
+                {
+                    if (usbdev.CUSTOMIZATION != 1)
+                        firmwareVersion = usbdev.FirmwareVersion;
+                    else
+                        firmwareVersion = string.Empty;
+                }
+                else
+                    firmwareVersion = string.Empty;
+            }
+
+            // Any return other than 1, including an error, ends the method without a message.
+            returnCode = WebClient.AutoCheckUpdate(serial_number, appVersion, firmwareVersion);
+
+            if (returnCode == 1)
+            {
+                // ask the user if he/she would like to check for updates
+                WndMessageBox box2 = new WndMessageBox(this,
+                    langpack.GetItem("08", "08"),
+                    langpack.GetItem("08", "0803"),
+                    langpack.GetItem("99", "9902"),
+                    langpack.GetItem("99", "9903"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_WARNING, false);
+                box2.ShowDialog();
+
+                // do software update
+                if (box2.MessageBoxResult == (int)WND_MESSAGE_BUTTON.WND_MESSAGE_BUTTON_LEFT)
+                {
+                    // Its return value is not read, so nothing is shown here whatever the full
+                    // check reports.
+                    WebClient.CheckUpdate(serial_number, appVersion, firmwareVersion);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Status 0, 1 and 2 are the three states named in the comments below. With no device, the
+        /// Device menu is collapsed instead of disabling its items one by one. The locked state
+        /// disables editing, file and device actions. The unlocked state enables everything.
+        /// </summary>
+        private void MenuEnableChecker(int status) // manage the funcitonality of the menus
+        {
+            if (status == 0) // no device attached
+            {
+                this.Focus(); // for visual purposes only
+
+                // The Device submenu items keep their previous IsEnabled values; hiding the whole
+                // menu is what makes them unreachable.
+                MainMenu_DeviceItem.Visibility = Visibility.Collapsed;
+
+                FileMenu_LoadItem.IsEnabled = true;
+                FileMenu_SaveItem.IsEnabled = true;
+                FileMenu_MoreSetupFilesItem.IsEnabled = true;
+                MemoriesMenu_CopyAToBItem.IsEnabled = true;
+                MemoriesMenu_CopyBToAItem.IsEnabled = true;
+                MemoriesMenu_ResetCurrentMemoryItem.IsEnabled = true;
+                SettingsMenu_ConfigurationWizardItem.IsEnabled = true;
+                SettingsMenu_DeEqualizerItem.IsEnabled = true;
+                SettingsMenu_BassBoostItem.IsEnabled = true;
+                SettingsMenu_ModeItem.IsEnabled = true;
+                SettingsMenu_SensitivityItem.IsEnabled = true;
+
+                MainStatusBar_InputLevelFineSettings.IsEnabled = true;
+
+                SettingsMenu_InputConfigurationItem.IsEnabled = true;
+                SettingsMenu_OptionsItem.IsEnabled = true;
+
+                HelpMenu_HelpItem.IsEnabled = true;
+                HelpMenu_TutorialsItem.IsEnabled = true;
+                // With no device, Diagnostic and product registration are switched off while the
+                // other help items stay available.
+                HelpMenu_DiagnosticItem.IsEnabled = false;
+
+                HelpMenu_CheckForUpdatesItem.IsEnabled = true;
+
+                HelpMenu_CheckForUpdatesOnStartupItem.IsEnabled = true;
+
+                HelpMenu_RegisterProductItem.IsEnabled = false;
+
+                HelpMenu_ManualItem.IsEnabled = true;
+
+                // Settings items are grouped by an int Tag: tags 1 and 2 are enabled here and in
+                // the unlocked state, while tag 3 is enabled only when unlocked. A non-null Tag is
+                // unboxed as int, so tagged items in this menu must carry int values; untagged
+                // items are left alone.
+                foreach (Control item in MainMenu_SettingsItem.Items)
+                {
+                    if (item.Tag != null)
+                    {
+                        if ((int)item.Tag == 1)
+                        {
+                            // main subitems and main levelitem
+                            item.IsEnabled = true;
+                        }
+                        if ((int)item.Tag == 2)
+                        {
+                            // Settings --> Crossovers & Delay # item IsEnabled = true
+                            item.IsEnabled = true;
+                        }
+                        if ((int)item.Tag == 3)
+                        {
+                            // levels autolevel button
+                            item.IsEnabled = false;
+                        }
+                    }
+                }
+
+            }
+            else // device attached
+            {
+                this.Focus(); // for visual purposes only
+
+                MainMenu_DeviceItem.Visibility = Visibility.Visible;
+
+                // Help, Tutorials, update, registration and manual items, and the tagged Settings
+                // items, are not set in this branch and keep whatever the previous call left.
+                if (status == 2) // locked
+                {
+                    FileMenu_LoadItem.IsEnabled = false;
+                    FileMenu_SaveItem.IsEnabled = false;
+                    FileMenu_MoreSetupFilesItem.IsEnabled = false;
+                    MemoriesMenu_CopyAToBItem.IsEnabled = false;
+                    MemoriesMenu_CopyBToAItem.IsEnabled = false;
+                    MemoriesMenu_ResetCurrentMemoryItem.IsEnabled = false;
+                    SettingsMenu_ConfigurationWizardItem.IsEnabled = false;
+                    SettingsMenu_DeEqualizerItem.IsEnabled = false;
+                    SettingsMenu_BassBoostItem.IsEnabled = false;
+                    SettingsMenu_ModeItem.IsEnabled = false;
+                    SettingsMenu_SensitivityItem.IsEnabled = false;
+
+                    MainStatusBar_InputLevelFineSettings.IsEnabled = false;
+
+                    SettingsMenu_InputConfigurationItem.IsEnabled = false;
+                    SettingsMenu_OptionsItem.IsEnabled = false;
+
+                    DeviceMenu_SynchronizeItem.IsEnabled = false;
+                    DeviceMenu_FinalizeItem.IsEnabled = false;
+                    DeviceMenu_LoadPresetItem.IsEnabled = false;
+                    DeviceMenu_ResetFactoryDefaultItem.IsEnabled = false;
+                    HelpMenu_DiagnosticItem.IsEnabled = false;
+                }
+                else
+                {
+                    // A status other than 0, 1 or 2 reaches no branch, so the Device menu becomes
+                    // visible and every item keeps its previous state.
+                    if (status == 1) // unlocked
+                    {
+                        FileMenu_LoadItem.IsEnabled = true;
+                        FileMenu_SaveItem.IsEnabled = true;
+                        FileMenu_MoreSetupFilesItem.IsEnabled = true;
+                        MemoriesMenu_CopyAToBItem.IsEnabled = true;
+                        MemoriesMenu_CopyBToAItem.IsEnabled = true;
+                        MemoriesMenu_ResetCurrentMemoryItem.IsEnabled = true;
+                        SettingsMenu_ConfigurationWizardItem.IsEnabled = true;
+                        SettingsMenu_DeEqualizerItem.IsEnabled = true;
+                        SettingsMenu_BassBoostItem.IsEnabled = true;
+                        SettingsMenu_ModeItem.IsEnabled = true;
+                        SettingsMenu_SensitivityItem.IsEnabled = true;
+
+                        MainStatusBar_InputLevelFineSettings.IsEnabled = true;
+
+                        SettingsMenu_InputConfigurationItem.IsEnabled = true;
+                        SettingsMenu_OptionsItem.IsEnabled = true;
+
+                        DeviceMenu_SynchronizeItem.IsEnabled = true;
+                        DeviceMenu_FinalizeItem.IsEnabled = true;
+                        DeviceMenu_LoadPresetItem.IsEnabled = true;
+                        DeviceMenu_ResetFactoryDefaultItem.IsEnabled = true;
+                        HelpMenu_HelpItem.IsEnabled = true;
+                        HelpMenu_TutorialsItem.IsEnabled = true;
+                        HelpMenu_DiagnosticItem.IsEnabled = true;
+
+                        HelpMenu_CheckForUpdatesItem.IsEnabled = true;
+
+                        HelpMenu_CheckForUpdatesOnStartupItem.IsEnabled = true;
+
+                        HelpMenu_RegisterProductItem.IsEnabled = true;
+
+                        HelpMenu_ManualItem.IsEnabled = true;
+
+                        foreach (Control item in MainMenu_SettingsItem.Items)
+                        {
+                            if (item.Tag != null)
+                            {
+                                if ((int)item.Tag == 1)
+                                {
+                                    // main subitems and main levelitem
+                                    item.IsEnabled = true;
+                                }
+                                if ((int)item.Tag == 2)
+                                {
+                                    // Settings --> Crossovers & Delay # item IsEnabled = true
+                                    item.IsEnabled = true;
+                                }
+                                if ((int)item.Tag == 3)
+                                {
+                                    // levels autolevel button
+                                    item.IsEnabled = true;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Shows the given localized label in the left status bar area and sets the wait or arrow
+        /// cursor. Callers pair a true call before a job with a false call after it.
+        /// </summary>
+        private void SetBusyStatus(bool status, Language.LabelItem content)
+        {
+            global::Language.LanguageManager.SetElementStyle(MainStatusBar_LeftItem, content);
+
+            if (status)
+                Mouse.SetCursor(Cursors.Wait);
+            else
+                Mouse.SetCursor(Cursors.Arrow);
+        }
+        /// <summary>
+        /// Writes device_config to the device through a modal progress window, then restores the
+        /// idle status.
+        /// </summary>
+        private void DeviceWrite()
+        {
+            // Other dialogs are closed first, so none of them stays open while the job runs.
+            CloseAllWindows();
+
+            WndProgress win = new WndProgress(JOBTYPE.JOB_WRITE_DEVICE, usbdev, device_config, langpack);
+            win.Owner = this;
+
+            // Pinging is stopped for the whole job and restarted after both outcomes; the status
+            // label and cursor are also reset on both paths.
+            StopPing();
+            SetBusyStatus(true, langpack.GetItem("08", "1008"));
+            // Only a false dialog result counts as a failed write. A successful write leaves
+            // read_device_config unchanged, so OnExit still compares against the last read.
+            if (win.ShowDialog() == false)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "03"),
+                    langpack.GetItem("08", "0306"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+            else
+            {
+                // device successfully written
+            }
+            SetBusyStatus(false, langpack.GetItem("08", "1001"));
+            StartPing();
+        }
+        /// <summary>
+        /// Reads the configuration from the device through the progress window; null is passed
+        /// instead of a configuration because the job produces one.
+        /// </summary>
+        private void DeviceRead()
+        {
+            CloseAllWindows();
+
+            WndProgress win = new WndProgress(JOBTYPE.JOB_READ_DEVICE, usbdev, null, langpack);
+            win.Owner = this;
+
+            StopPing();
+
+            SetBusyStatus(true, langpack.GetItem("08", "1009"));
+
+            if (win.ShowDialog() == false)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "03"),
+                    langpack.GetItem("08", "0307"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+            else
+            {
+                // Both fields change only on success; a failed read keeps the previous
+                // device_config and its snapshot.
+                device_config = win.GetDeviceConfiguration(); // get configuration from read job
+                // The snapshot made here is the baseline that OnExit compares the live
+                // configuration against.
+                read_device_config = TelteZo.DeviceConfiguration.CreateCopyFrom(device_config);
+            }
+
+            SetBusyStatus(false, langpack.GetItem("08", "1001"));
+            StartPing();
+        }
+        /// <summary>
+        /// Loads manufacturer, language and the startup update flag into a new xml_config, or
+        /// writes a default file when loading fails. The two arguments are joined directly, so
+        /// filepath must end with a path separator.
+        /// </summary>
+        private void ReadConfigFile(string filepath, string filename)
+        {
+            bool loaded = false;
+
+            XmlDocument xml_document = new XmlDocument();
+            xml_config = new XmlConfig();
+
+            if (File.Exists(filepath + filename)) // check if the file exists
+            {
+                try
+                {
+                    xml_document.Load(filepath + filename); // load the file
+                    // A missing software node or attribute throws here and is caught below, which
+                    // counts as a failed load.
+                    XmlNode xml_node = xml_document.DocumentElement.SelectSingleNode("software");
+                    xml_config.manufacturer = xml_node.Attributes["manufacturer"].InnerText;
+                    xml_config.language = xml_node.Attributes["lang"].InnerText; // language file to load
+                    xml_config.check_for_updates_on_startup = xml_node.Attributes["check_for_updates_on_startup"].InnerText;
+                    loaded = true;
+                }
+                catch (Exception e) // can't open file
+                {
+                    Console.WriteLine(e.Message);
+                }
+            }
+            // Reached when the file is missing or could not be read. Values set before the
+            // exception are all overwritten with defaults. For example, a file with lang="de" but
+            // no check_for_updates_on_startup ends with language "en", and that file on disk is
+            // replaced with the default text.
+            if (loaded == false) // create a new file and save it
+            {
+                string configText = "" +
+                "<config>\n" +
+                "\t<software manufacturer=\"\" lang=\"en\" check_for_updates_on_startup=\"yes\"/>\n" +
+                "</config>"; // default config
+
+                // Defaults go into xml_config before the save is tried, so the settings are filled
+                // in even when the folder or file cannot be written.
+                xml_config.language = "en";
+                xml_config.manufacturer = "";
+                xml_config.check_for_updates_on_startup = "yes";
+
+                try
+                {
+                    // CreateDirectory also creates any missing parent folders in the path.
+                    if (!Directory.Exists(filepath))
+                    {
+                        Directory.CreateDirectory(filepath);
+                    }
+                    xml_document.LoadXml(configText); // try to create the file with the default config text
+                    xml_document.Save(filepath + filename); // try to save it
+                }
+                catch (Exception e) // can't create the file
+                {
+                    Console.WriteLine(e.Message);
+                }
+            }
+        }
+        /// <summary>
+        /// Replaces the lang attribute in an existing settings file, given as one full path. A
+        /// missing file makes this do nothing, and xml_config.language changes only after the save
+        /// succeeds.
+        /// </summary>
+        private void WriteLanguageValue(string filename, string value)
+        {
+            XmlDocument xml_document = new XmlDocument();
+            if (File.Exists(filename)) // check if the file exists
+            {
+                try
+                {
+                    xml_document.Load(filename); // load the file
+                    XmlNode xml_node = xml_document.DocumentElement.SelectSingleNode("software");
+                    xml_node.Attributes["lang"].Value = value;
+                    xml_document.Save(filename); // save it
+                    xml_config.language = value;
+                }
+                catch (Exception e) // can't open/save file
+                {
+                    Console.WriteLine(e.Message);
+                }
+            }
+        }
+        /// <summary>
+        /// Same pattern as the language writer, for the check_for_updates_on_startup attribute;
+        /// xml_config is updated only once the file has been saved.
+        /// </summary>
+        private void WriteCheckForUpdatesOnStartupValue(string filename, string value)
+        {
+            XmlDocument xml_document = new XmlDocument();
+            if (File.Exists(filename)) // check if the file exists
+            {
+                try
+                {
+                    xml_document.Load(filename); // load the file
+                    XmlNode xml_node = xml_document.DocumentElement.SelectSingleNode("software");
+                    xml_node.Attributes["check_for_updates_on_startup"].Value = value;
+                    xml_document.Save(filename); // save it
+                    xml_config.check_for_updates_on_startup = value;
+                }
+                catch (Exception e) // can't open/save file
+                {
+                    Console.WriteLine(e.Message);
+                }
+            }
+        }
+        /// <summary>
+        /// Decides whether the app may close: it returns 1 only when the user picks cancel in the
+        /// unsaved-changes prompt, and 0 otherwise.
+        /// </summary>
+        private int OnExit()
+        {
+            // No prompt appears when no device is attached, or when no successful read has set a
+            // baseline yet.
+            if (usbdev.IsDeviceAttached)
+            {
+                if (read_device_config != null && device_config != null)
+                {
+                    TelteZo.DeviceConfiguration current_device_config =
+                        TelteZo.DeviceConfiguration.CreateCopyFrom(device_config);
+
+                    // Only a difference between the read baseline and a copy of the live
+                    // configuration prompts. Of the three buttons, the left one finalizes, cancel
+                    // returns 1, and the remaining one falls through to return 0 without
+                    // finalizing.
+                    if ((TelteZo.DeviceConfiguration.Equals(read_device_config, current_device_config)) == false)
+                    {
+                        WndMessageBox box = new WndMessageBox(this,
+                            langpack.GetItem("08", "04"),
+                            langpack.GetItem("08", "0401"),
+                            langpack.GetItem("99", "9902"),
+                            langpack.GetItem("99", "9903"),
+                            langpack.GetItem("99", "9905"),
+                            WND_MESSAGE_TYPE.WND_MESSAGE_WARNING, false);
+                        box.ShowDialog();
+
+                        if (box.MessageBoxResult == (int)WND_MESSAGE_BUTTON.WND_MESSAGE_BUTTON_LEFT) // YES --> do finalize
+                        {
+                            SetBusyStatus(true, langpack.GetItem("08", "1010"));
+                            // A failed finalize shows an error but the method still returns 0, so
+                            // the failure does not hold the app open.
+                            if (Message.MsgFinalize() == false)
+                            {
+                                // do a message box telling the user that the DSP was not finalized yet
+                                WndMessageBox box2 = new WndMessageBox(this,
+                                    langpack.GetItem("08", "03"),
+                                    langpack.GetItem("08", "0303"),
+                                    langpack.GetItem("99", "9901"),
+                                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                                box2.ShowDialog();
+                                SetBusyStatus(false, langpack.GetItem("08", "1001"));
+                            }
+                            else
+                            {
+                                SetBusyStatus(false, langpack.GetItem("08", "1001"));
+                            }
+                        }
+                        else if (box.MessageBoxResult == (int)WND_MESSAGE_BUTTON.WND_MESSAGE_BUTTON_CANCEL)
+                        {
+                            return 1;
+                        }
+                    }
+                }
+            }
+            return 0;
+        }
+        /// <summary>
+        /// Opens the sensitivity window modally with the current usbdev, device_config and
+        /// langpack; nothing follows after it closes, whatever its result.
+        /// </summary>
+        private void MainStatusBar_InputLevelFineSettings_Click(object sender, RoutedEventArgs e)
+        {
+            WndSensitivity win = new WndSensitivity(usbdev, device_config, langpack, true);
+            win.Owner = this;
+
+            if (win.ShowDialog() == true)
+            {
+
+            }
+        }
+        /// <summary>
+        /// Closes every open dialog whose type name is listed, setting DialogResult to false first
+        /// so a modal caller gets a cancelled result. Matching uses the short type Name string, so
+        /// a window class missing from this list stays open.
+        /// </summary>
+        private void CloseAllWindows()
+        {
+            foreach (Window item in Application.Current.Windows) // close all open windows
+            {
+                switch (item.GetType().Name)
+                {
+                    case "WndDeviceSelect":
+                        (item as WndDeviceSelect).DialogResult = false;
+                        item.Close();
+                        break;
+                    case "WndWizard":
+                        (item as WndWizard).DialogResult = false;
+                        item.Close();
+                        break;
+                    case "WndAbout":
+                        (item as WndAbout).DialogResult = false;
+                        item.Close();
+                        break;
+                    case "WndDiagnostic":
+                        (item as WndDiagnostic).DialogResult = false;
+                        item.Close();
+                        break;
+                    case "WndLiveMonitor":
+                        (item as WndLiveMonitor).DialogResult = false;
+                        item.Close();
+                        break;
+                    case "WndManufacturer":
+                        (item as WndManufacturer).DialogResult = false;
+                        item.Close();
+                        break;
+                    case "WndOptions":
+                        (item as WndOptions).DialogResult = false;
+                        item.Close();
+                        break;
+                    case "WndSensitivity":
+                        (item as WndSensitivity).DialogResult = false;
+                        item.Close();
+                        break;
+                    case "WndInputConfiguration":
+                        (item as WndInputConfiguration).DialogResult = false;
+                        item.Close();
+                        break;
+                    case "WndSettings":
+                        (item as WndSettings).DialogResult = false;
+                        item.Close();
+                        break;
+                    // Message boxes marked Persistent stay open; all others are closed like the
+                    // dialogs above.
+                    case "WndMessageBox":
+                        if ((item as WndMessageBox).Persistent == false)
+                        {
+                            (item as WndMessageBox).DialogResult = false;
+                            item.Close();
+                        }
+                        break;
+                    // Windows of any other type, including this main window, are left open.
+                    default:
+                        break;
+                }
+            }
+        }
+    }
+}

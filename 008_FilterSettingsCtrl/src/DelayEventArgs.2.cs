@@ -1,0 +1,15 @@
+namespace FilterSettingsCtrl
+{
+    using System;
+    using FilterPassTrasposedDirect2;
+    public class DelayEventArgs : System.EventArgs
+    {
+        public int Type;
+        public int Delay;
+        public DelayEventArgs(int type, int delay)
+        {
+            Type = type;
+            Delay = delay;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace FilterSettingsCtrl
+{
+    using System;
+    public class HelpEventArgs : System.EventArgs
+    {
+        public string Code;
+        public HelpEventArgs(string code)
+        {
+            Code = code;
+        }
+    }
+}
