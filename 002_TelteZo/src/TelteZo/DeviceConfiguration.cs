@@ -113,9 +113,9 @@ namespace TelteZo
             if (ms1.Length != ms2.Length)
                 return false;
 
-            for (int i = 0; i < ms1.ToArray().Length; i++)
+            for (int i = 0; i < ms1.Length; i++)
             {
-                if (ms1.ToArray()[i] != ms2.ToArray()[i])
+                if (ms1.GetBuffer()[i] != ms2.GetBuffer()[i])
                     return false;
             }
             return true;
@@ -279,7 +279,7 @@ namespace TelteZo
             FirmwareVersion = new byte[4];
             SerialNumber = new byte[14];
 
-            Version version = Assembly.GetEntryAssembly().GetName().Version;
+            Version version = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version;
             SoftwareVersion[0] = version.Major;
             SoftwareVersion[1] = version.Minor;
             SoftwareVersion[2] = version.Build;

@@ -143,7 +143,7 @@ namespace DSPLib
         {
             double min_ = double.MaxValue;
             index = -1;
-            for (int i = iA; i < iB; i++)
+            for (int i = iA; i <= iB; i++)
                 if (Math.Abs(array[i]) < min_)
                 {
                     min_ = Math.Abs(array[i]);
@@ -433,7 +433,7 @@ namespace DSPLib
 
             if (i1 < i2)
             {
-                int i_min = 0;
+                int i_min = i1;
                 int i_max = 0;
                 int sgn = Math.Sign(c - y[i1]);
                 double A = y[i1];

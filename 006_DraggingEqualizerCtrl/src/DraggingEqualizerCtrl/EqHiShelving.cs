@@ -97,6 +97,8 @@ public override int FilterSynthesis(double Fs, double Fc, double Q, double G)
                 a1 = 2 * (x2 / a - 1) / (1 + sq / Math.Sqrt(a) * x + x2 / a);
                 a2 = (1 - sq / Math.Sqrt(a) * x + x2 / a) / (1 + sq / Math.Sqrt(a) * x + x2 / a);
             }
+            else
+                base.SetAsFlat();
             return 0;
         }
     }

@@ -97,6 +97,8 @@ public override int FilterSynthesis(double Fs, double Fc, double Q, double G)
                 a1 = 2 * (A * x2 - 1) / (1 + sq * Math.Sqrt(A) * x + A * x2);
                 a2 = (1 - sq * Math.Sqrt(A) * x + A * x2) / (1 + sq * Math.Sqrt(A) * x + A * x2);
             }
+            else
+                base.SetAsFlat();
             return 0;
         }
     }
