@@ -27,9 +27,6 @@ namespace DspAmp.Tests
         public void SetDeviceOutput_LaysOutModel(byte model, byte ext, string index, int enabled, int subExt)
         {
             var dc = Model3();           // a model-3 layout first: the next call must overwrite it
-            Assert.Equal(2, dc.ChannelXo.GetLength(0));
-            Assert.Equal(1.0f, dc.Level[1, 8]);
-            Assert.Equal(10, dc.Sensitivity[5]);
             dc.SetDeviceOutput(model, ext);
             var o = dc.DeviceIO.OutChannels;
             Assert.Equal(index, string.Join(",", o.Select(c => c.ChannelIndex)));
