@@ -1,7 +1,7 @@
 using System;
-using Utilities;
+using TelteZo;
 
-namespace BassBoostCtrl 
+namespace DraggingEqualizerCtrl
 {
     /// <summary>Event argument class carrying equalizer filters and pinpoints.</summary>
     public class EqSettingsEventArgs : EventArgs
@@ -12,6 +12,10 @@ namespace BassBoostCtrl
         public readonly int MAX_PINPOINTS;
         public BiquadParams[] Filters;
         public Pinpoint[] Pinpoints;
+        // Equalizer state sent with every message: bypass (0 off, 1 on) and L/R link
+        // (-1 no linked channel, 0 off, 1 on).
+        public int EQBypass;
+        public int EQLinkLR;
         ////////////////////////////////////////////
         public EqSettingsEventArgs(int max_filters, int max_pinpoints)
                 : base()
@@ -56,9 +60,17 @@ namespace BassBoostCtrl
                     // the linear gain A that EqPeak returns.
                     Filters[index].P3 = Utils.Float2UInt_32(3,29,f3);
                 }
+                else if (type == 1 || type == 2) // Low / high shelving: {gain dB, f0 Hz, Q}
+                {
+                    // f0 in 17.15 and Q in 4.28 give the flat words of TelteZo EQSettings.EQSetFlat
+                    // (100 Hz -> 3276800, 16 kHz -> 524288000, Q 1 -> 268435456); gain in 8.24.
+                    Filters[index].P1 = Utils.Float2UInt_32(8,24,f1);
+                    Filters[index].P2 = Utils.Float2UInt_32(17,15,f2);
+                    Filters[index].P3 = Utils.Float2UInt_32(4,28,f3);
+                }
                 else
                 {
-                    // Any non-peaking type gets zeroed parameters, so the three float arguments
+                    // Any other type gets zeroed parameters, so the three float arguments
                     // are ignored.
                     Filters[index].P1 = 0;
                     Filters[index].P2 = 0;
