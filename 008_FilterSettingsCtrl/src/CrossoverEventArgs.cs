@@ -1,30 +1,77 @@
-using System;
-
 namespace FilterSettingsCtrl
 {
-    public class CrossoverEventArgs : EventArgs
+    using System;
+    using FilterPassTrasposedDirect2;
+    public class CrossoverEventArgs : System.EventArgs
     {
-        public int MessageType { get; set; }
-        public int FilterType { get; set; }
-        public int FilterModel { get; set; }
-        public int LpFc { get; set; }
-        public int HpFc { get; set; }
-        public int LpSlope { get; set; }
-        public int HpSlope { get; set; }
-        public bool InvertPhase { get; set; }
-        public int XOLinkLR { get; set; }
-
-        public CrossoverEventArgs(int message_type, int type, int model, int lp_fr, int hp_fr, int lp_sl, int hp_sl, bool ip, int linkLR)
+        public int MessageType;
+        public int Preset;
+        public int Channel;
+        public SByte FilterType;
+        public SByte FilterModel;
+        public SByte LPFc;
+        public SByte HPFc;
+        public SByte LPSl;
+        public SByte HPSl;
+        public bool InvertPhase;
+        public SByte XOLinkLR;
+        public float[] LpAbc;
+        public float[] HpAbc;
+        public CrossoverEventArgs(
+            int message_type,
+            int type,
+            int model,
+            int lpfc,
+            int hpfc,
+            int lpsl,
+            int hpsl,
+            bool invert_phase,
+            int xo_link_lr)
         {
             MessageType = message_type;
-            FilterType = type;
-            FilterModel = model;
-            LpFc = lp_fr;
-            HpFc = hp_fr;
-            LpSlope = lp_sl;
-            HpSlope = hp_sl;
-            InvertPhase = ip;
-            XOLinkLR = linkLR;
+            FilterType = (SByte)type;
+            FilterModel = (SByte)model;
+            LPFc = (SByte)lpfc;
+            HPFc = (SByte)hpfc;
+            LPSl = (SByte)lpsl;
+            HPSl = (SByte)hpsl;
+            InvertPhase = invert_phase;
+            XOLinkLR = (SByte)xo_link_lr;
+
+            int norm, order;
+            bool bypass;
+            double frequency;
+
+            // Calculate coefficients
+            norm = (model == 1) ? (int)filter_type_e.butterworth : (int)filter_type_e.linkwitz_riley;
+
+            order = LPSl + 1;
+            if ((type == (int)filter_type_e.variable_q) || (type == (int)filter_type_e.linkwitz_riley))
+            {
+                // Bypass low pass
+                bypass = true;
+                frequency = 0;
+            }
+            else
+            {
+                bypass = false;
+                frequency = FilterSettings.filter_frequencies[LPFc];
+            }
+            LpAbc = FilterSynth.CalculateIntermediateVariables(norm, true, order, frequency, 48000, bypass, false, false, 0, 0.707);
+
+            order = HPSl + 1;
+            if ((type == (int)filter_type_e.variable_q) || (type == (int)filter_type_e.butterworth))
+            {
+                // Bypass high pass
+                bypass = true;
+                frequency = 0;
+            }
+            else
+            {
+                bypass = false;
+                frequency = FilterSettings.filter_frequencies[HPFc];
+            }
+            HpAbc = FilterSynth.CalculateIntermediateVariables(norm, false, order, frequency, 48000, bypass, false, false, 0, 0.707);
         }
     }
 }

@@ -1,16 +1,14 @@
-using System;
-
 namespace FilterSettingsCtrl
 {
-    public class DelayEventArgs : EventArgs
+    using System;
+    public class DelayEventArgs : System.EventArgs
     {
-        public int FDSType { get; set; }
-        public int Value { get; set; }
-
-        public DelayEventArgs(int fdstype, int val)
+        public int Type;
+        public int Delay;
+        public DelayEventArgs(int type, int delay)
         {
-            FDSType = fdstype;
-            Value = val;
+            Type = type;
+            Delay = delay;
         }
     }
 }

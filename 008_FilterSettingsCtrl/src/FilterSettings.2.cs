@@ -23,8 +23,8 @@ namespace FilterSettingsCtrl
             LanguageManager.SetElementStyle(txtDistance, langpack.GetItem("04", "0201"));
             LanguageManager.SetElementStyle(txtDelay, langpack.GetItem("04", "0202"));
             LanguageManager.SetElementStyle(txtFDS, langpack.GetItem("04", "0203"));
-            LanguageManager.SetElementStyle(txtUdm1, langpack.GetItem("04", "0204"));
-            LanguageManager.SetElementStyle(txtUdm2, langpack.GetItem("04", "0205"));
+            LanguageManager.SetElementStyle(txtUdm1, langpack.GetItem("04", "0205"));
+            LanguageManager.SetElementStyle(txtUdm2, langpack.GetItem("04", "0204"));
             LanguageManager.SetElementStyle(txtUdm3, langpack.GetItem("04", "0206"));
             LanguageManager.SetElementStyle(txtUdm4, langpack.GetItem("04", "0207"));
         }

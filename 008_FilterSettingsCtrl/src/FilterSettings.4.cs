@@ -1,6 +1,7 @@
 using TelteZo;
 using System;
 using System.Windows.Controls;
+using System.Windows.Media;
 
 namespace FilterSettingsCtrl
 {
@@ -23,6 +24,13 @@ namespace FilterSettingsCtrl
 
         public static string[] filter_models = new string[]{
             "Linkwitz", "Butterworth"};
+
+        // Indexes of filter_types, filter_models and filter_slopes (Defines.FILTERTYPES, FILTERMODELS, FILTERSLOPES)
+        public enum FilterType { NONE = 0, LPF = 1, HPF = 2, HPF_LPF = 3 }
+        public enum Model { MODEL_LINKWITZ = 0, MODEL_BUTTERWORTH = 1 }
+        public enum Slope { SLOPE_6dB = 0, SLOPE_12dB = 1, SLOPE_18dB = 2, SLOPE_24dB = 3 }
+        // woofer_mode: 1 when no filtered band sits above the woofer (LP at 3000 Hz instead of 500 Hz)
+        public enum Woofer { WOOFER_SMALL = 0, WOOFER_LARGE = 1 }
 
 
         public static int GetFrequencyIndex(double f)
@@ -67,7 +75,7 @@ namespace FilterSettingsCtrl
             bool double_filter_set = Convert.ToBoolean(dc.WorkingMode);
             reference_filter_settings = new ReferenceFilterSettings(woofer_mode, ch_type, ls_type, double_filter_set);
 
-            FilterType.SelectionChanged -= new SelectionChangedEventHandler(FilterType_SelectionChanged);
+            FilterTypeCombo.SelectionChanged -= new SelectionChangedEventHandler(FilterType_SelectionChanged);
             FilterModel.SelectionChanged -= new SelectionChangedEventHandler(FilterModel_SelectionChanged);
             LpFrq.SelectionChanged -= new SelectionChangedEventHandler(LpFrq_SelectionChanged);
             HpFrq.SelectionChanged -= new SelectionChangedEventHandler(HpFrq_SelectionChanged);
@@ -88,11 +96,11 @@ namespace FilterSettingsCtrl
 
             if (double_filter_set == false)
             {
-                FilterType.Items.Clear();
+                FilterTypeCombo.Items.Clear();
                 for (int i = 0; i < reference_filter_settings.FilterTypeRange.Length; i++)
                 {
                     int filter_type_index = reference_filter_settings.FilterTypeRange[i];
-                    FilterType.Items.Add(new MyComboboxItem(filter_type_index, filter_type_index, filter_types[filter_type_index]));
+                    FilterTypeCombo.Items.Add(new MyComboboxItem(filter_type_index, filter_type_index, filter_types[filter_type_index]));
                 }
 
                 LpFrq.Items.Clear();
@@ -109,10 +117,10 @@ namespace FilterSettingsCtrl
             }
             else
             {
-                FilterType.Items.Clear();
+                FilterTypeCombo.Items.Clear();
                 for (int i = 0; i < filter_types.Length; i++)
                 {
-                    FilterType.Items.Add(new MyComboboxItem(i, i, filter_types[i]));
+                    FilterTypeCombo.Items.Add(new MyComboboxItem(i, i, filter_types[i]));
                 }
 
                 LpFrq.Items.Clear();
@@ -135,21 +143,21 @@ namespace FilterSettingsCtrl
             UpdateComboBoxSettings(type, model);
 
             int i1;
-            for (i1 = 0; i1 < FilterType.Items.Count; i1++)
+            for (i1 = 0; i1 < FilterTypeCombo.Items.Count; i1++)
             {
-                if((int)((MyComboboxItem)FilterType.Items[i1]).Value == type)
+                if((int)((MyComboboxItem)FilterTypeCombo.Items[i1]).Value == type)
                 {
-                    FilterType.SelectedIndex = i1;
+                    FilterTypeCombo.SelectedIndex = i1;
                     break;
                 }
             }
-            if(i1 >= FilterType.Items.Count)
+            if(i1 >= FilterTypeCombo.Items.Count)
             {
-                for (i1 = 0; i1 < FilterType.Items.Count; i1++)
+                for (i1 = 0; i1 < FilterTypeCombo.Items.Count; i1++)
                 {
-                    if ((int)((MyComboboxItem)FilterType.Items[i1]).Value == reference_filter_settings.FilterType)
+                    if ((int)((MyComboboxItem)FilterTypeCombo.Items[i1]).Value == reference_filter_settings.FilterType)
                     {
-                        FilterType.SelectedIndex = i1;
+                        FilterTypeCombo.SelectedIndex = i1;
                         break;
                     }
                 }
@@ -285,7 +293,7 @@ namespace FilterSettingsCtrl
                 InvertPhase.IsChecked = false;
             }
 
-            FilterType.SelectionChanged += new SelectionChangedEventHandler(FilterType_SelectionChanged);
+            FilterTypeCombo.SelectionChanged += new SelectionChangedEventHandler(FilterType_SelectionChanged);
             FilterModel.SelectionChanged += new SelectionChangedEventHandler(FilterModel_SelectionChanged);
             LpFrq.SelectionChanged += new SelectionChangedEventHandler(LpFrq_SelectionChanged);
             HpFrq.SelectionChanged += new SelectionChangedEventHandler(HpFrq_SelectionChanged);
@@ -299,7 +307,7 @@ namespace FilterSettingsCtrl
 
         private bool CheckFilterConfig()
         {
-            if ((int)((MyComboboxItem)FilterType.SelectedItem).Value != 0)
+            if ((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value != 0)
             {
                 if (FilterModel.SelectedItem == null)
                 {
@@ -308,14 +316,14 @@ namespace FilterSettingsCtrl
             }
             else
             {
-                if ((((int)((MyComboboxItem)FilterType.SelectedItem).Value == 2) || ((int)((MyComboboxItem)FilterType.SelectedItem).Value == 3)))
+                if ((((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value == 2) || ((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value == 3)))
                 {
                     if ((HpFrq.SelectedItem == null) || (HpSlope.SelectedItem == null))
                     {
                         return false;
                     }
                 }
-                if ((((int)((MyComboboxItem)FilterType.SelectedItem).Value == 1) || ((int)((MyComboboxItem)FilterType.SelectedItem).Value == 3)))
+                if ((((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value == 1) || ((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value == 3)))
                 {
                     if ((LpFrq.SelectedItem == null) || (LpSlope.SelectedItem == null))
                     {
@@ -332,7 +340,7 @@ namespace FilterSettingsCtrl
             if (flag)
             {
                 b = new SolidColorBrush(Colors.Red);
-                FilterType.Foreground = b;
+                FilterTypeCombo.Foreground = b;
                 FilterModel.Foreground = b;
                 LpFrq.Foreground = b;
                 HpFrq.Foreground = b;
@@ -342,7 +350,7 @@ namespace FilterSettingsCtrl
             else
             {
                 b = new SolidColorBrush(Colors.Black);
-                FilterType.Foreground = b;
+                FilterTypeCombo.Foreground = b;
                 FilterModel.Foreground = b;
                 LpFrq.Foreground = b;
                 HpFrq.Foreground = b;
@@ -366,7 +374,7 @@ namespace FilterSettingsCtrl
             }
             ip = (InvertPhase.IsChecked == true) ? true : false;
 
-            if ((((int)((MyComboboxItem)FilterType.SelectedItem).Value == 2) || ((int)((MyComboboxItem)FilterType.SelectedItem).Value == 3)))
+            if ((((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value == 2) || ((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value == 3)))
             {
                 if ((HpFrq.SelectedItem == null) || (HpSlope.SelectedItem == null))
                 {
@@ -374,7 +382,7 @@ namespace FilterSettingsCtrl
                     ModifyingSettingsLayout(true);
                 }
             }
-            if ((((int)((MyComboboxItem)FilterType.SelectedItem).Value == 1) || ((int)((MyComboboxItem)FilterType.SelectedItem).Value == 3)))
+            if ((((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value == 1) || ((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value == 3)))
             {
                 if ((LpFrq.SelectedItem == null) || (LpSlope.SelectedItem == null))
                 {
@@ -384,7 +392,7 @@ namespace FilterSettingsCtrl
             }
             if (value) ModifyingSettingsLayout(false); 
 
-            type = (int)((MyComboboxItem)FilterType.SelectedItem).Index;
+            type = (int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Index;
             if (FilterModel.SelectedItem != null)
             {
                 model = (int)((MyComboboxItem)FilterModel.SelectedItem).Index;
@@ -591,7 +599,7 @@ namespace FilterSettingsCtrl
             lp_sl = ((LpSlope.SelectedItem != null) ? (int)((MyComboboxItem)LpSlope.SelectedItem).Value : (-1));
             hp_sl = ((HpSlope.SelectedItem != null) ? (int)((MyComboboxItem)HpSlope.SelectedItem).Value : (-1));
 
-            this.UpdateComboBoxSettings((int)((MyComboboxItem)FilterType.SelectedItem).Index, ((ComboBox)sender).SelectedIndex);
+            this.UpdateComboBoxSettings((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Index, ((ComboBox)sender).SelectedIndex);
             if (((ComboBox)sender).SelectedIndex == 0)
             {
                 switch (lp_sl)

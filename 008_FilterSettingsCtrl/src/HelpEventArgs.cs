@@ -1,14 +1,12 @@
-using System;
-
 namespace FilterSettingsCtrl
 {
-    public class HelpEventArgs : EventArgs
+    using System;
+    public class HelpEventArgs : System.EventArgs
     {
-        public string ID_PAGE { get; set; }
-
-        public HelpEventArgs(string id)
+        public string Code;
+        public HelpEventArgs(string code)
         {
-            ID_PAGE = id;
+            Code = code;
         }
     }
 }
