@@ -57,7 +57,7 @@ namespace FilterSettingsCtrl
                 bypass = false;
                 frequency = FilterSettings.filter_frequencies[LPFc];
             }
-            LpAbc = FilterSynth.CalculateIntermediateVariables(norm, true, order, frequency, 48000, bypass, false, false, 0, 0.707);
+            LpAbc = FilterSynth.CalculateIntermediateVariables(norm, true, order, frequency, 48000, bypass, invert_phase, false, 0, 0.707);
 
             order = HPSl + 1;
             if ((type == (int)filter_type_e.variable_q) || (type == (int)filter_type_e.butterworth))

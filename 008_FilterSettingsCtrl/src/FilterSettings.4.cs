@@ -66,7 +66,7 @@ namespace FilterSettingsCtrl
             if((ch_type == 44) || (ch_type == 52) || (ch_type == 76) || (ch_type == 84))
             {
                 int swch = dc.DeviceIO.OutChannels[channel].HigherBandChannelIndex;
-                if((swch == -1) || (dc.DeviceIO.OutChannels[swch].ChannelType == 43))
+                if((swch == -1) || (dc.DeviceIO.OutChannels[swch].ChannelType == 43) || (dc.DeviceIO.OutChannels[swch].ChannelType == 51))
                 {
                     woofer_mode = 1;
                 }                
