@@ -332,7 +332,9 @@ namespace USBCommLib
 		{
 			SysManager.CancelAsync();
 			Module1.dm((void*)memoryRegions);
+			memoryRegions = null;
 			Module1.free((void*)dspData);
+			dspData = null;
 			return true;
 		}
 
@@ -913,6 +915,7 @@ namespace USBCommLib
 			}
 			while (b < 6u);
 			Module1.free(DetailedInterfaceDataStructure);
+			DetailedInterfaceDataStructure = null;
 		}
 
 		private void DeviceAttached()
