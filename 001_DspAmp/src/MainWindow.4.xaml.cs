@@ -6,7 +6,8 @@
  * and a topic code. Any non-zero return from these calls shows one shared error box. A device read
  * stores the live configuration and a snapshot in read_device_config, which OnExit compares to
  * find unsaved changes. ReadConfigFile creates the settings file, and the two Write methods then
- * edit single attributes in it and mirror them into xml_config.
+ * edit single attributes in it and mirror them into xml_config. The device jobs now stand in
+ * MainWindow.DeviceJobs.xaml.cs and the settings file methods in XmlConfig.cs.
  */
 using System;
 using System.Linq;
@@ -18,6 +19,7 @@ using System.Windows.Shapes;
 using System.IO;
 using System.Xml;
 using System.Reflection;
+using WizardCtrl;
 
 namespace DspAmp
 {
@@ -458,9 +460,10 @@ namespace DspAmp
         /// <summary>
         /// Startup update check that sends the app version and, when available, the device firmware
         /// version. A return code of 1 is the only one that prompts the user, and the full check
-        /// runs only when the left button is chosen.
+        /// runs only when the left button is chosen. Returns the site's answer (1 newer, 0 none,
+        /// other on error).
         /// </summary>
-        private void AutoCheckUpdate()
+        private int AutoCheckUpdate()
         {
             int returnCode;
             string serial_number; // device id number (label sticker)
@@ -516,6 +519,7 @@ namespace DspAmp
                     WebClient.CheckUpdate(serial_number, appVersion, firmwareVersion);
                 }
             }
+            return returnCode;
         }
 
         /// <summary>
@@ -702,187 +706,6 @@ namespace DspAmp
                 Mouse.SetCursor(Cursors.Arrow);
         }
         /// <summary>
-        /// Writes device_config to the device through a modal progress window, then restores the
-        /// idle status.
-        /// </summary>
-        private void DeviceWrite()
-        {
-            // Other dialogs are closed first, so none of them stays open while the job runs.
-            CloseAllWindows();
-
-            WndProgress win = new WndProgress(JOBTYPE.JOB_WRITE_DEVICE, usbdev, device_config, langpack);
-            win.Owner = this;
-
-            // Pinging is stopped for the whole job and restarted after both outcomes; the status
-            // label and cursor are also reset on both paths.
-            StopPing();
-            SetBusyStatus(true, langpack.GetItem("08", "1008"));
-            // Only a false dialog result counts as a failed write. A successful write leaves
-            // read_device_config unchanged, so OnExit still compares against the last read.
-            if (win.ShowDialog() == false)
-            {
-                WndMessageBox box = new WndMessageBox(this,
-                    langpack.GetItem("08", "03"),
-                    langpack.GetItem("08", "0306"),
-                    langpack.GetItem("99", "9901"),
-                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
-                box.ShowDialog();
-            }
-            else
-            {
-                // device successfully written
-            }
-            SetBusyStatus(false, langpack.GetItem("08", "1001"));
-            StartPing();
-        }
-        /// <summary>
-        /// Reads the configuration from the device through the progress window; null is passed
-        /// instead of a configuration because the job produces one.
-        /// </summary>
-        private void DeviceRead()
-        {
-            CloseAllWindows();
-
-            WndProgress win = new WndProgress(JOBTYPE.JOB_READ_DEVICE, usbdev, null, langpack);
-            win.Owner = this;
-
-            StopPing();
-
-            SetBusyStatus(true, langpack.GetItem("08", "1009"));
-
-            if (win.ShowDialog() == false)
-            {
-                WndMessageBox box = new WndMessageBox(this,
-                    langpack.GetItem("08", "03"),
-                    langpack.GetItem("08", "0307"),
-                    langpack.GetItem("99", "9901"),
-                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
-                box.ShowDialog();
-            }
-            else
-            {
-                // Both fields change only on success; a failed read keeps the previous
-                // device_config and its snapshot.
-                device_config = win.GetDeviceConfiguration(); // get configuration from read job
-                // The snapshot made here is the baseline that OnExit compares the live
-                // configuration against.
-                read_device_config = TelteZo.DeviceConfiguration.CreateCopyFrom(device_config);
-            }
-
-            SetBusyStatus(false, langpack.GetItem("08", "1001"));
-            StartPing();
-        }
-        /// <summary>
-        /// Loads manufacturer, language and the startup update flag into a new xml_config, or
-        /// writes a default file when loading fails. The two arguments are joined directly, so
-        /// filepath must end with a path separator.
-        /// </summary>
-        private void ReadConfigFile(string filepath, string filename)
-        {
-            bool loaded = false;
-
-            XmlDocument xml_document = new XmlDocument();
-            xml_config = new XmlConfig();
-
-            if (File.Exists(filepath + filename)) // check if the file exists
-            {
-                try
-                {
-                    xml_document.Load(filepath + filename); // load the file
-                    // A missing software node or attribute throws here and is caught below, which
-                    // counts as a failed load.
-                    XmlNode xml_node = xml_document.DocumentElement.SelectSingleNode("software");
-                    xml_config.manufacturer = xml_node.Attributes["manufacturer"].InnerText;
-                    xml_config.language = xml_node.Attributes["lang"].InnerText; // language file to load
-                    xml_config.check_for_updates_on_startup = xml_node.Attributes["check_for_updates_on_startup"].InnerText;
-                    loaded = true;
-                }
-                catch (Exception e) // can't open file
-                {
-                    Console.WriteLine(e.Message);
-                }
-            }
-            // Reached when the file is missing or could not be read. Values set before the
-            // exception are all overwritten with defaults. For example, a file with lang="de" but
-            // no check_for_updates_on_startup ends with language "en", and that file on disk is
-            // replaced with the default text.
-            if (loaded == false) // create a new file and save it
-            {
-                string configText = "" +
-                "<config>\n" +
-                "\t<software manufacturer=\"\" lang=\"en\" check_for_updates_on_startup=\"yes\"/>\n" +
-                "</config>"; // default config
-
-                // Defaults go into xml_config before the save is tried, so the settings are filled
-                // in even when the folder or file cannot be written.
-                xml_config.language = "en";
-                xml_config.manufacturer = "";
-                xml_config.check_for_updates_on_startup = "yes";
-
-                try
-                {
-                    // CreateDirectory also creates any missing parent folders in the path.
-                    if (!Directory.Exists(filepath))
-                    {
-                        Directory.CreateDirectory(filepath);
-                    }
-                    xml_document.LoadXml(configText); // try to create the file with the default config text
-                    xml_document.Save(filepath + filename); // try to save it
-                }
-                catch (Exception e) // can't create the file
-                {
-                    Console.WriteLine(e.Message);
-                }
-            }
-        }
-        /// <summary>
-        /// Replaces the lang attribute in an existing settings file, given as one full path. A
-        /// missing file makes this do nothing, and xml_config.language changes only after the save
-        /// succeeds.
-        /// </summary>
-        private void WriteLanguageValue(string filename, string value)
-        {
-            XmlDocument xml_document = new XmlDocument();
-            if (File.Exists(filename)) // check if the file exists
-            {
-                try
-                {
-                    xml_document.Load(filename); // load the file
-                    XmlNode xml_node = xml_document.DocumentElement.SelectSingleNode("software");
-                    xml_node.Attributes["lang"].Value = value;
-                    xml_document.Save(filename); // save it
-                    xml_config.language = value;
-                }
-                catch (Exception e) // can't open/save file
-                {
-                    Console.WriteLine(e.Message);
-                }
-            }
-        }
-        /// <summary>
-        /// Same pattern as the language writer, for the check_for_updates_on_startup attribute;
-        /// xml_config is updated only once the file has been saved.
-        /// </summary>
-        private void WriteCheckForUpdatesOnStartupValue(string filename, string value)
-        {
-            XmlDocument xml_document = new XmlDocument();
-            if (File.Exists(filename)) // check if the file exists
-            {
-                try
-                {
-                    xml_document.Load(filename); // load the file
-                    XmlNode xml_node = xml_document.DocumentElement.SelectSingleNode("software");
-                    xml_node.Attributes["check_for_updates_on_startup"].Value = value;
-                    xml_document.Save(filename); // save it
-                    xml_config.check_for_updates_on_startup = value;
-                }
-                catch (Exception e) // can't open/save file
-                {
-                    Console.WriteLine(e.Message);
-                }
-            }
-        }
-        /// <summary>
         /// Decides whether the app may close: it returns 1 only when the user picks cancel in the
         /// unsaved-changes prompt, and 0 otherwise.
         /// </summary>
@@ -941,86 +764,6 @@ namespace DspAmp
                 }
             }
             return 0;
-        }
-        /// <summary>
-        /// Opens the sensitivity window modally with the current usbdev, device_config and
-        /// langpack; nothing follows after it closes, whatever its result.
-        /// </summary>
-        private void MainStatusBar_InputLevelFineSettings_Click(object sender, RoutedEventArgs e)
-        {
-            WndSensitivity win = new WndSensitivity(usbdev, device_config, langpack, true);
-            win.Owner = this;
-
-            if (win.ShowDialog() == true)
-            {
-
-            }
-        }
-        /// <summary>
-        /// Closes every open dialog whose type name is listed, setting DialogResult to false first
-        /// so a modal caller gets a cancelled result. Matching uses the short type Name string, so
-        /// a window class missing from this list stays open.
-        /// </summary>
-        private void CloseAllWindows()
-        {
-            foreach (Window item in Application.Current.Windows) // close all open windows
-            {
-                switch (item.GetType().Name)
-                {
-                    case "WndDeviceSelect":
-                        (item as WndDeviceSelect).DialogResult = false;
-                        item.Close();
-                        break;
-                    case "WndWizard":
-                        (item as WndWizard).DialogResult = false;
-                        item.Close();
-                        break;
-                    case "WndAbout":
-                        (item as WndAbout).DialogResult = false;
-                        item.Close();
-                        break;
-                    case "WndDiagnostic":
-                        (item as WndDiagnostic).DialogResult = false;
-                        item.Close();
-                        break;
-                    case "WndLiveMonitor":
-                        (item as WndLiveMonitor).DialogResult = false;
-                        item.Close();
-                        break;
-                    case "WndManufacturer":
-                        (item as WndManufacturer).DialogResult = false;
-                        item.Close();
-                        break;
-                    case "WndOptions":
-                        (item as WndOptions).DialogResult = false;
-                        item.Close();
-                        break;
-                    case "WndSensitivity":
-                        (item as WndSensitivity).DialogResult = false;
-                        item.Close();
-                        break;
-                    case "WndInputConfiguration":
-                        (item as WndInputConfiguration).DialogResult = false;
-                        item.Close();
-                        break;
-                    case "WndSettings":
-                        (item as WndSettings).DialogResult = false;
-                        item.Close();
-                        break;
-                    // Message boxes marked Persistent stay open; all others are closed like the
-                    // dialogs above.
-                    case "WndMessageBox":
-                        if ((item as WndMessageBox).Persistent == false)
-                        {
-                            (item as WndMessageBox).DialogResult = false;
-                            item.Close();
-                        }
-                        break;
-                    // Windows of any other type, including this main window, are left open.
-                    default:
-                        break;
-                }
-            }
         }
     }
 }

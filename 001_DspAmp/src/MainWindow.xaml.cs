@@ -10,17 +10,15 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using WinInteropFrm;
-using USBComm;
-using OfflineDevCfg;
-using EqPreset;
-using StartupSettings;
-using MP3Equalizer;
-using DspAmp.Hardware;
 using System.Windows.Threading;
 using System.Runtime.Serialization.Formatters.Binary;
-using ApfDspUpdateProto;
-using APFUsbBootloader;
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Interop;
+using TelteZo;
+using USBCommLib;
+using WizardCtrl;
 namespace DspAmp
 {
     /// <summary>
@@ -28,6 +26,232 @@ namespace DspAmp
     /// </summary>
     public partial class MainWindow : Window
     {
+        private const double ENTER_HELP_OPACITY = 0.3;
+        private const double LEAVE_HELP_OPACITY = 0.1;
+        private const string CONFIG_FILENAME = "config.xml";
+        private const int PING_TIME = 2000;
+
+        private readonly string config_path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
+            Path.DirectorySeparatorChar + "DspAmp" + Path.DirectorySeparatorChar;
+
+        private TelteZo.DeviceConfiguration device_config;
+        private TelteZo.DeviceConfiguration read_device_config;
+        private USBDevice usbdev;
+        private global::Language.LanguagePack langpack;
+        private XmlConfig xml_config;
+        private DispatcherTimer ping_timer;
+
+        /// <summary>
+        /// Reads the settings file (created with defaults when missing), shows the labels of the
+        /// language it names and creates the device link, whose status then drives the menus.
+        /// </summary>
+        public MainWindow()
+        {
+            InitializeComponent();
+
+            xml_config = XmlConfig.ReadConfigFile(config_path, CONFIG_FILENAME);
+            langpack = LoadLanguagePack(xml_config.language);
+            ApplyLanguage(this);
+            HelpMenu_CheckForUpdatesOnStartupItem.IsChecked = xml_config.check_for_updates_on_startup == "yes";
+
+            device_config = new TelteZo.DeviceConfiguration();
+
+            ping_timer = new DispatcherTimer();
+            ping_timer.Interval = TimeSpan.FromMilliseconds(PING_TIME);
+            ping_timer.Tick += ping_timer_Tick;
+
+            usbdev = new USBDevice();
+            usbdev.OnDeviceStatusChanged += usbdev_OnDeviceStatusChanged;
+            Message.Init(usbdev);
+            MenuEnableChecker(0);
+        }
+
+        /// <summary>
+        /// The device link starts once the window has its handle (device arrival and removal come
+        /// to it); then the startup update check runs when the settings ask for it.
+        /// </summary>
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            usbdev.Init(new WindowInteropHelper(this).Handle);
+
+            if (xml_config.check_for_updates_on_startup == "yes")
+                AutoCheckUpdate();
+        }
+
+        /// <summary>
+        /// The exit guard: OnExit returns 1 when the user cancels.
+        /// </summary>
+        private void Window_Closing(object sender, CancelEventArgs e)
+        {
+            if (OnExit() == 1)
+            {
+                e.Cancel = true;
+                return;
+            }
+            StopPing();
+            usbdev.Final();
+        }
+
+        private void FileMenu_ExitItem_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+
+        private void usbdev_OnDeviceStatusChanged(object sender, DeviceStatusEventArgs e)
+        {
+            MenuEnableChecker(e.StatusCode);
+            if (e.StatusCode == 1)
+                StartPing();
+            else
+                StopPing();
+        }
+
+        /// <summary>
+        /// The built-in pack of the code; English for any other.
+        /// </summary>
+        private static global::Language.LanguagePack LoadLanguagePack(string code)
+        {
+            switch (code)
+            {
+                case "el":
+                    return global::Language.Greek.CreateGreekLanguagePack();
+                case "zh":
+                    return global::Language.Chinese.CreateChineseLanguagePack();
+                case "jp":
+                    return global::Language.Japanese.CreateJapaneseLanguagePack();
+                case "kr":
+                    return global::Language.Korean.CreateKoreanLanguagePack();
+                default:
+                    return global::Language.English.CreateEnglishLanguagePack();
+            }
+        }
+
+        /// <summary>
+        /// Shows on every element below parent whose Uid is "group.index" that language item.
+        /// </summary>
+        private void ApplyLanguage(DependencyObject parent)
+        {
+            foreach (object child in LogicalTreeHelper.GetChildren(parent))
+            {
+                FrameworkElement element = child as FrameworkElement;
+                if (element == null)
+                    continue;
+                if (!string.IsNullOrEmpty(element.Uid))
+                {
+                    string[] key = element.Uid.Split('.');
+                    global::Language.LanguageManager.SetElementStyle(element, langpack.GetItem(key[0], key[1]));
+                }
+                ApplyLanguage(element);
+            }
+        }
+
+        /// <summary>
+        /// Help mode shows the main window's highlights and the help items that stand in for the
+        /// File, Memories, Settings and Offline menus, and turns the panels' own help mode on or
+        /// off.
+        /// </summary>
+        private void SetHelpMode(bool status)
+        {
+            UIElement[] menus = { MainMenu_FileItem, MainMenu_MemoriesItem, MainMenu_SettingsItem, MainMenu_OfflineItem };
+            UIElement[] help_items = { MainMenu_HelpModeFileItem, MainMenu_HelpModeMemoriesItem, MainMenu_HelpModeSettingsItem, MainMenu_HelpModeOfflineItem };
+            for (int i = 0; i < menus.Length; i++)
+            {
+                menus[i].Visibility = status ? Visibility.Collapsed : Visibility.Visible;
+                help_items[i].Visibility = status ? Visibility.Visible : Visibility.Collapsed;
+            }
+
+            HelpHighlights_StatusBar.Opacity = LEAVE_HELP_OPACITY;
+            HelpHighlights_StatusBar.Visibility = status ? Visibility.Visible : Visibility.Hidden;
+
+            FilterSettingsItem.HelpMode(status);
+        }
+
+        /// <summary>
+        /// While pinging, the device in application mode gets MSG_PING every PING_TIME ms.
+        /// </summary>
+        private void StartPing()
+        {
+            ping_timer.Start();
+        }
+
+        private void StopPing()
+        {
+            ping_timer.Stop();
+        }
+
+        private void ping_timer_Tick(object sender, EventArgs e)
+        {
+            if (usbdev.IsDeviceAttached && usbdev.RunningMode == 1)
+                Message.MsgPing();
+        }
+
+        private void HelpMenu_CheckForUpdatesItem_Click(object sender, RoutedEventArgs e)
+        {
+            int status = AutoCheckUpdate();
+            if (status != 1)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "08"),
+                    langpack.GetItem("08", status == 0 ? "0801" : "0802"),
+                    langpack.GetItem("99", "9901"),
+                    status == 0 ? WND_MESSAGE_TYPE.WND_MESSAGE_SUCCESS : WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+        }
+
+        private void HelpMenu_CheckForUpdatesOnStartupItem_Click(object sender, RoutedEventArgs e)
+        {
+            xml_config.WriteCheckForUpdatesOnStartupValue(config_path + CONFIG_FILENAME,
+                HelpMenu_CheckForUpdatesOnStartupItem.IsChecked ? "yes" : "no");
+        }
+
+        /// <summary>
+        /// Finalizes the device; what it now holds becomes the baseline OnExit compares with.
+        /// </summary>
+        private void DeviceMenu_FinalizeItem_Click(object sender, RoutedEventArgs e)
+        {
+            SetBusyStatus(true, langpack.GetItem("08", "1010"));
+            if (Message.MsgFinalize() == false)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "03"),
+                    langpack.GetItem("08", "0303"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+            else
+                read_device_config = TelteZo.DeviceConfiguration.CreateCopyFrom(device_config);
+            SetBusyStatus(false, langpack.GetItem("08", "1001"));
+        }
+
+        private void OfflineMenu_APF8Item_Click(object sender, RoutedEventArgs e)
+        {
+            OfflineDeviceConfig(3);
+            ShowConfiguration();
+        }
+
+        private void OfflineMenu_APF4Item_Click(object sender, RoutedEventArgs e)
+        {
+            OfflineDeviceConfig(1);
+            ShowConfiguration();
+        }
+
+        private void OfflineMenu_APF5Item_Click(object sender, RoutedEventArgs e)
+        {
+            OfflineDeviceConfig(2);
+            ShowConfiguration();
+        }
+
+        /// <summary>
+        /// Reloads the panels present from device_config.
+        /// </summary>
+        private void ShowConfiguration()
+        {
+            FilterSettingsItem.LoadXOSettings(device_config);
+            FilterSettingsItem.LoadDLSettings(device_config);
+        }
+
         /// <summary>
         /// Replaces device_config with a new configuration and drops whatever read_device_config
         /// held. Only model values 3, 1 and 2 have a case. For any other value the switch assigns
