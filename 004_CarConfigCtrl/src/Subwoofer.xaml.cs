@@ -86,6 +86,7 @@ namespace CarConfigCtrl
                 else
                 {
                     sub.PART_select.Stroke = new SolidColorBrush(Colors.Black);
+                    sub.PART_select.StrokeThickness = 2;
                       sub.PART_select.StrokeDashArray.Clear();
                       sub.PART_select.StrokeDashArray.Add(1);
                       sub.PART_select.StrokeDashArray.Add(0);
