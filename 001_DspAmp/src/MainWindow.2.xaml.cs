@@ -118,7 +118,7 @@ namespace DspAmp
 
             // take care of selected curves
             int curvesCount = 0;
-            // Here the list index i is used directly as the ChannelXo and ChannelEq index.
+            // ChannelSelection is indexed by output slot, so i is the ChannelXo and ChannelEq index.
             for (int i = 0; i < ChannelsListItem.ChannelSelection.Length; i++)
                 if (ChannelsListItem.ChannelSelection[i] == 2)
                 {
@@ -143,10 +143,9 @@ namespace DspAmp
                 }
 
             // take care of selected channel
-            int workingChannel = device_config.DeviceIO.GetPhysicalIndex(topChannel);
+            int workingChannel = topChannel;
 
-            // The main curve reads device_config at the physical index that GetPhysicalIndex maps
-            // from the list's selected position.
+            // The main curve reads device_config at the list's selected output slot.
             DraggingEqualizerCtrl.FilterParams filterParameters = new DraggingEqualizerCtrl.FilterParams();
 
             filterParameters.FilterType = device_config.ChannelXo[device_config.Preset, workingChannel].FilterType;
@@ -170,7 +169,7 @@ namespace DspAmp
         }
 
         /// <summary>
-        /// The event value is an object array. Element 0 is the list index, and element 1 tells
+        /// The event value is an object array. Element 0 is the output slot, and element 1 tells
         /// whether the click adds to a multi-selection.
         /// </summary>
         private void ChannelsListItem_SelectionChanged(object sender, ChannelsListCtrl.ObjEventArgs e)
@@ -195,7 +194,7 @@ namespace DspAmp
                 // the graph change. The main curve is taken from the list's selected channel,
                 // which is read before the new channel is added.
                 int topChannel = ChannelsListItem.GetSelectedChannel();
-                int workingChannel = device_config.DeviceIO.GetPhysicalIndex(topChannel);
+                int workingChannel = topChannel;
 
                 // determine the combined allowable channel types
                 int combined_channel_type = 0xFF;
@@ -207,7 +206,7 @@ namespace DspAmp
                 {
                     if (ChannelsListItem.ChannelSelection[i] != 0)
                     {
-                        int selectedChannel = device_config.DeviceIO.GetPhysicalIndex(i);
+                        int selectedChannel = i;
 
                         // Any type with bit 0x80 set takes this empty branch and leaves the mask
                         // unchanged, so bridged channels never narrow the group.
@@ -283,8 +282,8 @@ namespace DspAmp
                 }
 
                 // The graph is rebuilt after the selection change so it shows the new group. Each
-                // list index is mapped through GetPhysicalIndex before device_config is read, and
-                // the three-slot limit described above still applies.
+                // entry's index is the output slot device_config is read at, and the three-slot
+                // limit described above still applies.
                 DraggingEqualizerCtrl.FilterParams[] extraFilterParametersArray = new DraggingEqualizerCtrl.FilterParams[3];
                 object[] extraPinpoints = new object[3];
 
@@ -293,7 +292,7 @@ namespace DspAmp
                 for (int i = 0; i < ChannelsListItem.ChannelSelection.Length; i++)
                     if (ChannelsListItem.ChannelSelection[i] == 2)
                     {
-                        int selectedChannel = device_config.DeviceIO.GetPhysicalIndex(i);
+                        int selectedChannel = i;
 
                         extraFilterParametersArray[curvesCount] = new DraggingEqualizerCtrl.FilterParams();
                         extraFilterParametersArray[curvesCount].FilterType = device_config.ChannelXo[device_config.Preset, selectedChannel].FilterType;

@@ -723,17 +723,16 @@ namespace DspAmp
                 // Next free slot, which also counts the marked channels found so far.
                 int SEL_CH = 0;
 
-                // Walks the channel list positions in order, so the first marked channel fills
-                // slot 0.
+                // Walks the output slots in order, so the first marked channel fills slot 0.
                 for (int SEL_ITERATOR = 0; SEL_ITERATOR < ChannelsListItem.ChannelSelection.Length; SEL_ITERATOR++)
                 {
                     // Only entries whose selection value equals 2 take a slot, and the arrays hold
                     // three.
                     if (ChannelsListItem.ChannelSelection[SEL_ITERATOR] == 2)
                     {
-                        // The list position is mapped through GetPhysicalIndex, and ChannelXo and
-                        // ChannelEq are indexed by the mapped value.
-                        int PhCh = device_config.DeviceIO.GetPhysicalIndex(SEL_ITERATOR);
+                        // ChannelSelection is indexed by output slot, the ChannelXo and ChannelEq
+                        // index.
+                        int PhCh = SEL_ITERATOR;
                         SEL_FILTER_PARAMS[SEL_CH] = new FilterParams();
                         SEL_FILTER_PARAMS[SEL_CH].FilterType = device_config.ChannelXo[device_config.Preset, PhCh].FilterType;
                         SEL_FILTER_PARAMS[SEL_CH].FilterModel = device_config.ChannelXo[device_config.Preset, PhCh].FilterModel;
