@@ -22,8 +22,8 @@ namespace WizardCtrl
             {
                 ChannelIndex[lspIdx] = -1;
                 PhysicalIndex[lspIdx] = -1;
-                ChannelType[lspIdx] = Defines.CHANNEL_TYPE.CH_NONE;
-                LoudspeakerType[lspIdx] = Defines.LOUDSPEAKER_TYPE.LSP_NONE;
+                ChannelType[lspIdx] = Defines.CHANNEL_TYPE.CH_NC;
+                LoudspeakerType[lspIdx] = Defines.LOUDSPEAKER_TYPE.LS_NO;
                 IsBridged[lspIdx] = false;
             }
         }

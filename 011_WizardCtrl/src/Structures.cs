@@ -13,6 +13,15 @@ namespace WizardCtrl
         WND_MESSAGE_SYNCH
     }
 
+    /// <summary>
+    /// The button a message box was closed with: its MessageBoxResult is 1, 2 or 3 for Button1..3.
+    /// </summary>
+    public enum WND_MESSAGE_BUTTON
+    {
+        WND_MESSAGE_BUTTON_LEFT = 1,
+        WND_MESSAGE_BUTTON_CANCEL = 3
+    }
+
     public enum PageDeEqualizationAnalysisStatus
     {
         READY_TO_START = 0,
