@@ -27,6 +27,44 @@ namespace WizardCtrl
                 IsBridged[lspIdx] = false;
             }
         }
+
+        /// <summary>
+        /// Writes the chosen speakers into the outputs they are connected to: channel number,
+        /// channel type, loudspeaker type and bridging (a bridged pair's second output takes the
+        /// same speaker), then the left/right partner and band neighbours each output now has.
+        /// </summary>
+        public void ApplyTo(TelteZo.DeviceConfiguration dc)
+        {
+            TelteZo.OutChannelConfig[] outs = dc.DeviceIO.OutChannels;
+            for (int i = 0; i < NCHSOUT; ++i)
+            {
+                int p = PhysicalIndex[i];
+                if (p < 0)
+                    continue;
+                outs[p].ChannelIndex = ChannelIndex[i];
+                outs[p].ChannelType = (int)ChannelType[i];
+                outs[p].LoudspeakerType = (int)LoudspeakerType[i];
+                outs[p].Bridged = IsBridged[i] && outs[p].CanBridge == 1;
+            }
+            for (int p = 0; p + 1 < NCHSOUT; ++p)
+            {
+                if (outs[p].Bridged)
+                {
+                    outs[p + 1].ChannelType = outs[p].ChannelType;
+                    outs[p + 1].LoudspeakerType = outs[p].LoudspeakerType;
+                }
+                if (outs[p].CanBridge == 1)
+                    outs[p + 1].Bridged = outs[p].Bridged;
+            }
+            for (int i = 0; i < NCHSOUT; ++i)
+            {
+                outs[i].LeftRightChannelIndex = dc.Get_LR_ChannelIndex(i);
+                int[] bands = dc.Get_Front_ChannelsIndexes(i);
+                int k = System.Array.IndexOf(bands, i);
+                outs[i].LowerBandChannelIndex = (k > 0 && bands.Length > 1) ? bands[k - 1] : -1;
+                outs[i].HigherBandChannelIndex = (k >= 0 && k + 1 < bands.Length) ? bands[k + 1] : -1;
+            }
+        }
     }
 
 

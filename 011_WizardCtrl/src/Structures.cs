@@ -43,6 +43,26 @@ namespace WizardCtrl
         NO_SIGNAL = 0xff,
 
     }
+    /// <summary>
+    /// Lamp of one input after the input level setup: OFF (too low), GREEN (ok), RED (clipping).
+    /// </summary>
+    public enum InputLevelResult
+    {
+        LOW = 0,
+        OK = 1,
+        CLIP = 2
+    }
+
+    /// <summary>
+    /// Message ids of Wizard.SendMessageToParent besides the device opcodes the pages send
+    /// (Defines.OPCODES MSG_INPUT_CLIP, MSG_SENSITIVITY, MSG_CONFIG_IN, MSG_ANALYSIS_SETUP,
+    /// MSG_DEEQ_CURVE_METER).
+    /// </summary>
+    public enum WIZARD_MESSAGE
+    {
+        WIZARD_FINISH = 0x100
+    }
+
     public enum PageInputLevelSetupStatus
     {
         READY_TO_START = 0,
