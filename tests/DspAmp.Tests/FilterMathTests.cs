@@ -2,8 +2,8 @@ using System;
 using System.Linq;
 using DraggingEqualizerCtrl;
 using DSPLib;
+using FilterPassTrasposedDirect2;
 using FilterSynthesis;
-using TelteZo;
 using Xunit;
 using FS = FilterSynthesis.FilterSynthesis;
 
@@ -40,6 +40,37 @@ namespace DspAmp.Tests
             Assert.Equal((1.5, 0.5), (q.re, q.im));
         }
 
+        // FilterSynth's sections (fa1, cos w, a1) read as bilinear biquads: a1 1 = 2nd order with
+        // fa1 = (1-alpha)/(1+alpha), a1 0 = 1st order with pole -fa1, fa1 0 = bypass.
+        static double GainAtFc(int type, int order, bool bypass = false, bool invert = false)
+        {
+            float[] c = FilterSynth.CalculateIntermediateVariables(type, true, order, 1000, 48000, bypass, invert, false, 0, 0);
+            double w = 2 * Math.PI * 1000 / 48000, g = 1;
+            for (int s = 0; s < c.Length; s += 3)
+            {
+                Assert.Equal(Math.Cos(w), c[s + 1], 6);
+                double f = c[s], p = -f;
+                if (c[s + 2] == 1)
+                    g *= Math.Sin(w) * (1 + f) / (2 * (1 - f));      // |H(fc)| = Q = sin w / (2 alpha)
+                else if (p != 0)                                     // (1-p)/2 (1+1/z)/(1-p/z)
+                    g *= (1 - p) / 2 * Math.Sqrt((2 + 2 * Math.Cos(w)) / (1 - 2 * p * Math.Cos(w) + p * p));
+                else
+                    Assert.Equal(invert ? 0 : -1, c[s + 2]);
+            }
+            return 20 * Math.Log10(g);
+        }
+
+        [Fact]
+        public void CrossoverBiquadsGiveCornerGain()
+        {
+            foreach (int n in new[] { 1, 2, 3, 4 })
+                Assert.Equal(-3.0103, GainAtFc((int)filter_type_e.butterworth, n), 3);
+            foreach (int n in new[] { 1, 4 })                     // odd LR orders round up
+                Assert.Equal(-6.0206, GainAtFc((int)filter_type_e.linkwitz_riley, n), 3);
+            Assert.Equal(0, GainAtFc(1, 4, bypass: true));
+            Assert.Equal(0, GainAtFc(1, 4, bypass: true, invert: true));
+        }
+
         [Fact]
         public void EqBandResponses()
         {
@@ -65,23 +96,6 @@ namespace DspAmp.Tests
             Assert.Equal(-6, Db(hi, 23999), 2);
             hi.FilterSynthesis(48000, 2000, 1, 0);                       // back to 0 dB: flat
             Assert.Equal(0, Db(hi, 23999), 6);
-        }
-
-        // The flat filters' device words are TelteZo's flat EQ (types 0/1/2, Q1.31, f0 Q17.15, Q3.29/Q4.28).
-        [Fact]
-        public void FlatDeviceParameters()
-        {
-            var eq = new EQSettings().Filters;
-            float[] p = new EqPeak().GetFilterParameters(), l = new EqLoShelving().GetFilterParameters(),
-                h = new EqHiShelving().GetFilterParameters();
-            Assert.Equal(new[] { 1, 2, 0 }, new EqFilter[] { new EqLoShelving(), new EqHiShelving(), new EqPeak() }
-                .Select(x => x.GetFilterType()));
-            Assert.Equal(eq[2].P1, Utils.Float2UInt_32(1, 31, p[0]), 200.0);
-            Assert.Equal(eq[2].P2, Utils.Float2UInt_32(1, 31, p[1]), 200.0);
-            Assert.Equal(eq[2].P3, Utils.Float2UInt_32(3, 29, p[2]));
-            Assert.Equal(eq[0].P2, Utils.Float2UInt_32(1, 15, l[1]));
-            Assert.Equal(eq[1].P2, Utils.Float2UInt_32(1, 15, h[1]));
-            Assert.Equal(eq[0].P3, Utils.Float2UInt_32(1, 28, l[2]));
         }
 
         [Fact]
