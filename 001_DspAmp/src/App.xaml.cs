@@ -1,6 +1,6 @@
 /*
  * At startup, looks for other running processes with this process's name and, if it finds any,
- * shows a message and shuts the application down.
+ * shows a message and shuts the application down; otherwise it opens the main window.
  */
 using System.Windows;
 using System.Diagnostics;
@@ -22,6 +22,9 @@ namespace DspAmp
                 MessageBox.Show("Application running");
                 App.Current.Shutdown();
             }
+            // Opened here rather than by a StartupUri, which would still open it after Shutdown.
+            else
+                new MainWindow().Show();
         }
     }
 }
