@@ -48,20 +48,21 @@ namespace WizardCtrl
             }
             for (int p = 0; p + 1 < NCHSOUT; ++p)
             {
+                if (outs[p].CanBridge != 1)
+                    continue;
+                outs[p + 1].Bridged = outs[p].Bridged;
                 if (outs[p].Bridged)
                 {
                     outs[p + 1].ChannelType = outs[p].ChannelType;
                     outs[p + 1].LoudspeakerType = outs[p].LoudspeakerType;
                 }
-                if (outs[p].CanBridge == 1)
-                    outs[p + 1].Bridged = outs[p].Bridged;
             }
             for (int i = 0; i < NCHSOUT; ++i)
             {
                 outs[i].LeftRightChannelIndex = dc.Get_LR_ChannelIndex(i);
                 int[] bands = dc.Get_Front_ChannelsIndexes(i);
                 int k = System.Array.IndexOf(bands, i);
-                outs[i].LowerBandChannelIndex = (k > 0 && bands.Length > 1) ? bands[k - 1] : -1;
+                outs[i].LowerBandChannelIndex = k > 0 ? bands[k - 1] : -1;
                 outs[i].HigherBandChannelIndex = (k >= 0 && k + 1 < bands.Length) ? bands[k + 1] : -1;
             }
         }
