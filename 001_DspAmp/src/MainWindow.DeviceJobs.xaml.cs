@@ -76,6 +76,8 @@ namespace DspAmp
                 // The snapshot made here is the baseline that OnExit compares the live
                 // configuration against.
                 read_device_config = TelteZo.DeviceConfiguration.CreateCopyFrom(device_config);
+                ShowConfiguration();
+                ShowDeviceMenus();
             }
 
             SetBusyStatus(false, langpack.GetItem("08", "1001"));

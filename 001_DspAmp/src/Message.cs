@@ -15,7 +15,7 @@ using USBCommLib;
 
 namespace DspAmp
 {
-    public static class Message
+    public static partial class Message
     {
         private const int PACKET_SIZE = 64;
 

@@ -1,7 +1,7 @@
 /*
  * Each call takes the progress window passed in as its state, turns its progress into a percentage
- * and shows it there, then closes the window once its done event is signalled. Any exception
- * during a call is swallowed.
+ * and shows it there, then closes the window once its done event is signalled, or as failed after
+ * maxCount calls. Any exception during a call is swallowed.
  */
 using System.Windows;
 using Language;
@@ -26,10 +26,12 @@ namespace DspAmp
             try
             {
                 WndProgress wnd_progress = (WndProgress)stateInfo;
-                if (invokeCount == maxCount)
+                // After maxCount calls the job counts as hung and the window closes as failed.
+                if (++invokeCount == maxCount)
                 {
                     invokeCount = 0;
                     wnd_progress.CloseWindow(false);
+                    return;
                 }
                 // Scales progress to 0–100 between minimum and maximum; for example, progress 50
                 // with minimum 0 and maximum 200 gives 25.

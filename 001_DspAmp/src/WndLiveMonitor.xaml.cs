@@ -2,8 +2,8 @@
  * Shows live readings from the device in two tabs while the window is open. A thread-pool timer
  * started on load fires every REFRESH_TIME milliseconds. Each tick marshals onto the UI thread and
  * refreshes only the selected tab: input levels for tab 0, converter readings for tab 1. The timer
- * is stopped and disposed when the Close button is pressed, or when the device reports status 0,
- * which also closes the window with DialogResult false.
+ * is stopped and disposed when the window closes: by the Close button, when the device reports
+ * status 0 (DialogResult false), or from outside.
  */
 using System;
 using System.Windows;
@@ -54,6 +54,8 @@ namespace DspAmp
             // A new delegate for the same method on the same instance compares equal, so this
             // removes the handler added in Window_Loaded.
             usbdev.OnDeviceStatusChanged -= new DeviceStatusEventHandler(usbdev_OnDeviceStatusChanged);
+            // Closed any way (title bar, CloseAllWindows): no more polling.
+            timer.Dispose();
             if(TabLiveMonitor.SelectedIndex == 2)
                 Message.MsgSource(0);
         }
