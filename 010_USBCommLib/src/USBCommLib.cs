@@ -1058,11 +1058,12 @@ namespace USBCommLib
 			{
 				return 1;
 			}
-			WriteRequestThread = new Thread(WriteRequestThreadStart);
-			WriteRequestThread.Start();
-			if (blocking && !WriteRequestThread.Join(10000))
+			// Joined through the local: SysManager clears the field once the request completes.
+			writeRequestThread = WriteRequestThread = new Thread(WriteRequestThreadStart);
+			writeRequestThread.Start();
+			if (blocking && !writeRequestThread.Join(10000))
 			{
-				WriteRequestThread.Abort();
+				writeRequestThread.Abort();
 				WriteRequestThreadResults = 3;
 			}
 			return 0;
@@ -1085,11 +1086,12 @@ namespace USBCommLib
 			{
 				return 1;
 			}
-			ReadRequestThread = new Thread(ReadRequestThreadStart);
-			ReadRequestThread.Start();
-			if (blocking && !ReadRequestThread.Join(60000))
+			// Joined through the local: SysManager clears the field once the request completes.
+			readRequestThread = ReadRequestThread = new Thread(ReadRequestThreadStart);
+			readRequestThread.Start();
+			if (blocking && !readRequestThread.Join(60000))
 			{
-				ReadRequestThread.Abort();
+				readRequestThread.Abort();
 				ReadRequestThreadResults = 4;
 			}
 			return 0;
