@@ -1,8 +1,8 @@
 /*
  * Input sensitivity window: hosts the Sensitivity control over the configuration's inputs. Each
- * SensitivityEvent stores the new step in Sensitivity[Index-1] and sends it (MSG_SENSITIVITY).
- * While open, a thread-pool timer polls the input levels every REFRESH_TIME ms and lights the
- * clip lamp of each input at full scale.
+ * SensitivityEvent stores the new step in Sensitivity[Index-1] and, with a device attached,
+ * sends it (MSG_SENSITIVITY). While open, a thread-pool timer polls the device's input levels
+ * every REFRESH_TIME ms and lights the clip lamp of each input at full scale.
  */
 using System;
 using System.Threading;
@@ -46,11 +46,14 @@ namespace DspAmp
         private void SensitivityItem_SensitivityEvent(object sender, SliderEventArgs e)
         {
             device_config.Sensitivity[e.Index - 1] = (byte)e.NewValue;
-            Message.MsgSensitivity((byte)(e.Index - 1), (byte)e.NewValue);
+            if (usbdev.IsDeviceAttached)
+                Message.MsgSensitivity((byte)(e.Index - 1), (byte)e.NewValue);
         }
 
         private void PollClips(object state)
         {
+            if (!usbdev.IsDeviceAttached)
+                return;
             float[] rms;
             Message.GetInputClip(out rms);
             byte[] clips = new byte[rms.Length];
