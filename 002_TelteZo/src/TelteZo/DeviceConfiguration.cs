@@ -205,6 +205,74 @@ namespace TelteZo
             return isComp;
         }
 
+        /// <summary>
+        /// The version of the running software, which a new configuration and a saved setup file
+        /// carry.
+        /// </summary>
+        private static int[] RunningSoftwareVersion()
+        {
+            int[] SoftwareVersion = new int[4];
+            Version version = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version;
+            SoftwareVersion[0] = version.Major;
+            SoftwareVersion[1] = version.Minor;
+            SoftwareVersion[2] = version.Build;
+            SoftwareVersion[3] = version.Revision;
+            return SoftwareVersion;
+        }
+
+        /// <summary>
+        /// Writes this configuration to a setup file in its ISerializable format, marked with the
+        /// running software's version.
+        /// </summary>
+        public void SaveToFile(string filename)
+        {
+            SoftwareVersion = RunningSoftwareVersion();
+            using (FileStream fs = new FileStream(filename, FileMode.Create))
+                new BinaryFormatter().Serialize(fs, this);
+        }
+
+        /// <summary>
+        /// Reads a setup file; null when it holds no configuration this software can read.
+        /// File-system errors are thrown.
+        /// </summary>
+        public static DeviceConfiguration LoadFromFile(string filename)
+        {
+            using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
+            {
+                try
+                {
+                    return new BinaryFormatter().Deserialize(fs) as DeviceConfiguration;
+                }
+                catch (Exception e) when (!(e is IOException))
+                {
+                    return null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Checks a loaded setup file against this configuration: -1 another device model, -2 other
+        /// output settings (both only when check_device is set), 1 written by an older software
+        /// (usable after a warning), 0 usable.
+        /// </summary>
+        public int VerifySetupFile(DeviceConfiguration loaded_device_config, bool check_device)
+        {
+            if (check_device)
+            {
+                if (loaded_device_config.DeviceModel != DeviceModel)
+                    return -1;
+                if (!VerifyDeviceConfigurationCompatibility(loaded_device_config))
+                    return -2;
+            }
+            int[] running = RunningSoftwareVersion();
+            for (int i = 0; i < running.Length; i++)
+            {
+                if (loaded_device_config.SoftwareVersion[i] != running[i])
+                    return (loaded_device_config.SoftwareVersion[i] < running[i]) ? 1 : 0;
+            }
+            return 0;
+        }
+
         public void ResetCurrentPreset(int[,] reference_filter_settings, float[,] lp_params, float[,] hp_params)
         {
             for (int i = 0; i < N_MAX_CHANNELS; i++)
@@ -275,15 +343,9 @@ namespace TelteZo
         /// </summary>
         public DeviceConfiguration()
         {
-            SoftwareVersion = new int[4];
+            SoftwareVersion = RunningSoftwareVersion();
             FirmwareVersion = new byte[4];
             SerialNumber = new byte[14];
-
-            Version version = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version;
-            SoftwareVersion[0] = version.Major;
-            SoftwareVersion[1] = version.Minor;
-            SoftwareVersion[2] = version.Build;
-            SoftwareVersion[3] = version.Revision;
 
             Source = 0;
             Preset = 0;
