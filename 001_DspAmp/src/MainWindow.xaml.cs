@@ -747,40 +747,7 @@ namespace DspAmp
             // loop.
             for (int out_channel = 0; out_channel < 9; ++out_channel)
             {
-                // This flag is passed to ReferenceFilterSettings. It stays 0 unless the output is
-                // a low-band or subwoofer type whose upper neighbour is missing, or whose upper
-                // neighbour is a full-band or PRO_XMA channel.
-                int nextChNoFilter = 0;
-                // Only these four low-frequency types can set the flag. Every other type,
-                // including the high-pass outputs and type 0, always passes 0.
-                if ((device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_LOW_BAND_CHANNEL)
-                    || (device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_LOW_BAND_R_CHANNEL)
-                    || (device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_SUBWOOFER_CHANNEL)
-                    || (device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_SUBWOOFER_R_CHANNEL))
-                {
-                    // HigherBandChannelIndex is used directly as an OutChannels index, so for
-                    // these types it must be -1 or a valid slot from 0 to 8.
-                    int hiChannel = device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex;
-                    // Worked case: a low-band output with HigherBandChannelIndex -1 has nothing
-                    // above it, so the flag becomes 1 without looking at any other slot.
-                    if (hiChannel == -1)
-                    {
-                        nextChNoFilter = 1;
-                    }
-                    else
-                    {
-                        // Worked case: if a subwoofer-type output had HigherBandChannelIndex 0 and
-                        // slot 0 had type OUT_FULL_BAND_CHANNEL, the flag would become 1. If slot
-                        // 0 held any type not in this list of four, the flag would stay 0.
-                        if ((device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_FULL_BAND_CHANNEL)
-                            || (device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_FULL_BAND_R_CHANNEL)
-                            || (device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_PRO_XMA_CH0_CHANNEL)
-                            || (device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_PRO_XMA_CH1_CHANNEL))
-                        {
-                            nextChNoFilter = 1;
-                        }
-                    }
-                }
+                int nextChNoFilter = NextChannelNoFilter(out_channel);
                 // The reference settings depend on the flag, the channel type and the loudspeaker
                 // type. The last argument is true for every output in this method.
                 FilterSettingsCtrl.ReferenceFilterSettings refflt = new FilterSettingsCtrl.ReferenceFilterSettings(
@@ -921,6 +888,47 @@ namespace DspAmp
                     device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex = -1;
                 }
             }
+        }
+        /// <summary>
+        /// The woofer-mode flag ReferenceFilterSettings takes for an output of device_config.
+        /// </summary>
+        private int NextChannelNoFilter(int out_channel)
+        {
+            // This flag is passed to ReferenceFilterSettings. It stays 0 unless the output is
+            // a low-band or subwoofer type whose upper neighbour is missing, or whose upper
+            // neighbour is a full-band or PRO_XMA channel.
+            int nextChNoFilter = 0;
+            // Only these four low-frequency types can set the flag. Every other type,
+            // including the high-pass outputs and type 0, always passes 0.
+            if ((device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_LOW_BAND_CHANNEL)
+                || (device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_LOW_BAND_R_CHANNEL)
+                || (device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_SUBWOOFER_CHANNEL)
+                || (device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_SUBWOOFER_R_CHANNEL))
+            {
+                // HigherBandChannelIndex is used directly as an OutChannels index, so for
+                // these types it must be -1 or a valid slot from 0 to 8.
+                int hiChannel = device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex;
+                // Worked case: a low-band output with HigherBandChannelIndex -1 has nothing
+                // above it, so the flag becomes 1 without looking at any other slot.
+                if (hiChannel == -1)
+                {
+                    nextChNoFilter = 1;
+                }
+                else
+                {
+                    // Worked case: if a subwoofer-type output had HigherBandChannelIndex 0 and
+                    // slot 0 had type OUT_FULL_BAND_CHANNEL, the flag would become 1. If slot
+                    // 0 held any type not in this list of four, the flag would stay 0.
+                    if ((device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_FULL_BAND_CHANNEL)
+                        || (device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_FULL_BAND_R_CHANNEL)
+                        || (device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_PRO_XMA_CH0_CHANNEL)
+                        || (device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_PRO_XMA_CH1_CHANNEL))
+                    {
+                        nextChNoFilter = 1;
+                    }
+                }
+            }
+            return nextChNoFilter;
         }
     }
 }

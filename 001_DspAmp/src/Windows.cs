@@ -10,6 +10,5 @@ namespace DspAmp
     public class WndAbout : Window { }
     public class WndDiagnostic : Window { }
     public class WndManufacturer : Window { }
-    public class WndOptions : Window { }
     public class WndSettings : Window { }
 }
