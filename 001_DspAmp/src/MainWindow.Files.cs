@@ -31,6 +31,10 @@ namespace DspAmp
             DeviceConfiguration loaded = OpenSetupFile(usbdev.IsDeviceAttached);
             if (loaded != null)
             {
+                // A setup file holds no volumes or hardware preset names: those stay as they are.
+                loaded.MasterVolume = device_config.MasterVolume;
+                loaded.SubwooferVolume = device_config.SubwooferVolume;
+                loaded.HardwarePresets = device_config.HardwarePresets;
                 device_config = loaded;
                 ConfigurationChanged();
             }
@@ -140,9 +144,10 @@ namespace DspAmp
         }
 
         /// <summary>
-        /// Asks for a setup file and reads it. Null when none is chosen, when it can't be read
-        /// (08/0208) or, with check_device, when it is for another model (08/0211) or other output
-        /// settings (08/0215). A file of an older software is returned after a warning (08/0212).
+        /// Asks for a setup file and reads it. Null when none is chosen, when it can't be opened
+        /// (08/0302) or holds no configuration this software reads (08/0208) or, with
+        /// check_device, when it is for another model (08/0211) or other output settings
+        /// (08/0215). A file of an older software is returned after a warning (08/0212).
         /// </summary>
         private DeviceConfiguration OpenSetupFile(bool check_device)
         {
@@ -152,6 +157,7 @@ namespace DspAmp
                 return null;
 
             DeviceConfiguration loaded;
+            string error = "0208";
             SetBusyStatus(true, langpack.GetItem("08", "1003"));
             try
             {
@@ -160,12 +166,13 @@ namespace DspAmp
             catch (Exception)
             {
                 loaded = null;
+                error = "0302";
             }
             SetBusyStatus(false, langpack.GetItem("08", "1001"));
 
             if (loaded == null)
             {
-                ShowMessage("03", "0208", WND_MESSAGE_TYPE.WND_MESSAGE_ERROR);
+                ShowMessage("03", error, WND_MESSAGE_TYPE.WND_MESSAGE_ERROR);
                 return null;
             }
             switch (device_config.VerifySetupFile(loaded, check_device))
