@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using TelteZo;
 using Xunit;
@@ -127,6 +128,22 @@ namespace DspAmp.Tests
                 Assert.Equal(9, back.Mute.Length);
             }
             finally { File.Delete(path); }
+        }
+
+        // A file from an older version lacks the later fields: it still loads, with their defaults.
+        [Fact]
+        public void OlderSetupFileGetsDefaults()
+        {
+            var conv = new FormatterConverter();
+            var full = new SerializationInfo(typeof(DeviceConfiguration), conv);
+            var old = new SerializationInfo(typeof(DeviceConfiguration), conv);
+            Model3().GetObjectData(full, default);
+            string[] later = { "master_priority", "preferential_presets", "LimiterBassboostStatus", "ChannelBb" };
+            foreach (SerializationEntry e in full)
+                if (!later.Contains(e.Name)) old.AddValue(e.Name, e.Value, e.ObjectType);
+            var back = new DeviceConfiguration(old, default);
+            Assert.Equal(new byte[] { 0xFF, 0xFF, 0xFF }, back.preferential_presets);
+            Assert.Equal(2, back.ChannelBb.Length);
         }
     }
 }
