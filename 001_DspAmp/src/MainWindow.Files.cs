@@ -228,20 +228,5 @@ namespace DspAmp
                 type, false);
             box.ShowDialog();
         }
-
-        /// <summary>
-        /// A yes/no warning of group 08; true for yes.
-        /// </summary>
-        private bool AskYesNo(string message)
-        {
-            WndMessageBox box = new WndMessageBox(this,
-                langpack.GetItem("08", "02"),
-                langpack.GetItem("08", message),
-                langpack.GetItem("99", "9902"),
-                langpack.GetItem("99", "9903"),
-                WND_MESSAGE_TYPE.WND_MESSAGE_WARNING, false);
-            box.ShowDialog();
-            return box.MessageBoxResult == (int)WND_MESSAGE_BUTTON.WND_MESSAGE_BUTTON_LEFT;
-        }
     }
 }
