@@ -82,6 +82,21 @@ namespace DspAmp
             StartPing();
         }
         /// <summary>
+        /// Settings > Configuration wizard: on Finish the wizard's result is already in
+        /// device_config, and a connected device is then written with it.
+        /// </summary>
+        private void SettingsMenu_ConfigurationWizardItem_Click(object sender, RoutedEventArgs e)
+        {
+            CloseAllWindows();
+            WndWizard win = new WndWizard(usbdev, device_config, langpack);
+            win.Owner = this;
+            SetBusyStatus(true, langpack.GetItem("08", "1005"));
+            bool finished = win.ShowDialog() == true;
+            SetBusyStatus(false, langpack.GetItem("08", "1001"));
+            if (finished && usbdev.IsDeviceAttached)
+                DeviceWrite();
+        }
+        /// <summary>
         /// Opens the sensitivity window modally with the current usbdev, device_config and
         /// langpack; nothing follows after it closes, whatever its result.
         /// </summary>

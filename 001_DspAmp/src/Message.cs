@@ -152,6 +152,39 @@ namespace DspAmp
         }
 
         /// <summary>
+        /// The six input sensitivity steps (0..20), one byte each.
+        /// </summary>
+        public static bool MsgSensitivity(byte[] sensitivity)
+        {
+            return Send(OPCODES.MSG_SENSITIVITY, System.Array.ConvertAll(sensitivity, b => (object)b)) != null;
+        }
+
+        /// <summary>
+        /// Routes front 1..8 (FL, FR, RL, RR, CN, SB, SL, SR) to the de-equalizer meter; 0 ends
+        /// the analysis.
+        /// </summary>
+        public static bool MsgAnalysisSetup(byte front)
+        {
+            return Send(OPCODES.MSG_ANALYSIS_SETUP, front) != null;
+        }
+
+        /// <summary>
+        /// Reply: the meter's 61 band levels (DESettings.Fc) in dB, one signed byte each; meter is
+        /// null when the device does not answer.
+        /// </summary>
+        public static bool MsgDeeqCurveMeter(out double[] meter)
+        {
+            meter = null;
+            byte[] reply = Send(OPCODES.MSG_DEEQ_CURVE_METER);
+            if (reply == null)
+                return false;
+            meter = new double[DESettings.DEEQ_METER_LEN];
+            for (int i = 0; i < meter.Length; i++)
+                meter[i] = unchecked((sbyte)reply[1 + i]);
+            return true;
+        }
+
+        /// <summary>
         /// Builds the packet, writes it and reads the reply. Returns the reply, or null when there
         /// is no device, it is busy, or the reply does not echo the opcode.
         /// </summary>
