@@ -11,6 +11,4 @@ namespace DspAmp
     public class WndDiagnostic : Window { }
     public class WndManufacturer : Window { }
     public class WndSettings : Window { }
-    // Placeholder until the wizard window (issue 8) replaces it.
-    public partial class WndWizard : Window { }
 }
