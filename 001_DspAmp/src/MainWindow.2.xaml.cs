@@ -22,10 +22,8 @@ namespace DspAmp
     using FilterSettingsCtrl;
     using BassBoostCtrl;
     using DraggingEqualizerCtrl;
-    using AboutWindowCtrl;
     using WizardCtrl;
     using SensitivityCtrl;
-    using APFBOParser;
 
     public partial class MainWindow
     {
@@ -75,14 +73,14 @@ namespace DspAmp
             // gives LPFc = filter_frequencies[3].
             if (device_config.ChannelXo[device_config.Preset, device_config.Channel].LpFr >= 0)
             {
-                filterParameters.LPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, device_config.Channel].LpFr];
+                filterParameters.LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, device_config.Channel].LpFr];
             }
             // The stored slope is shifted by one to give the order: LpSl 0 becomes LPOrd 1, and
             // LpSl 3 becomes LPOrd 4. HpSl is treated the same way below.
             filterParameters.LPOrd = device_config.ChannelXo[device_config.Preset, device_config.Channel].LpSl + 1;
             if (device_config.ChannelXo[device_config.Preset, device_config.Channel].HpFr >= 0)
             {
-                filterParameters.HPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, device_config.Channel].HpFr];
+                filterParameters.HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, device_config.Channel].HpFr];
             }
             filterParameters.HPOrd = device_config.ChannelXo[device_config.Preset, device_config.Channel].HpSl + 1;
             filterParameters.InvertPhase = device_config.ChannelXo[device_config.Preset, device_config.Channel].InvertPhase;
@@ -127,12 +125,12 @@ namespace DspAmp
                     extraFilterParametersArray[curvesCount].FilterModel = device_config.ChannelXo[device_config.Preset, i].FilterModel;
                     if (device_config.ChannelXo[device_config.Preset, i].LpFr >= 0)
                     {
-                        extraFilterParametersArray[curvesCount].LPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, i].LpFr];
+                        extraFilterParametersArray[curvesCount].LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, i].LpFr];
                     }
                     extraFilterParametersArray[curvesCount].LPOrd = device_config.ChannelXo[device_config.Preset, i].LpSl + 1;
                     if (device_config.ChannelXo[device_config.Preset, i].HpFr >= 0)
                     {
-                        extraFilterParametersArray[curvesCount].HPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, i].HpFr];
+                        extraFilterParametersArray[curvesCount].HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, i].HpFr];
                     }
                     extraFilterParametersArray[curvesCount].HPOrd = device_config.ChannelXo[device_config.Preset, i].HpSl + 1;
                     extraFilterParametersArray[curvesCount].InvertPhase = device_config.ChannelXo[device_config.Preset, i].InvertPhase;
@@ -152,12 +150,12 @@ namespace DspAmp
             filterParameters.FilterModel = device_config.ChannelXo[device_config.Preset, workingChannel].FilterModel;
             if (device_config.ChannelXo[device_config.Preset, workingChannel].LpFr >= 0)
             {
-                filterParameters.LPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].LpFr];
+                filterParameters.LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].LpFr];
             }
             filterParameters.LPOrd = device_config.ChannelXo[device_config.Preset, workingChannel].LpSl + 1;
             if (device_config.ChannelXo[device_config.Preset, workingChannel].HpFr >= 0)
             {
-                filterParameters.HPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].HpFr];
+                filterParameters.HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].HpFr];
             }
             filterParameters.HPOrd = device_config.ChannelXo[device_config.Preset, workingChannel].HpSl + 1;
             filterParameters.InvertPhase = device_config.ChannelXo[device_config.Preset, workingChannel].InvertPhase;
@@ -299,12 +297,12 @@ namespace DspAmp
                         extraFilterParametersArray[curvesCount].FilterModel = device_config.ChannelXo[device_config.Preset, selectedChannel].FilterModel;
                         if (device_config.ChannelXo[device_config.Preset, selectedChannel].LpFr >= 0)
                         {
-                            extraFilterParametersArray[curvesCount].LPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, selectedChannel].LpFr];
+                            extraFilterParametersArray[curvesCount].LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, selectedChannel].LpFr];
                         }
                         extraFilterParametersArray[curvesCount].LPOrd = device_config.ChannelXo[device_config.Preset, selectedChannel].LpSl + 1;
                         if (device_config.ChannelXo[device_config.Preset, selectedChannel].HpFr >= 0)
                         {
-                            extraFilterParametersArray[curvesCount].HPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, selectedChannel].HpFr];
+                            extraFilterParametersArray[curvesCount].HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, selectedChannel].HpFr];
                         }
                         extraFilterParametersArray[curvesCount].HPOrd = device_config.ChannelXo[device_config.Preset, selectedChannel].HpSl + 1;
                         extraFilterParametersArray[curvesCount].InvertPhase = device_config.ChannelXo[device_config.Preset, selectedChannel].InvertPhase;
@@ -319,12 +317,12 @@ namespace DspAmp
                 filterParameters.FilterModel = device_config.ChannelXo[device_config.Preset, workingChannel].FilterModel;
                 if (device_config.ChannelXo[device_config.Preset, workingChannel].LpFr >= 0)
                 {
-                    filterParameters.LPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].LpFr];
+                    filterParameters.LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].LpFr];
                 }
                 filterParameters.LPOrd = device_config.ChannelXo[device_config.Preset, workingChannel].LpSl + 1;
                 if (device_config.ChannelXo[device_config.Preset, workingChannel].HpFr >= 0)
                 {
-                    filterParameters.HPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].HpFr];
+                    filterParameters.HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].HpFr];
                 }
                 filterParameters.HPOrd = device_config.ChannelXo[device_config.Preset, workingChannel].HpSl + 1;
                 filterParameters.InvertPhase = device_config.ChannelXo[device_config.Preset, workingChannel].InvertPhase;
