@@ -20,7 +20,6 @@ namespace DspAmp
     using ChannelsListCtrl;
     using LevelsCtrl;
     using FilterSettingsCtrl;
-    using BassBoostCtrl;
     using DraggingEqualizerCtrl;
     using WizardCtrl;
     using SensitivityCtrl;

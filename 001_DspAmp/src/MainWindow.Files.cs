@@ -213,6 +213,7 @@ namespace DspAmp
                 xml_config.WriteLanguageValue(config_path + CONFIG_FILENAME, win.LanguageCode);
                 langpack = LoadLanguagePack(win.LanguageCode);
                 ApplyLanguage(this);
+                ChannelsListItem.SetLanguage(langpack); LevelsItem.SetLanguage(langpack); DraggingEqualizerItem.SetLanguage(langpack);
             }
         }
 

@@ -52,6 +52,7 @@ namespace DspAmp
             xml_config = XmlConfig.ReadConfigFile(config_path, CONFIG_FILENAME);
             langpack = LoadLanguagePack(xml_config.language);
             ApplyLanguage(this);
+            ChannelsListItem.SetLanguage(langpack); LevelsItem.SetLanguage(langpack); DraggingEqualizerItem.SetLanguage(langpack);
             HelpMenu_CheckForUpdatesOnStartupItem.IsChecked = xml_config.check_for_updates_on_startup == "yes";
 
             device_config = new TelteZo.DeviceConfiguration();
@@ -164,6 +165,10 @@ namespace DspAmp
             HelpHighlights_StatusBar.Visibility = status ? Visibility.Visible : Visibility.Hidden;
 
             FilterSettingsItem.HelpMode(status);
+            CarConfigItem.HelpMode(status);
+            ChannelsListItem.HelpMode(status);
+            LevelsItem.HelpMode(status);
+            DraggingEqualizerItem.HelpMode(status);
         }
 
         /// <summary>
@@ -244,12 +249,11 @@ namespace DspAmp
         }
 
         /// <summary>
-        /// Reloads the panels present from device_config.
+        /// Reloads the panels from device_config: its channel selected in both views (source 0).
         /// </summary>
         private void ShowConfiguration()
         {
-            FilterSettingsItem.LoadXOSettings(device_config);
-            FilterSettingsItem.LoadDLSettings(device_config);
+            OnChannelSelection(device_config.Channel, 0);
         }
 
         /// <summary>
