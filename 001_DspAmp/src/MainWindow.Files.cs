@@ -211,9 +211,7 @@ namespace DspAmp
             if (win.ShowDialog() == true && win.LanguageCode != langpack.Code)
             {
                 xml_config.WriteLanguageValue(config_path + CONFIG_FILENAME, win.LanguageCode);
-                langpack = LoadLanguagePack(win.LanguageCode);
-                ApplyLanguage(this);
-                ChannelsListItem.SetLanguage(langpack); LevelsItem.SetLanguage(langpack); DraggingEqualizerItem.SetLanguage(langpack);
+                ShowLanguage(win.LanguageCode);
             }
         }
 

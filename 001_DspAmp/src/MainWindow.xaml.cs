@@ -50,9 +50,7 @@ namespace DspAmp
             InitializeComponent();
 
             xml_config = XmlConfig.ReadConfigFile(config_path, CONFIG_FILENAME);
-            langpack = LoadLanguagePack(xml_config.language);
-            ApplyLanguage(this);
-            ChannelsListItem.SetLanguage(langpack); LevelsItem.SetLanguage(langpack); DraggingEqualizerItem.SetLanguage(langpack);
+            ShowLanguage(xml_config.language);
             HelpMenu_CheckForUpdatesOnStartupItem.IsChecked = xml_config.check_for_updates_on_startup == "yes";
 
             device_config = new TelteZo.DeviceConfiguration();
@@ -125,6 +123,17 @@ namespace DspAmp
                 default:
                     return global::Language.English.CreateEnglishLanguagePack();
             }
+        }
+
+        /// <summary>
+        /// Takes the language pack of the code and shows it on the window and its panels.
+        /// </summary>
+        private void ShowLanguage(string code)
+        {
+            langpack = LoadLanguagePack(code);
+            ApplyLanguage(this);
+            ChannelsListItem.SetLanguage(langpack); LevelsItem.SetLanguage(langpack); DraggingEqualizerItem.SetLanguage(langpack);
+            FilterSettingsItem.SetLanguage(langpack);
         }
 
         /// <summary>
