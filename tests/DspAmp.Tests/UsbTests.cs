@@ -31,31 +31,30 @@ namespace DspAmp.Tests
     [CollectionDefinition("UsbDevice")]
     public class UsbDeviceCollection : ICollectionFixture<XDisplay> { }
 
-    /// <summary>USBDevice against the amplifier's stand-in (stubs/usbdevice), driven as a
-    /// program drives it: Init on a WinForms thread, DeviceChange on plug/unplug.</summary>
-    [Collection("UsbDevice")]
-    public class UsbTests
+    /// <summary>A USBDevice set up as a program sets it up (Init on a WinForms thread with its
+    /// message loop) in front of the amplifier's stand-in (stubs/usbdevice); it records the
+    /// events. Tests using it belong to the "UsbDevice" collection.</summary>
+    internal sealed class StubAmplifier : IDisposable
     {
         [DllImport("libusbdevice.so")] private static extern void usbdevice_plug(int mode);
-        [DllImport("libusbdevice.so")] private static extern void usbdevice_corrupt(uint offset);
+        [DllImport("libusbdevice.so")] public static extern void usbdevice_corrupt(uint offset);
 
-        private sealed class Amp : IDisposable
+        public USBDevice Dev;
+        public readonly BlockingCollection<int> Status = new BlockingCollection<int>();
+        public readonly BlockingCollection<int[]> Notes = new BlockingCollection<int[]>();
+        public readonly BlockingCollection<byte[]> Messages = new BlockingCollection<byte[]>();
+        private Control ui;
+
+        /// <summary>mode: 1 application, 2 bootloader.</summary>
+        public StubAmplifier(int mode)
         {
-            public USBDevice Dev;
-            public readonly BlockingCollection<int> Status = new BlockingCollection<int>();
-            public readonly BlockingCollection<int[]> Notes = new BlockingCollection<int[]>();
-            public readonly BlockingCollection<byte[]> Messages = new BlockingCollection<byte[]>();
-            private Control ui;
-
-            public Amp(int mode)
+            usbdevice_plug(mode);
+            var ready = new ManualResetEventSlim();
+            Exception failure = null;
+            var thread = new Thread(() =>
             {
-                usbdevice_plug(mode);
-                var ready = new ManualResetEventSlim();
-                Exception failure = null;
-                var thread = new Thread(() =>
+                try
                 {
-                    try
-                    {
                     ui = new Control();
                     ui.CreateControl();
                     Dev = new USBDevice();
@@ -63,43 +62,47 @@ namespace DspAmp.Tests
                     Dev.OnNewNotification += (s, e) => Notes.Add(e.Notification);
                     Dev.OnMessageReceived += (s, e) => Messages.Add(e.Message);
                     Dev.Init(IntPtr.Zero);
-                    }
-                    catch (Exception e)
-                    {
-                        failure = e;
-                    }
-                    ready.Set();
-                    Application.Run();
-                }) { IsBackground = true };
-                thread.SetApartmentState(ApartmentState.STA);
-                thread.Start();
-                Assert.True(ready.Wait(10000));
-                Assert.Null(failure);
-            }
-
-            /// <summary>What the window's WM_DEVICECHANGE does after a plug/unplug.</summary>
-            public void Plug(int mode)
-            {
-                usbdevice_plug(mode);
-                ui.Invoke(new Action(Dev.DeviceChange));
-            }
-
-            public T Next<T>(BlockingCollection<T> events)
-            {
-                Assert.True(events.TryTake(out T e, 10000), "no event");
-                return e;
-            }
-
-            public void Dispose()
-            {
-                ui.Invoke(new Action(() => { Dev.Final(); Dev.Dispose(); Application.ExitThread(); }));
-            }
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(ready.Wait(10000));
+            Assert.Null(failure);
         }
 
+        /// <summary>Plugs the stand-in in another mode (0 unplugged) and does what the window's
+        /// WM_DEVICECHANGE does.</summary>
+        public void Plug(int mode)
+        {
+            usbdevice_plug(mode);
+            ui.Invoke(new Action(Dev.DeviceChange));
+        }
+
+        public T Next<T>(BlockingCollection<T> events)
+        {
+            Assert.True(events.TryTake(out T e, 10000), "no event");
+            return e;
+        }
+
+        public void Dispose()
+        {
+            ui.Invoke(new Action(() => { Dev.Final(); Dev.Dispose(); Application.ExitThread(); }));
+        }
+    }
+
+    [Collection("UsbDevice")]
+    public class UsbTests
+    {
         [Fact]
         public void ApplicationAttachPacketsAndDetach()
         {
-            using (var amp = new Amp(1))
+            using (var amp = new StubAmplifier(1))
             {
                 Assert.Equal(1, amp.Next(amp.Status));
                 Assert.True(amp.Dev.IsDeviceAttached);
@@ -136,7 +139,7 @@ namespace DspAmp.Tests
         public void BootloaderProgramVerifyFlash()
         {
             string hex = Path.GetTempFileName();
-            using (var amp = new Amp(2))
+            using (var amp = new StubAmplifier(2))
             {
                 Assert.Equal(2, amp.Next(amp.Status));
                 Assert.Equal(new[] { 0, 1 }, amp.Next(amp.Notes));    // query: regions known
@@ -152,10 +155,10 @@ namespace DspAmp.Tests
                 Assert.Equal(new[] { 3, 1 }, amp.Next(amp.Notes));    // programmed, verified
                 Thread.Sleep(300); // the worker clears its verify state just after raising (3,1)
 
-                usbdevice_corrupt(5);
+                StubAmplifier.usbdevice_corrupt(5);
                 amp.Dev.DeviceVerify();
                 Assert.False(amp.Notes.TryTake(out _, 1500), "verify passed over corrupted flash");
-                usbdevice_corrupt(5); // flips the byte back
+                StubAmplifier.usbdevice_corrupt(5); // flips the byte back
                 amp.Dev.DeviceVerify();
                 Assert.Equal(new[] { 3, 1 }, amp.Next(amp.Notes));
 
