@@ -1058,11 +1058,11 @@ namespace USBCommLib
 			{
 				return 1;
 			}
-			WriteRequestThread = new Thread(WriteRequestThreadStart);
-			WriteRequestThread.Start();
-			if (blocking && !WriteRequestThread.Join(10000))
+			WriteRequestThread = writeRequestThread = new Thread(WriteRequestThreadStart);
+			writeRequestThread.Start();
+			if (blocking && !writeRequestThread.Join(10000))
 			{
-				WriteRequestThread.Abort();
+				writeRequestThread.Abort();
 				WriteRequestThreadResults = 3;
 			}
 			return 0;
@@ -1085,11 +1085,11 @@ namespace USBCommLib
 			{
 				return 1;
 			}
-			ReadRequestThread = new Thread(ReadRequestThreadStart);
-			ReadRequestThread.Start();
-			if (blocking && !ReadRequestThread.Join(60000))
+			ReadRequestThread = readRequestThread = new Thread(ReadRequestThreadStart);
+			readRequestThread.Start();
+			if (blocking && !readRequestThread.Join(60000))
 			{
-				ReadRequestThread.Abort();
+				readRequestThread.Abort();
 				ReadRequestThreadResults = 4;
 			}
 			return 0;
