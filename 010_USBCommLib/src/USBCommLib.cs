@@ -1058,7 +1058,8 @@ namespace USBCommLib
 			{
 				return 1;
 			}
-			WriteRequestThread = writeRequestThread = new Thread(WriteRequestThreadStart);
+			// Joined through the local: SysManager clears the field once the request completes.
+			writeRequestThread = WriteRequestThread = new Thread(WriteRequestThreadStart);
 			writeRequestThread.Start();
 			if (blocking && !writeRequestThread.Join(10000))
 			{
@@ -1085,7 +1086,8 @@ namespace USBCommLib
 			{
 				return 1;
 			}
-			ReadRequestThread = readRequestThread = new Thread(ReadRequestThreadStart);
+			// Joined through the local: SysManager clears the field once the request completes.
+			readRequestThread = ReadRequestThread = new Thread(ReadRequestThreadStart);
 			readRequestThread.Start();
 			if (blocking && !readRequestThread.Join(60000))
 			{

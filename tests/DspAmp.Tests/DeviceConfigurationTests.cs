@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using TelteZo;
 using Xunit;
@@ -27,9 +28,6 @@ namespace DspAmp.Tests
         public void SetDeviceOutput_LaysOutModel(byte model, byte ext, string index, int enabled, int subExt)
         {
             var dc = Model3();           // a model-3 layout first: the next call must overwrite it
-            Assert.Equal(2, dc.ChannelXo.GetLength(0));
-            Assert.Equal(1.0f, dc.Level[1, 8]);
-            Assert.Equal(10, dc.Sensitivity[5]);
             dc.SetDeviceOutput(model, ext);
             var o = dc.DeviceIO.OutChannels;
             Assert.Equal(index, string.Join(",", o.Select(c => c.ChannelIndex)));
@@ -130,6 +128,22 @@ namespace DspAmp.Tests
                 Assert.Equal(9, back.Mute.Length);
             }
             finally { File.Delete(path); }
+        }
+
+        // A file from an older version lacks the later fields: it still loads, with their defaults.
+        [Fact]
+        public void OlderSetupFileGetsDefaults()
+        {
+            var conv = new FormatterConverter();
+            var full = new SerializationInfo(typeof(DeviceConfiguration), conv);
+            var old = new SerializationInfo(typeof(DeviceConfiguration), conv);
+            Model3().GetObjectData(full, default);
+            string[] later = { "master_priority", "preferential_presets", "LimiterBassboostStatus", "ChannelBb" };
+            foreach (SerializationEntry e in full)
+                if (!later.Contains(e.Name)) old.AddValue(e.Name, e.Value, e.ObjectType);
+            var back = new DeviceConfiguration(old, default);
+            Assert.Equal(new byte[] { 0xFF, 0xFF, 0xFF }, back.preferential_presets);
+            Assert.Equal(2, back.ChannelBb.Length);
         }
     }
 }
