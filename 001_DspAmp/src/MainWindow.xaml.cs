@@ -101,8 +101,12 @@ namespace DspAmp
         private void usbdev_OnDeviceStatusChanged(object sender, DeviceStatusEventArgs e)
         {
             MenuEnableChecker(e.StatusCode);
+            // Connected in application mode: the configuration is read from the device first.
             if (e.StatusCode == 1)
+            {
                 StartPing();
+                DeviceRead();
+            }
             else
                 StopPing();
         }
