@@ -23,10 +23,10 @@ namespace DspAmp
         {
             int n = 0;
             bool ok = Message.MsgMiscSettings(dc) && Message.MsgOemSettings(dc) && Message.MsgWorkingMode(dc.WorkingMode)
-                && Message.MsgSource(dc.Source);
+                && Message.MsgSource(dc.Source) && Message.MsgSensitivity(dc.Sensitivity);
             step(++n);
             for (byte i = 0; ok && i < IOSettings.NIMAX; i++)
-                ok = Message.MsgConfigIn(i, dc.DeviceIO.InChannels[i], dc.DeviceIO.AuxInputEnable) && Message.MsgSensitivity(i, dc.Sensitivity[i]);
+                ok = Message.MsgConfigIn(i, dc.DeviceIO.InChannels[i], dc.DeviceIO.AuxInputEnable);
             step(++n);
             for (byte i = 0; ok && i < IOSettings.NOMAX; i++)
                 ok = Message.MsgConfigOut(i, dc.DeviceIO.OutChannels[i]);
@@ -67,11 +67,11 @@ namespace DspAmp
             if (ok)
                 Array.Copy(sn, dc.SerialNumber, Math.Min(sn.Length, dc.SerialNumber.Length));
             ok = ok && Message.MsgReadMiscSettings(dc) && Message.MsgReadOemSettings(dc)
-                && Message.MsgReadWorkingMode(out dc.WorkingMode) && Message.MsgReadSource(out dc.Source);
+                && Message.MsgReadWorkingMode(out dc.WorkingMode) && Message.MsgReadSource(out dc.Source)
+                && Message.MsgReadSensitivity(dc.Sensitivity);
             step(++n);
             for (byte i = 0; ok && i < IOSettings.NIMAX; i++)
-                ok = Message.MsgReadConfigIn(i, dc.DeviceIO.InChannels[i], out dc.DeviceIO.AuxInputEnable)
-                    && Message.MsgReadSensitivity(i, out dc.Sensitivity[i]);
+                ok = Message.MsgReadConfigIn(i, dc.DeviceIO.InChannels[i], out dc.DeviceIO.AuxInputEnable);
             step(++n);
             for (byte i = 0; ok && i < IOSettings.NOMAX; i++)
                 ok = Message.MsgReadConfigOut(i, dc.DeviceIO.OutChannels[i]);

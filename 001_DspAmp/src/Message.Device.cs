@@ -16,15 +16,11 @@ namespace DspAmp
     {
         private const byte READ_REQUEST = 0xFF;
 
-        public static bool MsgSensitivity(byte input, byte value)
+        public static bool MsgReadSensitivity(byte[] sensitivity)
         {
-            return Send(OPCODES.MSG_SENSITIVITY, input, value) != null;
-        }
-
-        public static bool MsgReadSensitivity(byte input, out byte value)
-        {
-            Fields f = Read(OPCODES.MSG_SENSITIVITY, input);
-            value = f.Byte();
+            Fields f = Read(OPCODES.MSG_SENSITIVITY);
+            for (int i = 0; i < sensitivity.Length; i++)
+                sensitivity[i] = f.Byte();
             return f.Ok;
         }
 

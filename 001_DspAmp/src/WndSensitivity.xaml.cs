@@ -1,7 +1,7 @@
 /*
  * Input sensitivity window: hosts the Sensitivity control over the configuration's inputs. Each
  * SensitivityEvent stores the new step in Sensitivity[Index-1] and, with a device attached,
- * sends it (MSG_SENSITIVITY). While open, a thread-pool timer polls the device's input levels
+ * sends the six steps (MSG_SENSITIVITY). While open, a thread-pool timer polls the device's input levels
  * every REFRESH_TIME ms and lights the clip lamp of each input at full scale.
  */
 using System;
@@ -47,7 +47,7 @@ namespace DspAmp
         {
             device_config.Sensitivity[e.Index - 1] = (byte)e.NewValue;
             if (usbdev.IsDeviceAttached)
-                Message.MsgSensitivity((byte)(e.Index - 1), (byte)e.NewValue);
+                Message.MsgSensitivity(device_config.Sensitivity);
         }
 
         private void PollClips(object state)
