@@ -10,10 +10,18 @@
  * Application mode (pid 003f):
  *   0x99 (ping)  -> identity: [1] model, [2] revision, [3] customization, [4..6] firmware
  *                   version, [8..] device id (ASCII, zero-terminated).
- *   bytes 1..63 all zero                  -> a read: the last packet written with this opcode.
- *   bytes 2..63 zero, and a packet stored for this opcode + byte 1 (the address) with data
+ *   bytes 1..63 all zero                  -> a read: the last packet written with this opcode
+ *                                            (of a setting below it is also written, value 0).
+ *   settings DspAmp's Message writes and reads back (key_length: opcode + 0..3 index bytes):
+ *     byte 63 = 0xff                      -> a read: the packet stored for opcode + index bytes;
+ *     anything else                       -> a write: stored per opcode + index bytes, echoed.
+ *   0xd6 factory default: every stored packet is forgotten. 0xd7 [1] n, [2..] name: what is
+ *   stored is saved as preset n (0..6); 0xd8 [1] n -> [2] n, [3..] name (empty: none saved);
+ *   0xd9 [1] n: preset n's packets become the stored ones.
+ *   other opcodes:
+ *     bytes 2..63 zero, and a packet stored for this opcode + byte 1 (the address) with data
  *                                         -> a read: that packet.
- *   anything else                         -> a write: stored per opcode + address, echoed.
+ *     anything else                       -> a write: stored per opcode + address, echoed.
  *   Each packet replaces the one pending reply (the host reads it, or it is dropped).
  * Bootloader mode (pid 003c), a PIC24-style bootloader over an in-memory flash:
  *   0x02 query -> [1] bytes per packet, [2] family (2 = PIC24, 2 bytes per address),
@@ -56,10 +64,15 @@ static uint8_t reply[PACKET];
 static int reply_ready;
 
 /* application mode */
-#define RECORDS 512
-static struct { uint8_t packet[PACKET]; } records[RECORDS];
+#define RECORDS 2048
+#define PRESETS 7
+typedef struct { uint8_t packet[PACKET]; } record;
+static record records[RECORDS];
 static int record_count;
 static int latest[256];  /* record index + 1 of the last write per opcode */
+static record preset_records[PRESETS][RECORDS];
+static int preset_count[PRESETS];
+static uint8_t preset_name[PRESETS][PACKET];
 
 /* bootloader mode */
 #define BYTES_PER_PACKET 56
@@ -108,23 +121,82 @@ static int all_zero(const uint8_t *p, int from)
 static uint32_t get32(const uint8_t *p) { return p[0] | p[1] << 8 | p[2] << 16 | (uint32_t)p[3] << 24; }
 static void put32(uint8_t *p, uint32_t v) { p[0] = v; p[1] = v >> 8; p[2] = v >> 16; p[3] = v >> 24; }
 
+/* Index bytes after the opcode of the settings DspAmp's Message writes and reads back (preset,
+ * channel, filter ...); -1 for the other opcodes. */
+static int key_length(uint8_t opcode)
+{
+	switch (opcode) {
+	case 0x50: case 0x0D: case 0x7A: case 0x5D: case 0xC2: case 0xC6: case 0xC7: return 0;
+	case 0x79: case 0x78: case 0xA3: case 0xA4: case 0x96: return 1;
+	case 0x7E: case 0x74: case 0x75: case 0x8F: case 0xC5: return 2;
+	case 0x73: case 0x76: return 3;
+	default: return -1;
+	}
+}
+
+/* Factory default and the hardware presets; 0 when p is none of them. */
+static int preset_packet(const uint8_t *p)
+{
+	int n = p[1] < PRESETS ? p[1] : -1, i;
+	memcpy(reply, p, PACKET);
+	switch (p[0]) {
+	case 0xD6:
+		record_count = 0;
+		memset(latest, 0, sizeof latest);
+		return 1;
+	case 0xD7:
+		if (n >= 0) {
+			memcpy(preset_records[n], records, record_count * sizeof(record));
+			preset_count[n] = record_count;
+			memcpy(preset_name[n], p, PACKET);
+		}
+		return 1;
+	case 0xD8:
+		if (n >= 0 && preset_name[n][0]) {
+			reply[2] = n;
+			memcpy(reply + 3, preset_name[n] + 2, PACKET - 3);
+		}
+		return 1;
+	case 0xD9:
+		if (n >= 0 && preset_name[n][0]) {
+			memcpy(records, preset_records[n], preset_count[n] * sizeof(record));
+			record_count = preset_count[n];
+			memset(latest, 0, sizeof latest);
+			for (i = 0; i < record_count; i++)
+				latest[records[i].packet[0]] = i + 1;
+		}
+		return 1;
+	}
+	return 0;
+}
+
 static void application_packet(const uint8_t *p)
 {
-	int i;
+	int i, key = key_length(p[0]), bare = all_zero(p, 1);
+	if (preset_packet(p))
+		return;
 	if (p[0] == 0x99) {
 		static const uint8_t identity[] = { 0x99, 1, 3, 2, 1, 4, 2, 0, 'A', 'P', 'F', '4', '-', 'S', 'T', 'U', 'B', 0 };
 		memset(reply, 0, PACKET);
 		memcpy(reply, identity, sizeof identity);
 		return;
 	}
-	if (all_zero(p, 1)) {
-		memcpy(reply, latest[p[0]] ? records[latest[p[0]] - 1].packet : p, PACKET);
-		return;
+	memcpy(reply, p, PACKET);
+	if (bare) {
+		if (latest[p[0]])
+			memcpy(reply, records[latest[p[0]] - 1].packet, PACKET);
+		if (key < 0)
+			return;
 	}
 	for (i = 0; i < record_count; i++)
-		if (records[i].packet[0] == p[0] && records[i].packet[1] == p[1])
+		if (records[i].packet[0] == p[0] && !memcmp(records[i].packet + 1, p + 1, key < 0 ? 1 : key))
 			break;
-	if (i < record_count && all_zero(p, 2) && !all_zero(records[i].packet, 2)) {
+	if (key >= 0 && p[PACKET - 1] == 0xFF) {
+		if (i < record_count)
+			memcpy(reply, records[i].packet, PACKET);
+		return;
+	}
+	if (key < 0 && i < record_count && all_zero(p, 2) && !all_zero(records[i].packet, 2)) {
 		memcpy(reply, records[i].packet, PACKET);
 		return;
 	}
@@ -134,7 +206,6 @@ static void application_packet(const uint8_t *p)
 		memcpy(records[i].packet, p, PACKET);
 		latest[p[0]] = i + 1;
 	}
-	memcpy(reply, p, PACKET);
 }
 
 /* Locates address..address+size bytes in a region; NULL when outside or locked. */

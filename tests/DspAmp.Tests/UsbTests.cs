@@ -118,7 +118,8 @@ namespace DspAmp.Tests
                 amp.Next(amp.Messages);
 
                 amp.Dev.WR_PACKET = new byte[64];
-                amp.Dev.WR_PACKET[0] = 0x7E; amp.Dev.WR_PACKET[1] = 3;
+                amp.Dev.WR_PACKET[0] = 0x7E; amp.Dev.WR_PACKET[1] = 3; amp.Dev.WR_PACKET[2] = 0x10;
+                amp.Dev.WR_PACKET[63] = 0xFF;   // read request
                 amp.Dev.WriteRequest(true);
                 amp.Dev.ReadRequest(false);
                 Assert.Equal(level, amp.Next(amp.Messages));
