@@ -669,9 +669,9 @@ namespace USBCommLib
 						{
 							ProgramThreadResults = byte.MaxValue;
 						}
-						FireNewNotification(3, 1);
 						bootloaderState = byte.MaxValue;
 						VerifyThreadResults = byte.MaxValue;
+						FireNewNotification(3, 1);
 						break;
 					case 2:
 					case 3:

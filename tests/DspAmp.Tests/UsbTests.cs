@@ -19,8 +19,9 @@ namespace DspAmp.Tests
         {
             if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
                 return;
-            string watch = "Xvfb -displayfd 1 -nolisten tcp & x=$!; while kill -0 "
-                + Process.GetCurrentProcess().Id + " 2>/dev/null; do sleep 1; done; kill $x";
+            int pid = Process.GetCurrentProcess().Id; // a display number of its own: another run's
+            string watch = "Xvfb :" + (100 + pid % 50000) // server may still be ending
+                + " -displayfd 1 -nolisten tcp & x=$!; while kill -0 " + pid + " 2>/dev/null; do sleep 1; done; kill $x";
             var xvfb = Process.Start(new ProcessStartInfo("sh", "-c \"" + watch + "\"")
                 { UseShellExecute = false, RedirectStandardOutput = true });
             Environment.SetEnvironmentVariable("DISPLAY", ":" + xvfb.StandardOutput.ReadLine());
@@ -153,7 +154,7 @@ namespace DspAmp.Tests
                 Assert.Equal(new[] { 7, 1 }, amp.Next(amp.Notes));    // DSP image sent and checked
                 amp.Dev.DeviceProgram();
                 Assert.Equal(new[] { 3, 1 }, amp.Next(amp.Notes));    // programmed, verified
-                Thread.Sleep(300); // the worker clears its verify state just after raising (3,1)
+                Thread.Sleep(300); // lets the verify thread end
 
                 StubAmplifier.usbdevice_corrupt(5);
                 amp.Dev.DeviceVerify();
@@ -161,6 +162,8 @@ namespace DspAmp.Tests
                 StubAmplifier.usbdevice_corrupt(5); // flips the byte back
                 amp.Dev.DeviceVerify();
                 Assert.Equal(new[] { 3, 1 }, amp.Next(amp.Notes));
+                amp.Dev.DeviceReset();
+                Assert.Equal(new[] { 6, 1 }, amp.Next(amp.Notes));
 
                 amp.Plug(0);
                 Assert.Equal(0, amp.Next(amp.Status));
