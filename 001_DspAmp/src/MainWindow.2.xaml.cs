@@ -20,12 +20,9 @@ namespace DspAmp
     using ChannelsListCtrl;
     using LevelsCtrl;
     using FilterSettingsCtrl;
-    using BassBoostCtrl;
     using DraggingEqualizerCtrl;
-    using AboutWindowCtrl;
     using WizardCtrl;
     using SensitivityCtrl;
-    using APFBOParser;
 
     public partial class MainWindow
     {
@@ -75,14 +72,14 @@ namespace DspAmp
             // gives LPFc = filter_frequencies[3].
             if (device_config.ChannelXo[device_config.Preset, device_config.Channel].LpFr >= 0)
             {
-                filterParameters.LPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, device_config.Channel].LpFr];
+                filterParameters.LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, device_config.Channel].LpFr];
             }
             // The stored slope is shifted by one to give the order: LpSl 0 becomes LPOrd 1, and
             // LpSl 3 becomes LPOrd 4. HpSl is treated the same way below.
             filterParameters.LPOrd = device_config.ChannelXo[device_config.Preset, device_config.Channel].LpSl + 1;
             if (device_config.ChannelXo[device_config.Preset, device_config.Channel].HpFr >= 0)
             {
-                filterParameters.HPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, device_config.Channel].HpFr];
+                filterParameters.HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, device_config.Channel].HpFr];
             }
             filterParameters.HPOrd = device_config.ChannelXo[device_config.Preset, device_config.Channel].HpSl + 1;
             filterParameters.InvertPhase = device_config.ChannelXo[device_config.Preset, device_config.Channel].InvertPhase;
@@ -118,7 +115,7 @@ namespace DspAmp
 
             // take care of selected curves
             int curvesCount = 0;
-            // Here the list index i is used directly as the ChannelXo and ChannelEq index.
+            // ChannelSelection is indexed by output slot, so i is the ChannelXo and ChannelEq index.
             for (int i = 0; i < ChannelsListItem.ChannelSelection.Length; i++)
                 if (ChannelsListItem.ChannelSelection[i] == 2)
                 {
@@ -127,12 +124,12 @@ namespace DspAmp
                     extraFilterParametersArray[curvesCount].FilterModel = device_config.ChannelXo[device_config.Preset, i].FilterModel;
                     if (device_config.ChannelXo[device_config.Preset, i].LpFr >= 0)
                     {
-                        extraFilterParametersArray[curvesCount].LPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, i].LpFr];
+                        extraFilterParametersArray[curvesCount].LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, i].LpFr];
                     }
                     extraFilterParametersArray[curvesCount].LPOrd = device_config.ChannelXo[device_config.Preset, i].LpSl + 1;
                     if (device_config.ChannelXo[device_config.Preset, i].HpFr >= 0)
                     {
-                        extraFilterParametersArray[curvesCount].HPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, i].HpFr];
+                        extraFilterParametersArray[curvesCount].HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, i].HpFr];
                     }
                     extraFilterParametersArray[curvesCount].HPOrd = device_config.ChannelXo[device_config.Preset, i].HpSl + 1;
                     extraFilterParametersArray[curvesCount].InvertPhase = device_config.ChannelXo[device_config.Preset, i].InvertPhase;
@@ -143,22 +140,21 @@ namespace DspAmp
                 }
 
             // take care of selected channel
-            int workingChannel = device_config.DeviceIO.GetPhysicalIndex(topChannel);
+            int workingChannel = topChannel;
 
-            // The main curve reads device_config at the physical index that GetPhysicalIndex maps
-            // from the list's selected position.
+            // The main curve reads device_config at the list's selected output slot.
             DraggingEqualizerCtrl.FilterParams filterParameters = new DraggingEqualizerCtrl.FilterParams();
 
             filterParameters.FilterType = device_config.ChannelXo[device_config.Preset, workingChannel].FilterType;
             filterParameters.FilterModel = device_config.ChannelXo[device_config.Preset, workingChannel].FilterModel;
             if (device_config.ChannelXo[device_config.Preset, workingChannel].LpFr >= 0)
             {
-                filterParameters.LPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].LpFr];
+                filterParameters.LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].LpFr];
             }
             filterParameters.LPOrd = device_config.ChannelXo[device_config.Preset, workingChannel].LpSl + 1;
             if (device_config.ChannelXo[device_config.Preset, workingChannel].HpFr >= 0)
             {
-                filterParameters.HPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].HpFr];
+                filterParameters.HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].HpFr];
             }
             filterParameters.HPOrd = device_config.ChannelXo[device_config.Preset, workingChannel].HpSl + 1;
             filterParameters.InvertPhase = device_config.ChannelXo[device_config.Preset, workingChannel].InvertPhase;
@@ -170,7 +166,7 @@ namespace DspAmp
         }
 
         /// <summary>
-        /// The event value is an object array. Element 0 is the list index, and element 1 tells
+        /// The event value is an object array. Element 0 is the output slot, and element 1 tells
         /// whether the click adds to a multi-selection.
         /// </summary>
         private void ChannelsListItem_SelectionChanged(object sender, ChannelsListCtrl.ObjEventArgs e)
@@ -195,7 +191,7 @@ namespace DspAmp
                 // the graph change. The main curve is taken from the list's selected channel,
                 // which is read before the new channel is added.
                 int topChannel = ChannelsListItem.GetSelectedChannel();
-                int workingChannel = device_config.DeviceIO.GetPhysicalIndex(topChannel);
+                int workingChannel = topChannel;
 
                 // determine the combined allowable channel types
                 int combined_channel_type = 0xFF;
@@ -207,7 +203,7 @@ namespace DspAmp
                 {
                     if (ChannelsListItem.ChannelSelection[i] != 0)
                     {
-                        int selectedChannel = device_config.DeviceIO.GetPhysicalIndex(i);
+                        int selectedChannel = i;
 
                         // Any type with bit 0x80 set takes this empty branch and leaves the mask
                         // unchanged, so bridged channels never narrow the group.
@@ -283,8 +279,8 @@ namespace DspAmp
                 }
 
                 // The graph is rebuilt after the selection change so it shows the new group. Each
-                // list index is mapped through GetPhysicalIndex before device_config is read, and
-                // the three-slot limit described above still applies.
+                // entry's index is the output slot device_config is read at, and the three-slot
+                // limit described above still applies.
                 DraggingEqualizerCtrl.FilterParams[] extraFilterParametersArray = new DraggingEqualizerCtrl.FilterParams[3];
                 object[] extraPinpoints = new object[3];
 
@@ -293,19 +289,19 @@ namespace DspAmp
                 for (int i = 0; i < ChannelsListItem.ChannelSelection.Length; i++)
                     if (ChannelsListItem.ChannelSelection[i] == 2)
                     {
-                        int selectedChannel = device_config.DeviceIO.GetPhysicalIndex(i);
+                        int selectedChannel = i;
 
                         extraFilterParametersArray[curvesCount] = new DraggingEqualizerCtrl.FilterParams();
                         extraFilterParametersArray[curvesCount].FilterType = device_config.ChannelXo[device_config.Preset, selectedChannel].FilterType;
                         extraFilterParametersArray[curvesCount].FilterModel = device_config.ChannelXo[device_config.Preset, selectedChannel].FilterModel;
                         if (device_config.ChannelXo[device_config.Preset, selectedChannel].LpFr >= 0)
                         {
-                            extraFilterParametersArray[curvesCount].LPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, selectedChannel].LpFr];
+                            extraFilterParametersArray[curvesCount].LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, selectedChannel].LpFr];
                         }
                         extraFilterParametersArray[curvesCount].LPOrd = device_config.ChannelXo[device_config.Preset, selectedChannel].LpSl + 1;
                         if (device_config.ChannelXo[device_config.Preset, selectedChannel].HpFr >= 0)
                         {
-                            extraFilterParametersArray[curvesCount].HPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, selectedChannel].HpFr];
+                            extraFilterParametersArray[curvesCount].HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, selectedChannel].HpFr];
                         }
                         extraFilterParametersArray[curvesCount].HPOrd = device_config.ChannelXo[device_config.Preset, selectedChannel].HpSl + 1;
                         extraFilterParametersArray[curvesCount].InvertPhase = device_config.ChannelXo[device_config.Preset, selectedChannel].InvertPhase;
@@ -320,12 +316,12 @@ namespace DspAmp
                 filterParameters.FilterModel = device_config.ChannelXo[device_config.Preset, workingChannel].FilterModel;
                 if (device_config.ChannelXo[device_config.Preset, workingChannel].LpFr >= 0)
                 {
-                    filterParameters.LPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].LpFr];
+                    filterParameters.LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].LpFr];
                 }
                 filterParameters.LPOrd = device_config.ChannelXo[device_config.Preset, workingChannel].LpSl + 1;
                 if (device_config.ChannelXo[device_config.Preset, workingChannel].HpFr >= 0)
                 {
-                    filterParameters.HPFc = DspAmp.FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].HpFr];
+                    filterParameters.HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, workingChannel].HpFr];
                 }
                 filterParameters.HPOrd = device_config.ChannelXo[device_config.Preset, workingChannel].HpSl + 1;
                 filterParameters.InvertPhase = device_config.ChannelXo[device_config.Preset, workingChannel].InvertPhase;

@@ -10,17 +10,15 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using WinInteropFrm;
-using USBComm;
-using OfflineDevCfg;
-using EqPreset;
-using StartupSettings;
-using MP3Equalizer;
-using DspAmp.Hardware;
 using System.Windows.Threading;
 using System.Runtime.Serialization.Formatters.Binary;
-using ApfDspUpdateProto;
-using APFUsbBootloader;
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Interop;
+using TelteZo;
+using USBCommLib;
+using WizardCtrl;
 namespace DspAmp
 {
     /// <summary>
@@ -28,6 +26,249 @@ namespace DspAmp
     /// </summary>
     public partial class MainWindow : Window
     {
+        private const double ENTER_HELP_OPACITY = 0.3;
+        private const double LEAVE_HELP_OPACITY = 0.1;
+        private const string CONFIG_FILENAME = "config.xml";
+        private const int PING_TIME = 2000;
+
+        private readonly string config_path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
+            Path.DirectorySeparatorChar + "DspAmp" + Path.DirectorySeparatorChar;
+
+        private TelteZo.DeviceConfiguration device_config;
+        private TelteZo.DeviceConfiguration read_device_config;
+        private USBDevice usbdev;
+        private global::Language.LanguagePack langpack;
+        private XmlConfig xml_config;
+        private DispatcherTimer ping_timer;
+
+        /// <summary>
+        /// Reads the settings file (created with defaults when missing), shows the labels of the
+        /// language it names and creates the device link, whose status then drives the menus.
+        /// </summary>
+        public MainWindow()
+        {
+            InitializeComponent();
+
+            xml_config = XmlConfig.ReadConfigFile(config_path, CONFIG_FILENAME);
+            ShowLanguage(xml_config.language);
+            HelpMenu_CheckForUpdatesOnStartupItem.IsChecked = xml_config.check_for_updates_on_startup == "yes";
+
+            device_config = new TelteZo.DeviceConfiguration();
+
+            ping_timer = new DispatcherTimer();
+            ping_timer.Interval = TimeSpan.FromMilliseconds(PING_TIME);
+            ping_timer.Tick += ping_timer_Tick;
+
+            usbdev = new USBDevice();
+            usbdev.OnDeviceStatusChanged += usbdev_OnDeviceStatusChanged;
+            Message.Init(usbdev);
+            MenuEnableChecker(0);
+        }
+
+        /// <summary>
+        /// The device link starts once the window has its handle (device arrival and removal come
+        /// to it); then the startup update check runs when the settings ask for it.
+        /// </summary>
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            usbdev.Init(new WindowInteropHelper(this).Handle);
+
+            if (xml_config.check_for_updates_on_startup == "yes")
+                AutoCheckUpdate();
+        }
+
+        /// <summary>
+        /// The exit guard: OnExit returns 1 when the user cancels.
+        /// </summary>
+        private void Window_Closing(object sender, CancelEventArgs e)
+        {
+            if (OnExit() == 1)
+            {
+                e.Cancel = true;
+                return;
+            }
+            StopPing();
+            usbdev.Final();
+        }
+
+        private void FileMenu_ExitItem_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+
+        private void usbdev_OnDeviceStatusChanged(object sender, DeviceStatusEventArgs e)
+        {
+            MenuEnableChecker(e.StatusCode);
+            // Connected in application mode: the configuration is read from the device first.
+            if (e.StatusCode == 1)
+            {
+                StartPing();
+                DeviceRead();
+            }
+            else
+                StopPing();
+        }
+
+        /// <summary>
+        /// The built-in pack of the code; English for any other.
+        /// </summary>
+        private static global::Language.LanguagePack LoadLanguagePack(string code)
+        {
+            switch (code)
+            {
+                case "el":
+                    return global::Language.Greek.CreateGreekLanguagePack();
+                case "zh":
+                    return global::Language.Chinese.CreateChineseLanguagePack();
+                case "jp":
+                    return global::Language.Japanese.CreateJapaneseLanguagePack();
+                case "kr":
+                    return global::Language.Korean.CreateKoreanLanguagePack();
+                default:
+                    return global::Language.English.CreateEnglishLanguagePack();
+            }
+        }
+
+        /// <summary>
+        /// Takes the language pack of the code and shows it on the window and its panels.
+        /// </summary>
+        private void ShowLanguage(string code)
+        {
+            langpack = LoadLanguagePack(code);
+            ApplyLanguage(this);
+            ChannelsListItem.SetLanguage(langpack); LevelsItem.SetLanguage(langpack); DraggingEqualizerItem.SetLanguage(langpack);
+            FilterSettingsItem.SetLanguage(langpack);
+        }
+
+        /// <summary>
+        /// Shows on every element below parent whose Uid is "group.index" that language item.
+        /// </summary>
+        private void ApplyLanguage(DependencyObject parent)
+        {
+            foreach (object child in LogicalTreeHelper.GetChildren(parent))
+            {
+                FrameworkElement element = child as FrameworkElement;
+                if (element == null)
+                    continue;
+                if (!string.IsNullOrEmpty(element.Uid))
+                {
+                    string[] key = element.Uid.Split('.');
+                    global::Language.LanguageManager.SetElementStyle(element, langpack.GetItem(key[0], key[1]));
+                }
+                ApplyLanguage(element);
+            }
+        }
+
+        /// <summary>
+        /// Help mode shows the main window's highlights and the help items that stand in for the
+        /// File, Memories, Settings and Offline menus, and turns the panels' own help mode on or
+        /// off.
+        /// </summary>
+        private void SetHelpMode(bool status)
+        {
+            UIElement[] menus = { MainMenu_FileItem, MainMenu_MemoriesItem, MainMenu_SettingsItem, MainMenu_OfflineItem };
+            UIElement[] help_items = { MainMenu_HelpModeFileItem, MainMenu_HelpModeMemoriesItem, MainMenu_HelpModeSettingsItem, MainMenu_HelpModeOfflineItem };
+            for (int i = 0; i < menus.Length; i++)
+            {
+                menus[i].Visibility = status ? Visibility.Collapsed : Visibility.Visible;
+                help_items[i].Visibility = status ? Visibility.Visible : Visibility.Collapsed;
+            }
+
+            HelpHighlights_StatusBar.Opacity = LEAVE_HELP_OPACITY;
+            HelpHighlights_StatusBar.Visibility = status ? Visibility.Visible : Visibility.Hidden;
+
+            FilterSettingsItem.HelpMode(status);
+            CarConfigItem.HelpMode(status);
+            ChannelsListItem.HelpMode(status);
+            LevelsItem.HelpMode(status);
+            DraggingEqualizerItem.HelpMode(status);
+        }
+
+        /// <summary>
+        /// While pinging, the device in application mode gets MSG_PING every PING_TIME ms.
+        /// </summary>
+        private void StartPing()
+        {
+            ping_timer.Start();
+        }
+
+        private void StopPing()
+        {
+            ping_timer.Stop();
+        }
+
+        private void ping_timer_Tick(object sender, EventArgs e)
+        {
+            if (usbdev.IsDeviceAttached && usbdev.RunningMode == 1)
+                Message.MsgPing();
+        }
+
+        private void HelpMenu_CheckForUpdatesItem_Click(object sender, RoutedEventArgs e)
+        {
+            int status = AutoCheckUpdate();
+            if (status != 1)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "08"),
+                    langpack.GetItem("08", status == 0 ? "0801" : "0802"),
+                    langpack.GetItem("99", "9901"),
+                    status == 0 ? WND_MESSAGE_TYPE.WND_MESSAGE_SUCCESS : WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+        }
+
+        private void HelpMenu_CheckForUpdatesOnStartupItem_Click(object sender, RoutedEventArgs e)
+        {
+            xml_config.WriteCheckForUpdatesOnStartupValue(config_path + CONFIG_FILENAME,
+                HelpMenu_CheckForUpdatesOnStartupItem.IsChecked ? "yes" : "no");
+        }
+
+        /// <summary>
+        /// Finalizes the device; what it now holds becomes the baseline OnExit compares with.
+        /// </summary>
+        private void DeviceMenu_FinalizeItem_Click(object sender, RoutedEventArgs e)
+        {
+            SetBusyStatus(true, langpack.GetItem("08", "1010"));
+            if (Message.MsgFinalize() == false)
+            {
+                WndMessageBox box = new WndMessageBox(this,
+                    langpack.GetItem("08", "03"),
+                    langpack.GetItem("08", "0303"),
+                    langpack.GetItem("99", "9901"),
+                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
+                box.ShowDialog();
+            }
+            else
+                read_device_config = TelteZo.DeviceConfiguration.CreateCopyFrom(device_config);
+            SetBusyStatus(false, langpack.GetItem("08", "1001"));
+        }
+
+        private void OfflineMenu_APF8Item_Click(object sender, RoutedEventArgs e)
+        {
+            OfflineDeviceConfig(3);
+            ShowConfiguration();
+        }
+
+        private void OfflineMenu_APF4Item_Click(object sender, RoutedEventArgs e)
+        {
+            OfflineDeviceConfig(1);
+            ShowConfiguration();
+        }
+
+        private void OfflineMenu_APF5Item_Click(object sender, RoutedEventArgs e)
+        {
+            OfflineDeviceConfig(2);
+            ShowConfiguration();
+        }
+
+        /// <summary>
+        /// Reloads the panels from device_config: its channel selected in both views (source 0).
+        /// </summary>
+        private void ShowConfiguration()
+        {
+            OnChannelSelection(device_config.Channel, 0);
+        }
+
         /// <summary>
         /// Replaces device_config with a new configuration and drops whatever read_device_config
         /// held. Only model values 3, 1 and 2 have a case. For any other value the switch assigns
@@ -523,40 +764,7 @@ namespace DspAmp
             // loop.
             for (int out_channel = 0; out_channel < 9; ++out_channel)
             {
-                // This flag is passed to ReferenceFilterSettings. It stays 0 unless the output is
-                // a low-band or subwoofer type whose upper neighbour is missing, or whose upper
-                // neighbour is a full-band or PRO_XMA channel.
-                int nextChNoFilter = 0;
-                // Only these four low-frequency types can set the flag. Every other type,
-                // including the high-pass outputs and type 0, always passes 0.
-                if ((device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_LOW_BAND_CHANNEL)
-                    || (device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_LOW_BAND_R_CHANNEL)
-                    || (device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_SUBWOOFER_CHANNEL)
-                    || (device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_SUBWOOFER_R_CHANNEL))
-                {
-                    // HigherBandChannelIndex is used directly as an OutChannels index, so for
-                    // these types it must be -1 or a valid slot from 0 to 8.
-                    int hiChannel = device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex;
-                    // Worked case: a low-band output with HigherBandChannelIndex -1 has nothing
-                    // above it, so the flag becomes 1 without looking at any other slot.
-                    if (hiChannel == -1)
-                    {
-                        nextChNoFilter = 1;
-                    }
-                    else
-                    {
-                        // Worked case: if a subwoofer-type output had HigherBandChannelIndex 0 and
-                        // slot 0 had type OUT_FULL_BAND_CHANNEL, the flag would become 1. If slot
-                        // 0 held any type not in this list of four, the flag would stay 0.
-                        if ((device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_FULL_BAND_CHANNEL)
-                            || (device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_FULL_BAND_R_CHANNEL)
-                            || (device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_PRO_XMA_CH0_CHANNEL)
-                            || (device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_PRO_XMA_CH1_CHANNEL))
-                        {
-                            nextChNoFilter = 1;
-                        }
-                    }
-                }
+                int nextChNoFilter = NextChannelNoFilter(out_channel);
                 // The reference settings depend on the flag, the channel type and the loudspeaker
                 // type. The last argument is true for every output in this method.
                 FilterSettingsCtrl.ReferenceFilterSettings refflt = new FilterSettingsCtrl.ReferenceFilterSettings(
@@ -697,6 +905,47 @@ namespace DspAmp
                     device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex = -1;
                 }
             }
+        }
+        /// <summary>
+        /// The woofer-mode flag ReferenceFilterSettings takes for an output of device_config.
+        /// </summary>
+        private int NextChannelNoFilter(int out_channel)
+        {
+            // This flag is passed to ReferenceFilterSettings. It stays 0 unless the output is
+            // a low-band or subwoofer type whose upper neighbour is missing, or whose upper
+            // neighbour is a full-band or PRO_XMA channel.
+            int nextChNoFilter = 0;
+            // Only these four low-frequency types can set the flag. Every other type,
+            // including the high-pass outputs and type 0, always passes 0.
+            if ((device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_LOW_BAND_CHANNEL)
+                || (device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_LOW_BAND_R_CHANNEL)
+                || (device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_SUBWOOFER_CHANNEL)
+                || (device_config.DeviceIO.OutChannels[out_channel].ChannelType == (int)ChannelTypes.OUT_SUBWOOFER_R_CHANNEL))
+            {
+                // HigherBandChannelIndex is used directly as an OutChannels index, so for
+                // these types it must be -1 or a valid slot from 0 to 8.
+                int hiChannel = device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex;
+                // Worked case: a low-band output with HigherBandChannelIndex -1 has nothing
+                // above it, so the flag becomes 1 without looking at any other slot.
+                if (hiChannel == -1)
+                {
+                    nextChNoFilter = 1;
+                }
+                else
+                {
+                    // Worked case: if a subwoofer-type output had HigherBandChannelIndex 0 and
+                    // slot 0 had type OUT_FULL_BAND_CHANNEL, the flag would become 1. If slot
+                    // 0 held any type not in this list of four, the flag would stay 0.
+                    if ((device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_FULL_BAND_CHANNEL)
+                        || (device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_FULL_BAND_R_CHANNEL)
+                        || (device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_PRO_XMA_CH0_CHANNEL)
+                        || (device_config.DeviceIO.OutChannels[hiChannel].ChannelType == (int)ChannelTypes.OUT_PRO_XMA_CH1_CHANNEL))
+                    {
+                        nextChNoFilter = 1;
+                    }
+                }
+            }
+            return nextChNoFilter;
         }
     }
 }
