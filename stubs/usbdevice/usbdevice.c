@@ -7,21 +7,19 @@
  * kernel32/setupapi/hid here; errors go out through errno (Marshal.GetLastWin32Error()).
  * Packets are HID reports of 65 bytes: report id 0, then the 64-byte packet; byte 0 the opcode.
  *
- * Application mode (pid 003f):
- *   0x99 (ping)  -> identity: [1] model, [2] revision, [3] customization, [4..6] firmware
- *                   version, [8..] device id (ASCII, zero-terminated).
- *   bytes 1..63 all zero                  -> a read: the last packet written with this opcode
- *                                            (of a setting below it is also written, value 0).
- *   settings DspAmp's Message writes and reads back (key_length: opcode + 0..3 index bytes):
- *     byte 63 = 0xff                      -> a read: the packet stored for opcode + index bytes;
- *     anything else                       -> a write: stored per opcode + index bytes, echoed.
- *   0xd6 factory default: every stored packet is forgotten. 0xd7 [1] n, [2..] name: what is
- *   stored is saved as preset n (0..6); 0xd8 [1] n -> [2] n, [3..] name (empty: none saved);
- *   0xd9 [1] n: preset n's packets become the stored ones.
- *   other opcodes:
- *     bytes 2..63 zero, and a packet stored for this opcode + byte 1 (the address) with data
- *                                         -> a read: that packet.
- *     anything else                       -> a write: stored per opcode + address, echoed.
+ * Application mode (pid 003f), the rules DspAmp's Message follows:
+ *   measurements (0x99 ping, 0x0b serial number, 0x61 AD converters, 0xc3 input clip, 0xc4 de-eq
+ *     meter): any packet is a request, answered with what the amplifier holds for the opcode:
+ *     ping its identity ([1] model, [2] revision, [3] customization, [4..6] firmware version,
+ *     [8..] device id, ASCII, zero-terminated), the others what its inputs and sensors read
+ *     (zeros until the usbdevice_measure hook sets them).
+ *   hardware presets: 0xd6 factory default: every stored setting is forgotten. 0xd7 [1] n,
+ *     [2..] name: the stored settings are saved as preset n (0..6); 0xd8 [1] n -> [2] n, [3..] name
+ *     (empty: none saved); 0xd9 [1] n: preset n's settings become the stored ones. Echoed.
+ *   every other opcode is a setting, keyed by the opcode and its leading index bytes (key_length:
+ *     preset, channel, filter ...; none for a global setting):
+ *     byte 63 = 0xff   -> a read: the packet stored for the key, or the key and zeros if none;
+ *     anything else    -> a write: stored under the key (replacing the one there), echoed.
  *   Each packet replaces the one pending reply (the host reads it, or it is dropped).
  * Bootloader mode (pid 003c), a PIC24-style bootloader over an in-memory flash:
  *   0x02 query -> [1] bytes per packet, [2] family (2 = PIC24, 2 bytes per address),
@@ -33,7 +31,8 @@
  *   0x92 DSP flash status -> [1..4] length, [5..8] byte sum of the image held.
  *
  * Control hooks for the tests: usbdevice_plug(mode) (0 detached, 1 application, 2 bootloader),
- * usbdevice_corrupt(offset) (flips one byte of program flash).
+ * usbdevice_corrupt(offset) (flips one byte of program flash), usbdevice_measure(packet) (what
+ * the amplifier measures from now on for the packet's opcode, one of the measurements).
  */
 #include <errno.h>
 #include <pthread.h>
@@ -69,7 +68,11 @@ static int reply_ready;
 typedef struct { uint8_t packet[PACKET]; } record;
 static record records[RECORDS];
 static int record_count;
-static int latest[256];  /* record index + 1 of the last write per opcode */
+/* what the amplifier measures, per opcode; byte 0 set marks a measurement opcode */
+static uint8_t held[256][PACKET] = {
+	[0x99] = { 0x99, 1, 3, 2, 1, 4, 2, 0, 'A', 'P', 'F', '4', '-', 'S', 'T', 'U', 'B' },
+	[0x0B] = { 0x0B }, [0x61] = { 0x61 }, [0xC3] = { 0xC3 }, [0xC4] = { 0xC4 },
+};
 static record preset_records[PRESETS][RECORDS];
 static int preset_count[PRESETS];
 static uint8_t preset_name[PRESETS][PACKET];
@@ -110,39 +113,28 @@ static size_t wide_length(const uint16_t *s)
 	return n;
 }
 
-static int all_zero(const uint8_t *p, int from)
-{
-	for (int i = from; i < PACKET; i++)
-		if (p[i])
-			return 0;
-	return 1;
-}
-
 static uint32_t get32(const uint8_t *p) { return p[0] | p[1] << 8 | p[2] << 16 | (uint32_t)p[3] << 24; }
 static void put32(uint8_t *p, uint32_t v) { p[0] = v; p[1] = v >> 8; p[2] = v >> 16; p[3] = v >> 24; }
 
-/* Index bytes after the opcode of the settings DspAmp's Message writes and reads back (preset,
- * channel, filter ...); -1 for the other opcodes. */
+/* Index bytes after the opcode of a setting (preset, channel, filter ...), as Message writes them. */
 static int key_length(uint8_t opcode)
 {
 	switch (opcode) {
-	case 0x50: case 0x0D: case 0x7A: case 0x5D: case 0xC2: case 0xC6: case 0xC7: return 0;
 	case 0x79: case 0x78: case 0xA3: case 0xA4: case 0x96: return 1;
 	case 0x7E: case 0x74: case 0x75: case 0x8F: case 0xC5: return 2;
 	case 0x73: case 0x76: return 3;
-	default: return -1;
+	default: return 0;
 	}
 }
 
 /* Factory default and the hardware presets; 0 when p is none of them. */
 static int preset_packet(const uint8_t *p)
 {
-	int n = p[1] < PRESETS ? p[1] : -1, i;
+	int n = p[1] < PRESETS ? p[1] : -1;
 	memcpy(reply, p, PACKET);
 	switch (p[0]) {
 	case 0xD6:
 		record_count = 0;
-		memset(latest, 0, sizeof latest);
 		return 1;
 	case 0xD7:
 		if (n >= 0) {
@@ -161,9 +153,6 @@ static int preset_packet(const uint8_t *p)
 		if (n >= 0 && preset_name[n][0]) {
 			memcpy(records, preset_records[n], preset_count[n] * sizeof(record));
 			record_count = preset_count[n];
-			memset(latest, 0, sizeof latest);
-			for (i = 0; i < record_count; i++)
-				latest[records[i].packet[0]] = i + 1;
 		}
 		return 1;
 	}
@@ -172,40 +161,26 @@ static int preset_packet(const uint8_t *p)
 
 static void application_packet(const uint8_t *p)
 {
-	int i, key = key_length(p[0]), bare = all_zero(p, 1);
+	int i, key = 1 + key_length(p[0]);
 	if (preset_packet(p))
 		return;
-	if (p[0] == 0x99) {
-		static const uint8_t identity[] = { 0x99, 1, 3, 2, 1, 4, 2, 0, 'A', 'P', 'F', '4', '-', 'S', 'T', 'U', 'B', 0 };
+	if (held[p[0]][0]) {
+		memcpy(reply, held[p[0]], PACKET);
+		return;
+	}
+	for (i = 0; i < record_count; i++)
+		if (!memcmp(records[i].packet, p, key))
+			break;
+	if (p[PACKET - 1] == 0xFF) {
 		memset(reply, 0, PACKET);
-		memcpy(reply, identity, sizeof identity);
+		memcpy(reply, i < record_count ? records[i].packet : p, i < record_count ? PACKET : key);
 		return;
 	}
 	memcpy(reply, p, PACKET);
-	if (bare) {
-		if (latest[p[0]])
-			memcpy(reply, records[latest[p[0]] - 1].packet, PACKET);
-		if (key < 0)
-			return;
-	}
-	for (i = 0; i < record_count; i++)
-		if (records[i].packet[0] == p[0] && !memcmp(records[i].packet + 1, p + 1, key < 0 ? 1 : key))
-			break;
-	if (key >= 0 && p[PACKET - 1] == 0xFF) {
-		if (i < record_count)
-			memcpy(reply, records[i].packet, PACKET);
-		return;
-	}
-	if (key < 0 && i < record_count && all_zero(p, 2) && !all_zero(records[i].packet, 2)) {
-		memcpy(reply, records[i].packet, PACKET);
-		return;
-	}
 	if (i == record_count && record_count < RECORDS)
 		record_count++;
-	if (i < record_count) {
+	if (i < record_count)
 		memcpy(records[i].packet, p, PACKET);
-		latest[p[0]] = i + 1;
-	}
 }
 
 /* Locates address..address+size bytes in a region; NULL when outside or locked. */
@@ -299,6 +274,14 @@ void usbdevice_corrupt(uint32_t offset)
 {
 	pthread_mutex_lock(&lock);
 	program_flash[offset % sizeof program_flash] ^= 0x5A;
+	pthread_mutex_unlock(&lock);
+}
+
+void usbdevice_measure(const uint8_t *packet)
+{
+	pthread_mutex_lock(&lock);
+	if (held[packet[0]][0])
+		memcpy(held[packet[0]], packet, PACKET);
 	pthread_mutex_unlock(&lock);
 }
 

@@ -10,11 +10,12 @@ using Xunit;
 namespace DspAmp.Tests
 {
     /// <summary>Message against the amplifier's stand-in (stubs/usbdevice), which stores each
-    /// packet written and hands back the last one of an opcode to a bare read request.</summary>
+    /// setting written under its opcode and index bytes and hands it back to a read request.</summary>
     [Collection("UsbDevice")]
     public class MessageTests : IDisposable
     {
         [DllImport("libusbdevice.so")] private static extern void usbdevice_plug(int mode);
+        [DllImport("libusbdevice.so")] private static extern void usbdevice_measure(byte[] packet);
 
         private readonly USBDevice dev = new USBDevice();
 
@@ -39,10 +40,12 @@ namespace DspAmp.Tests
             return dev.RD_PACKET.ToArray();
         }
 
-        /// <summary>The packet the stand-in received last for this opcode.</summary>
-        private byte[] Received(OPCODES op)
+        /// <summary>The packet the stand-in holds for this opcode and index bytes.</summary>
+        private byte[] Received(OPCODES op, params byte[] key)
         {
-            return Raw((byte)op);
+            byte[] request = Packet(op, key);
+            request[63] = 0xFF;
+            return Raw(request);
         }
 
         private static byte[] Packet(OPCODES op, params object[] parts)
@@ -58,11 +61,11 @@ namespace DspAmp.Tests
         public void WritesArriveAsTheirPackets()
         {
             Assert.True(Message.MsgChannelMute(2, 1));
-            Assert.Equal(Packet(OPCODES.MSG_CHANNEL_MUTE, 2, 1), Received(OPCODES.MSG_CHANNEL_MUTE));
+            Assert.Equal(Packet(OPCODES.MSG_CHANNEL_MUTE, 2, 1), Received(OPCODES.MSG_CHANNEL_MUTE, 2));
             Assert.True(Message.MsgChannelSolo(3, 1));
-            Assert.Equal(Packet(OPCODES.MSG_CHANNEL_SOLO, 3, 1), Received(OPCODES.MSG_CHANNEL_SOLO));
+            Assert.Equal(Packet(OPCODES.MSG_CHANNEL_SOLO, 3, 1), Received(OPCODES.MSG_CHANNEL_SOLO, 3));
             Assert.True(Message.MsgChannelLevel(1, 4, 0.5f));
-            Assert.Equal(Packet(OPCODES.MSG_CHANNEL_LEVEL, 1, 4, F(0.5f)), Received(OPCODES.MSG_CHANNEL_LEVEL));
+            Assert.Equal(Packet(OPCODES.MSG_CHANNEL_LEVEL, 1, 4, F(0.5f)), Received(OPCODES.MSG_CHANNEL_LEVEL, 1, 4));
             Assert.True(Message.MsgMasterVolume(0.25f));
             Assert.Equal(Packet(OPCODES.MSG_MASTER_VOLUME, F(0.25f)), Received(OPCODES.MSG_MASTER_VOLUME));
             Assert.True(Message.MsgSubwooferVolume(0.75f));
@@ -73,41 +76,60 @@ namespace DspAmp.Tests
             var xo = new XOSettings { FilterType = 3, FilterModel = 1, LpFr = 20, LpSl = 2, HpFr = -1, HpSl = 1, InvertPhase = true, XOLinkLR = -1 };
             Assert.True(Message.MsgXo(1, 5, xo));
             Assert.Equal(Packet(OPCODES.MSG_XO, 1, 5, 3, 1, 20, 2, 0xFF, 1, 1, 0xFF,
-                xo.LpParams.SelectMany(U).ToArray(), xo.HpParams.SelectMany(U).ToArray()), Received(OPCODES.MSG_XO));
+                xo.LpParams.SelectMany(U).ToArray(), xo.HpParams.SelectMany(U).ToArray()), Received(OPCODES.MSG_XO, 1, 5));
 
             var eq = new EQSettings();
             Assert.True(Message.MsgEq(0, 2, eq.Filters, 1));
             BiquadParams last = eq.Filters[9];
-            Assert.Equal(Packet(OPCODES.MSG_EQ, 0, 2, 9, last.Type, U(last.P1), U(last.P2), U(last.P3), 1), Received(OPCODES.MSG_EQ));
+            Assert.Equal(Packet(OPCODES.MSG_EQ, 0, 2, 9, last.Type, U(last.P1), U(last.P2), U(last.P3), 1), Received(OPCODES.MSG_EQ, 0, 2, 9));
             Assert.True(Message.MsgEqInfo(1, 3, eq.Pinpoints, 1));
             // the flat curve's pinpoint 9: 1 kHz, 0 dB, bandwidth 2, type -1
             Assert.Equal(Packet(OPCODES.MSG_EQ_INFO, 1, 3, 9, F((float)Math.Log10(1000)), F(0f), 2, 0xFF, 1),
-                Received(OPCODES.MSG_EQ_INFO));
+                Received(OPCODES.MSG_EQ_INFO, 1, 3, 9));
         }
 
         [Fact]
         public void ReadsDecodeTheReply()
         {
-            Raw((byte)OPCODES.MSG_SERIAL_NUMBER, 5, (byte)'S', (byte)'N', (byte)'1', (byte)'2', (byte)'3');
+            usbdevice_measure(Packet(OPCODES.MSG_SERIAL_NUMBER, 5, Encoding.ASCII.GetBytes("SN123")));
             byte[] sn;
             Assert.True(Message.MsgReadSerialNumber(out sn));
             Assert.Equal("SN123", Encoding.UTF8.GetString(sn));
 
-            Raw(Packet(OPCODES.MSG_AD_CONVERTERS, BitConverter.GetBytes((ushort)1000), BitConverter.GetBytes((ushort)2),
-                BitConverter.GetBytes((ushort)300), BitConverter.GetBytes((ushort)40000), F(1.5f), F(-3f)).Take(17).ToArray());
+            usbdevice_measure(Packet(OPCODES.MSG_AD_CONVERTERS, BitConverter.GetBytes((ushort)1000), BitConverter.GetBytes((ushort)2),
+                BitConverter.GetBytes((ushort)300), BitConverter.GetBytes((ushort)40000), F(1.5f), F(-3f)));
             ushort a, b, c, d;
             float scale, att;
             Assert.True(Message.MsgAdConverters(out a, out b, out c, out d, out scale, out att));
             Assert.Equal(new object[] { (ushort)1000, (ushort)2, (ushort)300, (ushort)40000, 1.5f, -3f }, new object[] { a, b, c, d, scale, att });
 
             float[] levels = { 0.1f, 0.2f, 0.3f, 0.4f, 0.5f, 0.6f };
-            Raw(new[] { (byte)OPCODES.MSG_INPUT_CLIP }.Concat(levels.SelectMany(F)).ToArray());
+            usbdevice_measure(Packet(OPCODES.MSG_INPUT_CLIP, levels.SelectMany(F).ToArray()));
             float[] rms;
             Assert.True(Message.GetInputClip(out rms));
             Assert.Equal(levels, rms);
 
             Assert.True(Message.MsgFinalize());
             Assert.True(Message.MsgPing());
+        }
+
+        [Fact]
+        public void SettingsReadBackPerIndexBytes()
+        {
+            float level;
+            Assert.True(Message.MsgResetFactoryDefault());
+            Assert.True(Message.MsgReadChannelLevel(0, 7, out level));   // never written: zero
+            Assert.Equal(0f, level);
+            Assert.True(Message.MsgChannelLevel(0, 6, 0.5f));
+            Assert.True(Message.MsgChannelLevel(0, 7, 0.75f));
+            Assert.True(Message.MsgChannelLevel(1, 6, 0.25f));
+            Assert.True(Message.MsgChannelLevel(0, 6, 0f));               // a zero is a value
+            Assert.True(Message.MsgReadChannelLevel(0, 6, out level));
+            Assert.Equal(0f, level);
+            Assert.True(Message.MsgReadChannelLevel(0, 7, out level));
+            Assert.Equal(0.75f, level);
+            Assert.True(Message.MsgReadChannelLevel(1, 6, out level));
+            Assert.Equal(0.25f, level);
         }
 
         [Fact]
