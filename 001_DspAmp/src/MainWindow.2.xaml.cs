@@ -106,8 +106,8 @@ namespace DspAmp
         /// </summary>
         public void RefreshSelectionGraphics()
         {
-            // The graph takes exactly three extra slots, so at most three entries may be marked 2.
-            // Unused slots stay null and are passed on as null.
+            // The graph takes exactly three extra slots, so only the first three entries marked 2
+            // are drawn. Unused slots stay null and are passed on as null.
             DraggingEqualizerCtrl.FilterParams[] extraFilterParametersArray = new DraggingEqualizerCtrl.FilterParams[3];
             object[] extraPinpoints = new object[3];
 
@@ -116,7 +116,7 @@ namespace DspAmp
             // take care of selected curves
             int curvesCount = 0;
             // ChannelSelection is indexed by output slot, so i is the ChannelXo and ChannelEq index.
-            for (int i = 0; i < ChannelsListItem.ChannelSelection.Length; i++)
+            for (int i = 0; i < ChannelsListItem.ChannelSelection.Length && curvesCount < 3; i++)
                 if (ChannelsListItem.ChannelSelection[i] == 2)
                 {
                     extraFilterParametersArray[curvesCount] = new DraggingEqualizerCtrl.FilterParams();
@@ -286,7 +286,7 @@ namespace DspAmp
 
                 // take care of selected curves
                 int curvesCount = 0;
-                for (int i = 0; i < ChannelsListItem.ChannelSelection.Length; i++)
+                for (int i = 0; i < ChannelsListItem.ChannelSelection.Length && curvesCount < 3; i++)
                     if (ChannelsListItem.ChannelSelection[i] == 2)
                     {
                         int selectedChannel = i;

@@ -17,7 +17,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Microsoft.Win32;
 using USBCommLib;
-using BassBoostCtrl;
+using TelteZo;
 using SensitivityCtrl;
 using WizardCtrl;
 using CarConfigCtrl;
@@ -60,10 +60,11 @@ namespace DspAmp
                 // flag is cleared here too, so a later edit on the counterpart does not take the
                 // linked path and copy its settings over this channel.
                 int NY = device_config.Get_LR_ChannelIndex((int)device_config.Channel);
-                device_config.ChannelXo[device_config.Preset, NY].XOLinkLR = 0;
+                if (NY != -1)
+                    device_config.ChannelXo[device_config.Preset, NY].XOLinkLR = 0;
                 // The same bridge test is applied to the counterpart, and the cleared flag goes to
                 // its partner at NY + 1.
-                if ((device_config.DeviceIO.OutChannels[NY].Bridged) && (device_config.DeviceIO.OutChannels[NY].CanBridge == 1))
+                if ((NY != -1) && (device_config.DeviceIO.OutChannels[NY].Bridged) && (device_config.DeviceIO.OutChannels[NY].CanBridge == 1))
                 {
                     device_config.ChannelXo[device_config.Preset, NY + 1].XOLinkLR = 0;
                 }
@@ -204,12 +205,12 @@ namespace DspAmp
                 // the edited channel, its bridged partner and its linked counterpart change. There
                 // are four passes in fixed order: the higher-band neighbour, the lower-band
                 // neighbour, then the neighbours of each of those. A band index of -1 skips the
-                // matching pass.
+                // matching pass, and so does an unset (-1) corner on the side a pass copies.
                 if (device_config.WorkingMode == 0)
                 {
                     // First pass: the channel in the next higher band gets its high-pass corner
                     // matched to the edited channel's low-pass corner.
-                    if (!(device_config.DeviceIO.OutChannels[device_config.Channel].HigherBandChannelIndex == -1))
+                    if (!(device_config.DeviceIO.OutChannels[device_config.Channel].HigherBandChannelIndex == -1) && device_config.ChannelXo[device_config.Preset, device_config.Channel].LpFr >= 0)
                     {
                         // Despite the names, in this pass UppCh holds the edited channel and LowCh
                         // holds its higher-band neighbour.
@@ -308,7 +309,7 @@ namespace DspAmp
                     }
                     // Second pass, the mirror of the first: the lower-band neighbour gets a
                     // low-pass corner equal to the edited channel's high-pass corner.
-                    if (!(device_config.DeviceIO.OutChannels[device_config.Channel].LowerBandChannelIndex == -1))
+                    if (!(device_config.DeviceIO.OutChannels[device_config.Channel].LowerBandChannelIndex == -1) && device_config.ChannelXo[device_config.Preset, device_config.Channel].HpFr >= 0)
                     {
                         // Here too, UppCh is the edited channel and LowCh is its lower-band
                         // neighbour.
@@ -407,7 +408,7 @@ namespace DspAmp
                             // Skipped when the index is already in the touched list, for example
                             // when that channel was set earlier in this event as a bridged partner
                             // or linked counterpart.
-                            if (!XO_settings_changed.Contains(HighCh))
+                            if (!XO_settings_changed.Contains(HighCh) && device_config.ChannelXo[device_config.Preset, LowCh].LpFr >= 0)
                             {
                                 // Uses the neighbour's low-pass values as they stand. The first
                                 // pass changed only the neighbour's high-pass side and model, so
@@ -486,7 +487,7 @@ namespace DspAmp
                         if (!(device_config.DeviceIO.OutChannels[LowCh].LowerBandChannelIndex == -1))
                         {
                             int HighCh = device_config.DeviceIO.OutChannels[LowCh].LowerBandChannelIndex;
-                            if (!XO_settings_changed.Contains(HighCh))
+                            if (!XO_settings_changed.Contains(HighCh) && device_config.ChannelXo[device_config.Preset, LowCh].HpFr >= 0)
                             {
                                 // The neighbour's high-pass values were set in the first pass, so
                                 // this channel ends up low-passing at the edited channel's
@@ -570,7 +571,7 @@ namespace DspAmp
                         if (!(device_config.DeviceIO.OutChannels[HighCh].HigherBandChannelIndex == -1))
                         {
                             int LowCh = device_config.DeviceIO.OutChannels[HighCh].HigherBandChannelIndex;
-                            if (!XO_settings_changed.Contains(LowCh))
+                            if (!XO_settings_changed.Contains(LowCh) && device_config.ChannelXo[device_config.Preset, HighCh].LpFr >= 0)
                             {
                                 // Its high-pass corner follows the lower neighbour's low-pass
                                 // corner, which the second pass set to the edited channel's
@@ -641,7 +642,7 @@ namespace DspAmp
                         if (!(device_config.DeviceIO.OutChannels[HighCh].LowerBandChannelIndex == -1))
                         {
                             int LowCh = device_config.DeviceIO.OutChannels[HighCh].LowerBandChannelIndex;
-                            if (!XO_settings_changed.Contains(LowCh))
+                            if (!XO_settings_changed.Contains(LowCh) && device_config.ChannelXo[device_config.Preset, HighCh].HpFr >= 0)
                             {
                                 // For example, if the lower neighbour high-passes at frequency
                                 // index 8 with slope index 1, this channel now low-passes at index
@@ -721,10 +722,10 @@ namespace DspAmp
                 int SEL_CH = 0;
 
                 // Walks the output slots in order, so the first marked channel fills slot 0.
-                for (int SEL_ITERATOR = 0; SEL_ITERATOR < ChannelsListItem.ChannelSelection.Length; SEL_ITERATOR++)
+                for (int SEL_ITERATOR = 0; SEL_ITERATOR < ChannelsListItem.ChannelSelection.Length && SEL_CH < 3; SEL_ITERATOR++)
                 {
-                    // Only entries whose selection value equals 2 take a slot, and the arrays hold
-                    // three.
+                    // Only entries whose selection value equals 2 take a slot; the loop stops once
+                    // the three slots are filled.
                     if (ChannelsListItem.ChannelSelection[SEL_ITERATOR] == 2)
                     {
                         // ChannelSelection is indexed by output slot, the ChannelXo and ChannelEq
@@ -771,6 +772,48 @@ namespace DspAmp
                 DraggingEqualizerItem.SetFilterGraphics(XO_P, SEL_FILTER_PARAMS[0], SEL_FILTER_PARAMS[1], SEL_FILTER_PARAMS[2],
                                                               (TelteZo.Pinpoint[])Params[0], (TelteZo.Pinpoint[])Params[1], (TelteZo.Pinpoint[])Params[2]);
             }
+        }
+
+        /// <summary>
+        /// A distance step (type 0, Delay in samples) moves the channel's AbsoluteDelay by whole
+        /// DELAY_INC_SMP steps within 0..DELAY_MAX_STEPS; a fine step (type 1) moves
+        /// FineDelaySettings by samples within 0..DELAY_INC_SMP - 1. The bridged partner follows.
+        /// Every channel of the preset is then delayed by how much nearer it is than the farthest
+        /// enabled one (RelativeDelay, in steps); Delay is that plus its fine delay, in samples.
+        /// Each channel whose delay changed is sent, and the panel shows the new values.
+        /// </summary>
+        private void FilterSettingsItem_DelayEvent(object sender, DelayEventArgs e)
+        {
+            int chan = device_config.Channel;
+            DLSettings dl = device_config.ChannelDl[device_config.Preset, chan];
+            if (e.Type == 0)
+                dl.AbsoluteDelay = Math.Max(0, Math.Min(FilterSettings.DELAY_MAX_STEPS, dl.AbsoluteDelay + e.Delay / FilterSettings.DELAY_INC_SMP));
+            else
+                dl.FineDelaySettings = Math.Max(0, Math.Min(FilterSettings.DELAY_INC_SMP - 1, dl.FineDelaySettings + e.Delay));
+            if ((device_config.DeviceIO.OutChannels[chan].Bridged) && (device_config.DeviceIO.OutChannels[chan].CanBridge == 1))
+            {
+                device_config.ChannelDl[device_config.Preset, chan + 1].AbsoluteDelay = dl.AbsoluteDelay;
+                device_config.ChannelDl[device_config.Preset, chan + 1].FineDelaySettings = dl.FineDelaySettings;
+            }
+
+            int channels = device_config.ChannelDl.GetLength(1);
+            int farthest = 0;
+            for (int ch = 0; ch < channels; ch++)
+                if (device_config.DeviceIO.OutChannels[ch].Enabled)
+                    farthest = Math.Max(farthest, device_config.ChannelDl[device_config.Preset, ch].AbsoluteDelay);
+            for (int ch = 0; ch < channels; ch++)
+            {
+                DLSettings d = device_config.ChannelDl[device_config.Preset, ch];
+                int relative = Math.Max(0, farthest - d.AbsoluteDelay);
+                uint delay = (uint)(relative * FilterSettings.DELAY_INC_SMP + d.FineDelaySettings);
+                if (ch == chan || relative != d.RelativeDelay || delay != d.Delay)
+                {
+                    d.RelativeDelay = relative;
+                    d.Delay = delay;
+                    Message.MsgDl(device_config.Preset, (byte)ch, d);
+                }
+            }
+            FilterSettingsItem.LoadDLSettings(device_config);
         }
         #endregion
         #endregion

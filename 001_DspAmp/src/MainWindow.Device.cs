@@ -111,6 +111,10 @@ namespace DspAmp
         {
             ModeMenu_StandardItem.IsChecked = device_config.WorkingMode == 0;
             ModeMenu_ExpertItem.IsChecked = device_config.WorkingMode == (byte)WorkingModes.MANUAL;
+            BassBoostMenu_DisabledItem.IsChecked = device_config.LimiterBassboostStatus == (byte)Defines.GENERICSTATUS.STATUS_DISABLED;
+            BassBoostMenu_EnabledItem.IsChecked = device_config.LimiterBassboostStatus == (byte)Defines.GENERICSTATUS.STATUS_ENABLED;
+            DeEqualizerMenu_DisabledItem.IsChecked = device_config.FlattenerStatus == (byte)Defines.GENERICSTATUS.STATUS_DISABLED;
+            DeEqualizerMenu_EnabledItem.IsChecked = device_config.FlattenerStatus == (byte)Defines.GENERICSTATUS.STATUS_ENABLED;
             MenuItem[] presets = { LoadPresetMenu_Preset1Item, LoadPresetMenu_Preset2Item, LoadPresetMenu_Preset3Item,
                 LoadPresetMenu_Preset4Item, LoadPresetMenu_Preset5Item, LoadPresetMenu_Preset6Item, LoadPresetMenu_Preset7Item };
             for (int i = 0; i < presets.Length; i++)

@@ -218,6 +218,11 @@ namespace DspAmp
             return f.Ok;
         }
 
+        public static bool MsgLimiterBassboost(byte status)
+        {
+            return Send(OPCODES.MSG_LIMITER_BASSBOOST, status) != null;
+        }
+
         /// <summary>
         /// One packet per bass-boost filter: preset, filter index, type, P1..P3, then its pinpoint
         /// (x, y, bandwidth, type).
