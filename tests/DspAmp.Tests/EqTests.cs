@@ -53,6 +53,21 @@ namespace DspAmp.Tests
         }
 
         [Fact]
+        public void DeeqPeakWordsReadBackAsItsCentreAndGain()
+        {
+            var peak = new DeeqPeak(0);
+            peak.FilterSynthesis(48000.0, 1000.0, 1.0, 6.0);
+            Assert.Equal(6.0, peak.EvaluateTransferFunction(new[] { 3.0 })[0], 2);
+            float[] p = peak.GetFilterParameters();
+            var de = new DESettings();
+            de.Filters[2] = new BiquadParams(peak.GetFilterType(), Utils.Float2UInt_32(1, 31, p[0]), Utils.Float2UInt_32(1, 31, p[1]), Utils.Float2UInt_32(3, 29, p[2]));
+            double fc, gdb;
+            de.GetSynthParams(2, out fc, out gdb);
+            Assert.Equal(1000.0, fc, 0);
+            Assert.Equal(6.0, gdb, 2);
+        }
+
+        [Fact]
         public void CrossoverCurveFollowsFilterTypeAndSkipsUnsetFrequencies()
         {
             double[] x = { Math.Log10(100), Math.Log10(1000), Math.Log10(10000) };
