@@ -199,6 +199,11 @@ namespace DspAmp
             return Send(OPCODES.MSG_WORKING_MODE, mode) != null;
         }
 
+        public static bool MsgLimiterBassboost(byte status)
+        {
+            return Send(OPCODES.MSG_LIMITER_BASSBOOST, status) != null;
+        }
+
         public static bool MsgReadWorkingMode(out byte mode)
         {
             Fields f = Read(OPCODES.MSG_WORKING_MODE);

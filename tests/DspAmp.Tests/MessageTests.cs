@@ -92,13 +92,13 @@ namespace DspAmp.Tests
         public void DelayAndBassBoostArriveAsTheirPackets()
         {
             Assert.True(Message.MsgDl(1, 4, new DLSettings(12, 3, 2, 14)));
-            Assert.Equal(Packet(OPCODES.MSG_DL, 1, 4, U(12), U(3), U(2), U(14)), Received(OPCODES.MSG_DL));
+            Assert.Equal(Packet(OPCODES.MSG_DL, 1, 4, U(12), U(3), U(2), U(14)), Received(OPCODES.MSG_DL, 1, 4));
             Assert.True(Message.MsgLimiterBassboost(1));
             Assert.Equal(Packet(OPCODES.MSG_LIMITER_BASSBOOST, 1), Received(OPCODES.MSG_LIMITER_BASSBOOST));
             // the last packet: the woofer's filter (index 1) and pinpoint
             Assert.True(Message.MsgBb(0, new BBSettings()));
             Assert.Equal(Packet(OPCODES.MSG_BB, 0, 1, BBSettings.DEF_TYPE, U(BBSettings.DEF_WF_P1), U(BBSettings.DEF_WF_P2), U(BBSettings.DEF_WF_P3),
-                F(BBSettings.DEF_WF_X), F(BBSettings.DEF_WF_Y), BBSettings.DEF_WF_BW, BBSettings.DEF_TYPE), Received(OPCODES.MSG_BB));
+                F(BBSettings.DEF_WF_X), F(BBSettings.DEF_WF_Y), BBSettings.DEF_WF_BW, BBSettings.DEF_TYPE), Received(OPCODES.MSG_BB, 0, 1));
         }
 
         [Fact]
