@@ -85,7 +85,7 @@ namespace DspAmp
         }
         /// <summary>
         /// Settings > Configuration wizard: on Finish the wizard's result is already in
-        /// device_config, and a connected device is then written with it.
+        /// device_config; the panels show it and a connected device is then written with it.
         /// </summary>
         private void SettingsMenu_ConfigurationWizardItem_Click(object sender, RoutedEventArgs e)
         {
@@ -95,6 +95,8 @@ namespace DspAmp
             SetBusyStatus(true, langpack.GetItem("08", "1005"));
             bool finished = win.ShowDialog() == true;
             SetBusyStatus(false, langpack.GetItem("08", "1001"));
+            if (finished)
+                ShowConfiguration();
             if (finished && usbdev.IsDeviceAttached)
                 DeviceWrite();
         }

@@ -53,6 +53,10 @@ namespace DspAmp
                 case (int)OPCODES.MSG_ANALYSIS_SETUP:
                     Message.MsgAnalysisSetup((byte)(int)e.Data);
                     break;
+                case (int)OPCODES.MSG_CONFIG_IN:
+                    for (byte i = 0; i < IOSettings.NIMAX; i++)
+                        Message.MsgConfigIn(i, WizardControl.devconf.DeviceIO.InChannels[i], WizardControl.devconf.DeviceIO.AuxInputEnable);
+                    break;
                 case (int)OPCODES.MSG_SENSITIVITY:
                     Message.MsgSensitivity((byte[])e.Data);
                     break;
