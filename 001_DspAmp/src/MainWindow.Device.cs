@@ -75,7 +75,6 @@ namespace DspAmp
             device_config.WorkingMode = mode;
             if (usbdev.IsDeviceAttached)
                 Message.MsgWorkingMode(mode);
-            ShowDeviceMenus();
             ShowConfiguration();
         }
 

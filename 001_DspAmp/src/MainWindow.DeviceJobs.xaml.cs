@@ -77,7 +77,6 @@ namespace DspAmp
                 // configuration against.
                 read_device_config = TelteZo.DeviceConfiguration.CreateCopyFrom(device_config);
                 ShowConfiguration();
-                ShowDeviceMenus();
             }
 
             SetBusyStatus(false, langpack.GetItem("08", "1001"));

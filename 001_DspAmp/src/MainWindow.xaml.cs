@@ -267,6 +267,7 @@ namespace DspAmp
         private void ShowConfiguration()
         {
             OnChannelSelection(device_config.Channel, 0);
+            ShowDeviceMenus();
         }
 
         /// <summary>
