@@ -262,7 +262,8 @@ namespace DspAmp
         }
 
         /// <summary>
-        /// Reloads the panels from device_config: its channel selected in both views (source 0).
+        /// Reloads the panels from device_config: its channel selected in both views (source 0), and
+        /// the menus that show its settings.
         /// </summary>
         private void ShowConfiguration()
         {
