@@ -4,26 +4,16 @@ namespace Language
 {
     public static class English 
     {
-		public const String LANG_DIRECTORY = @"\lang\";
-
         private const String DEFAULT_FONTFAMILY = "Segoe UI";
 		private const String QUALENIA_FONTFAMILY = "Qualenia";
         private const String APBIT_FONTFAMILY   = "bitFont";
-        private const String DISPLAY_FONTFAMILY = "Segoe UI";
-        private const String NULL_FONTFAMILY    = "null";
 
         /* Font size defaults */
         private const double DEFAULT_MENU_FONTSIZE           = 12.0;
-        private const double DEFAULT_BUTTON_FONTSIZE		 = 12.0;
         private const double DEFAULT_DISPLAY_ROW1_FONTSIZE   = 20.0;
         private const double DEFAULT_DISPLAY_ROW2_FONTSIZE   = 16.0;
         private const double DEFAULT_DISPLAY_ROW3_FONTSIZE   = 12.0;
-        private const double DEFAULT_DISPLAY_ROW4_FONTSIZE   = 12.0;
         private const double DEFAULT_DISPLAY_ROW5_FONTSIZE   = 10.0;
-        private const double DEFAULT_DISPLAY_ROW6_FONTSIZE   = 12.0;
-        private const double DEFAULT_TINY_FONTSIZE  		 = 08.0;
-        private const double DEFAULT_SMALL_FONTSIZE          = 10.0;
-        private const double DEFAULT_NORMAL_FONTSIZE         = 12.0;
         private const double DEFAULT_MEDIUM_FONTSIZE         = 13.0;
         private const double DEFAULT_LARGE_FONTSIZE          = 14.0;
         private const double DEFAULT_HUGE_FONTSIZE           = 20.0;
@@ -37,9 +27,6 @@ namespace Language
 		public const String GROUP_WIZARD = "06";
 		public const String GROUP_WINDOWS = "07";
 		public const String GROUP_MESSAGES = "08";
-		public const String GROUP_LIST = "09";
-
-		public const String GROUP_TOOLTIPS = "88";
 		public const String GROUP_BUTTONS = "99";
 
         public static LanguagePack CreateEnglishLanguagePack()

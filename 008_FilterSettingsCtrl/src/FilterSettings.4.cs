@@ -28,9 +28,9 @@ namespace FilterSettingsCtrl
         // Indexes of filter_types, filter_models and filter_slopes (Defines.FILTERTYPES, FILTERMODELS, FILTERSLOPES)
         public enum FilterType { NONE = 0, LPF = 1, HPF = 2, HPF_LPF = 3 }
         public enum Model { MODEL_LINKWITZ = 0, MODEL_BUTTERWORTH = 1 }
-        public enum Slope { SLOPE_6dB = 0, SLOPE_12dB = 1, SLOPE_18dB = 2, SLOPE_24dB = 3 }
+        public enum Slope { SLOPE_12dB = 1 }
         // woofer_mode: 1 when no filtered band sits above the woofer (LP at 3000 Hz instead of 500 Hz)
-        public enum Woofer { WOOFER_SMALL = 0, WOOFER_LARGE = 1 }
+        public enum Woofer { WOOFER_LARGE = 1 }
 
 
         public static int GetFrequencyIndex(double f)

@@ -106,9 +106,6 @@ namespace USBCommLib
 		[DllImport("user32.dll", SetLastError = true)]
 		public static extern void* RegisterDeviceNotificationW(IntPtr hRecipient, void* NotificationFilter, uint Flags);
 
-		[DllImport("user32.dll")]
-		public static extern int UnregisterDeviceNotification(void* Handle);
-
 		[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
 		public static extern void* malloc(nuint size);
 

@@ -251,8 +251,9 @@ namespace USBCommLib
 		private bool GetTargetInfo()
 		{
 			CloseLink();
+			byte[] command = Command((RunMode == 2) ? QUERY_DEVICE : MSG_PING);
 			byte[] reply = new byte[64];
-			if (!Exchange(Command((RunMode == 2) ? QUERY_DEVICE : MSG_PING), reply))
+			if (!SendPacket(command) || !ReceivePacket(reply) || reply[0] != command[0])
 			{
 				return false;
 			}
@@ -330,11 +331,6 @@ namespace USBCommLib
 				packet[i] = report[i + 1];
 			}
 			return true;
-		}
-
-		private bool Exchange(byte[] command, byte[] reply)
-		{
-			return SendPacket(command) && ReceivePacket(reply) && reply[0] == command[0];
 		}
 
 		private static byte[] Command(byte opcode)

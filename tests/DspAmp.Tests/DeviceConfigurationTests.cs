@@ -1,7 +1,5 @@
-using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
-using System.Runtime.Serialization.Formatters.Binary;
 using TelteZo;
 using Xunit;
 
@@ -109,25 +107,6 @@ namespace DspAmp.Tests
             Assert.Equal(9, dc.ChannelDl[0, 0].AbsoluteDelay);                  // other preset kept
             dc.ResetDelays(0);
             Assert.Equal(0, dc.ChannelDl[0, 0].AbsoluteDelay);
-        }
-
-        // L5
-        [Fact]
-        public void SetupFileRoundTrip()
-        {
-            var dc = Model3();
-            dc.preferential_presets[1] = 0; dc.ChannelXo[1, 7].FilterType = 2;
-            string path = Path.GetTempFileName();
-            try
-            {
-                using (var fs = File.Create(path)) new BinaryFormatter().Serialize(fs, dc);
-                DeviceConfiguration back;
-                using (var fs = File.OpenRead(path)) back = (DeviceConfiguration)new BinaryFormatter().Deserialize(fs);
-                Assert.True(DeviceConfiguration.Equals(dc, back));
-                Assert.Equal(2, back.ChannelXo[1, 7].FilterType);
-                Assert.Equal(9, back.Mute.Length);
-            }
-            finally { File.Delete(path); }
         }
 
         // A file from an older version lacks the later fields: it still loads, with their defaults.

@@ -36,14 +36,6 @@ namespace DspAmp.Tests
             return dc;
         }
 
-        private static void Send(StubAmplifier amp, params byte[] packet)
-        {
-            amp.Dev.WR_PACKET = new byte[64];
-            packet.CopyTo(amp.Dev.WR_PACKET, 0);
-            amp.Dev.WriteRequest(true);
-            amp.Dev.ReadRequest(true);
-        }
-
         [Fact]
         public void WrittenConfigurationReadsBackEqual()
         {
@@ -78,7 +70,10 @@ namespace DspAmp.Tests
                 var identity = DeviceSync.Read(amp.Dev, s => { });
                 var saved = Changed(identity, 3);
                 Assert.True(DeviceSync.Write(saved, s => { }));
-                Send(amp, 0xD7, 4, (byte)'C', (byte)'i', (byte)'t', (byte)'y');    // the device saves preset 5
+                amp.Dev.WR_PACKET = new byte[64];                                   // the device saves preset 5
+                new byte[] { 0xD7, 4, (byte)'C', (byte)'i', (byte)'t', (byte)'y' }.CopyTo(amp.Dev.WR_PACKET, 0);
+                amp.Dev.WriteRequest(true);
+                amp.Dev.ReadRequest(true);
                 Assert.True(DeviceSync.Write(Changed(identity, 17), s => { }));
 
                 Assert.True(Message.MsgLoadHwPreset(4));

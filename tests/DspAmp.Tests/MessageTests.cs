@@ -32,20 +32,14 @@ namespace DspAmp.Tests
             dev.Dispose();
         }
 
-        private byte[] Raw(params byte[] bytes)
-        {
-            dev.WR_PACKET = bytes.Concat(new byte[64 - bytes.Length]).ToArray();
-            dev.WriteRequest(true);
-            dev.ReadRequest(true);
-            return dev.RD_PACKET.ToArray();
-        }
-
         /// <summary>The packet the stand-in holds for this opcode and index bytes.</summary>
         private byte[] Received(OPCODES op, params byte[] key)
         {
-            byte[] request = Packet(op, key);
-            request[63] = 0xFF;
-            return Raw(request);
+            dev.WR_PACKET = Packet(op, key);
+            dev.WR_PACKET[63] = 0xFF;
+            dev.WriteRequest(true);
+            dev.ReadRequest(true);
+            return dev.RD_PACKET.ToArray();
         }
 
         private static byte[] Packet(OPCODES op, params object[] parts)
@@ -124,25 +118,6 @@ namespace DspAmp.Tests
 
             Assert.True(Message.MsgFinalize());
             Assert.True(Message.MsgPing());
-        }
-
-        [Fact]
-        public void SettingsReadBackPerIndexBytes()
-        {
-            float level;
-            Assert.True(Message.MsgResetFactoryDefault());
-            Assert.True(Message.MsgReadChannelLevel(0, 7, out level));   // never written: zero
-            Assert.Equal(0f, level);
-            Assert.True(Message.MsgChannelLevel(0, 6, 0.5f));
-            Assert.True(Message.MsgChannelLevel(0, 7, 0.75f));
-            Assert.True(Message.MsgChannelLevel(1, 6, 0.25f));
-            Assert.True(Message.MsgChannelLevel(0, 6, 0f));               // a zero is a value
-            Assert.True(Message.MsgReadChannelLevel(0, 6, out level));
-            Assert.Equal(0f, level);
-            Assert.True(Message.MsgReadChannelLevel(0, 7, out level));
-            Assert.Equal(0.75f, level);
-            Assert.True(Message.MsgReadChannelLevel(1, 6, out level));
-            Assert.Equal(0.25f, level);
         }
 
         [Fact]

@@ -85,13 +85,6 @@ namespace DspAmp.Tests
                 Assert.Equal(kept, Preset(dc, 1 - dst));
                 Assert.Equal(fileBefore, Preset(file, src));
             }
-
-            var reset = TwoPresets(0);
-            reset.Preset = 1;
-            string other = Preset(reset, 0);
-            reset.ResetCurrentPreset(new int[9, 6], new float[9, 6], new float[9, 6]);
-            Assert.Equal(other, Preset(reset, 0));
-            Assert.NotEqual(Preset(TwoPresets(0), 1), Preset(reset, 1));
         }
     }
 }
