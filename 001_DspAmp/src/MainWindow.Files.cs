@@ -212,6 +212,7 @@ namespace DspAmp
             {
                 xml_config.WriteLanguageValue(config_path + CONFIG_FILENAME, win.LanguageCode);
                 ShowLanguage(win.LanguageCode);
+                ShowDeviceMenus(); // the preset items show the device's names again, not the pack's labels
             }
         }
 

@@ -74,6 +74,15 @@ namespace DspAmp
             done_event.Set();
         }
 
+        /// <summary>
+        /// Closed any way (also by its title bar): the checker stops and closes nothing more.
+        /// </summary>
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            closing = true;
+            timer.Dispose();
+        }
+
         public void SetProgress(int percent)
         {
             Dispatcher.BeginInvoke(new Action(() => ProgressJob.Value = percent));
