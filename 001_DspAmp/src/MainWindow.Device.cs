@@ -89,9 +89,7 @@ namespace DspAmp
                 DeviceRead();
                 return;
             }
-            WndMessageBox box = new WndMessageBox(this, langpack.GetItem("08", "03"), langpack.GetItem("08", error_index),
-                langpack.GetItem("99", "9901"), WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
-            box.ShowDialog();
+            ShowMessage("03", error_index, WND_MESSAGE_TYPE.WND_MESSAGE_ERROR);
         }
 
         private bool AskYesNo(string message_index)

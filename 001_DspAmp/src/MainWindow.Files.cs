@@ -217,7 +217,7 @@ namespace DspAmp
         }
 
         /// <summary>
-        /// A one-button box of group 08: header 02 warning or 03 error, then the message.
+        /// A one-button box of group 08: its header (02 warning, 03 error, ...), then the message.
         /// </summary>
         private void ShowMessage(string header, string message, WND_MESSAGE_TYPE type)
         {

@@ -207,14 +207,8 @@ namespace DspAmp
         {
             int status = AutoCheckUpdate();
             if (status != 1)
-            {
-                WndMessageBox box = new WndMessageBox(this,
-                    langpack.GetItem("08", "08"),
-                    langpack.GetItem("08", status == 0 ? "0801" : "0802"),
-                    langpack.GetItem("99", "9901"),
-                    status == 0 ? WND_MESSAGE_TYPE.WND_MESSAGE_SUCCESS : WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
-                box.ShowDialog();
-            }
+                ShowMessage("08", status == 0 ? "0801" : "0802",
+                    status == 0 ? WND_MESSAGE_TYPE.WND_MESSAGE_SUCCESS : WND_MESSAGE_TYPE.WND_MESSAGE_ERROR);
         }
 
         private void HelpMenu_CheckForUpdatesOnStartupItem_Click(object sender, RoutedEventArgs e)
@@ -230,14 +224,7 @@ namespace DspAmp
         {
             SetBusyStatus(true, langpack.GetItem("08", "1010"));
             if (Message.MsgFinalize() == false)
-            {
-                WndMessageBox box = new WndMessageBox(this,
-                    langpack.GetItem("08", "03"),
-                    langpack.GetItem("08", "0303"),
-                    langpack.GetItem("99", "9901"),
-                    WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
-                box.ShowDialog();
-            }
+                ShowMessage("03", "0303", WND_MESSAGE_TYPE.WND_MESSAGE_ERROR);
             else
                 read_device_config = TelteZo.DeviceConfiguration.CreateCopyFrom(device_config);
             SetBusyStatus(false, langpack.GetItem("08", "1001"));
