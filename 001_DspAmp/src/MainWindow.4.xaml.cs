@@ -1,13 +1,10 @@
 /*
  * Routes help clicks to online help pages and opens tutorials, manuals, product registration and
- * update checks. It also enables or disables menus from a connection status code, runs device read
- * and write jobs, keeps a local XML settings file and decides whether exit may go ahead. Every web
- * action builds the same inputs: a device id string chosen by model, usually the language code,
- * and a topic code. Any non-zero return from these calls shows one shared error box. A device read
- * stores the live configuration and a snapshot in read_device_config, which OnExit compares to
- * find unsaved changes. ReadConfigFile creates the settings file, and the two Write methods then
- * edit single attributes in it and mirror them into xml_config. The device jobs now stand in
- * MainWindow.DeviceJobs.xaml.cs and the settings file methods in XmlConfig.cs.
+ * update checks. It also enables or disables menus from a connection status code, shows the busy
+ * status and decides whether exit may go ahead. Every web action builds the same inputs: a device
+ * id string chosen by model, usually the language code, and a topic code. Any non-zero return from
+ * these calls shows one shared error box. OnExit compares the live configuration with the snapshot
+ * in read_device_config, which the device read stores, to find unsaved changes.
  */
 using System;
 using System.Linq;

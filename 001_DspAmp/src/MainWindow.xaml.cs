@@ -48,6 +48,9 @@ namespace DspAmp
         public MainWindow()
         {
             InitializeComponent();
+            // The panels wait for a configuration: ShowConfiguration enables them.
+            MainGrid.IsEnabled = false;
+            FilterSettingsItem.DisableControl();
 
             xml_config = XmlConfig.ReadConfigFile(config_path, CONFIG_FILENAME);
             ShowLanguage(xml_config.language);
@@ -249,11 +252,13 @@ namespace DspAmp
         }
 
         /// <summary>
-        /// Reloads the panels from device_config: its channel selected in both views (source 0), and
-        /// the menus that show its settings.
+        /// Enables the panels and reloads them from device_config: its channel selected in both views
+        /// (source 0), and the menus that show its settings.
         /// </summary>
         private void ShowConfiguration()
         {
+            MainGrid.IsEnabled = true;
+            FilterSettingsItem.EnableControl();
             OnChannelSelection(device_config.Channel, 0);
             ShowDeviceMenus();
         }

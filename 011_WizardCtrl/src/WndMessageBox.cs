@@ -1,6 +1,7 @@
 /*
  * The program's message box: WizardCtrl's WndWizardMessageBox (one, two or three buttons, result
  * 1..3 in MessageBoxResult) plus Persistent, which keeps the box open when CloseAllWindows runs.
+ * It stays in the assembly of its base's XAML: WPF loads that XAML only into a type of the same one.
  */
 using System.Windows;
 using Language;
