@@ -31,7 +31,7 @@ namespace DraggingEqualizerCtrl
         private double ymin = DefaultValues.DEFAULT_YBAR_MIN_VALUE, ymax = DefaultValues.DEFAULT_YBAR_MAX_VALUE;
         private double xminv = DefaultValues.DEFAULT_XBAR_LO_VALUE, xmaxv = DefaultValues.DEFAULT_XBAR_HI_VALUE;
         private double yminv = DefaultValues.DEFAULT_YBAR_LO_VALUE, ymaxv = DefaultValues.DEFAULT_YBAR_HI_VALUE;
-        private int view_mode = 2;
+        private int view_mode = 1;
         private bool show_grid;
         private EqPinpoint dragged;
         private TextBlock info = new TextBlock { Foreground = Brushes.White, IsHitTestVisible = false };
