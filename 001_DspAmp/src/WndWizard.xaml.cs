@@ -1,8 +1,11 @@
 /*
- * Hosts the configuration wizard (Settings > Configuration wizard). The wizard works on its own
- * copy of the configuration; this window answers its pages' device requests through Message, and
- * on Finish copies the result into the live configuration and closes with DialogResult true, the
- * main window then writing it to the device. Cancel closes with false and changes nothing.
+ * Hosts the configuration wizard (Settings > Configuration wizard). The wizard works on a
+ * configuration of its own that starts with only device_config's sensitivities and device model;
+ * this window answers its pages' device requests through Message, so the input layout and the
+ * sensitivities the pages choose reach a connected device before Finish. On Finish it copies the
+ * result into device_config and closes with DialogResult true, the main window then writing it
+ * to the device. Cancel or closing leaves device_config as it is: a running analysis is ended
+ * and a connected device gets device_config's input layout and sensitivities back.
  */
 using System.Windows;
 using Defines;
@@ -15,12 +18,15 @@ namespace DspAmp
 {
     public partial class WndWizard : Window
     {
+        private USBDevice usbdev;
         private DeviceConfiguration device_config;
         private bool full_path;
+        private int analysis;
 
         public WndWizard(USBDevice usbdev, DeviceConfiguration device_config, LanguagePack langpack)
         {
             InitializeComponent();
+            this.usbdev = usbdev;
             this.device_config = device_config;
             int customization = usbdev != null ? usbdev.CUSTOMIZATION : 0;
             full_path = customization != 1;
@@ -51,11 +57,11 @@ namespace DspAmp
                         WizardControl.SendMessageToWizard(e.Index, e.MsgId, meter);
                     break;
                 case (int)OPCODES.MSG_ANALYSIS_SETUP:
-                    Message.MsgAnalysisSetup((byte)(int)e.Data);
+                    analysis = (int)e.Data;
+                    Message.MsgAnalysisSetup((byte)analysis);
                     break;
                 case (int)OPCODES.MSG_CONFIG_IN:
-                    for (byte i = 0; i < IOSettings.NIMAX; i++)
-                        Message.MsgConfigIn(i, WizardControl.devconf.DeviceIO.InChannels[i], WizardControl.devconf.DeviceIO.AuxInputEnable);
+                    SendConfigIn(WizardControl.devconf);
                     break;
                 case (int)OPCODES.MSG_SENSITIVITY:
                     Message.MsgSensitivity((byte[])e.Data);
@@ -67,9 +73,27 @@ namespace DspAmp
             }
         }
 
+        private void SendConfigIn(DeviceConfiguration dc)
+        {
+            for (byte i = 0; i < IOSettings.NIMAX; i++)
+                Message.MsgConfigIn(i, dc.DeviceIO.InChannels[i], dc.DeviceIO.AuxInputEnable);
+        }
+
+        /// <summary>
+        /// Every way out (Finish, Cancel, the title bar, CloseAllWindows) ends here: an analysis
+        /// the page did not complete is ended, and without Finish a connected device gets back
+        /// the input layout and sensitivities device_config still holds.
+        /// </summary>
         private void Window_Closed(object sender, System.EventArgs e)
         {
             WizardControl.StopTimer();
+            if (analysis != 0)
+                Message.MsgAnalysisSetup(0);
+            if (DialogResult != true && usbdev != null && usbdev.IsDeviceAttached)
+            {
+                SendConfigIn(device_config);
+                Message.MsgSensitivity(device_config.Sensitivity);
+            }
         }
     }
 }
