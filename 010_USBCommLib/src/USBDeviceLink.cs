@@ -145,9 +145,23 @@ namespace USBCommLib
 			foreach (string raw in File.ReadAllLines(fileName))
 			{
 				string line = raw.Trim();
-				if (line.Length < 11 || line[0] != ':')
+				if (line.Length == 0 || line[0] != ':')
 				{
 					continue;
+				}
+				// A record is refused when cut short or when its bytes do not sum to 0 mod 256.
+				if (line.Length < 11 || line.Length != 11 + 2 * StringToHex(line.Substring(1, 2)))
+				{
+					return false;
+				}
+				byte sum = 0;
+				for (int k = 1; k < line.Length; k += 2)
+				{
+					sum += (byte)StringToHex(line.Substring(k, 2));
+				}
+				if (sum != 0)
+				{
+					return false;
 				}
 				uint count = StringToHex(line.Substring(1, 2));
 				uint address = StringToHex(line.Substring(3, 4));

@@ -145,8 +145,12 @@ namespace DspAmp.Tests
             {
                 Assert.Equal(2, amp.Next(amp.Status));
                 Assert.Equal(new[] { 0, 1 }, amp.Next(amp.Notes));    // query: regions known
-                File.WriteAllLines(hex, new[] {
-                    Record(0x0800, 0, 0x00, 0x04, 0x12, 0x00, 0x34, 0x56, 0x78, 0x00), // program memory at 0x400
+                string data = Record(0x0800, 0, 0x00, 0x04, 0x12, 0x00, 0x34, 0x56, 0x78, 0x00); // program memory at 0x400
+                File.WriteAllLines(hex, new[] { data.Substring(0, 9) + "FF" + data.Substring(11), Record(0, 1) });
+                Assert.False(amp.Dev.LoadHexFile(hex));                 // wrong checksum
+                File.WriteAllLines(hex, new[] { data.Remove(9, 2), Record(0, 1) });
+                Assert.False(amp.Dev.LoadHexFile(hex));                 // cut record (a zero byte short: the sum still 0)
+                File.WriteAllLines(hex, new[] { data,
                     Record(0, 4, 0x80, 0x00), Record(0, 0, 1, 2, 3, 4, 5),           // DSP image
                     Record(0, 1) });
                 Assert.True(amp.Dev.LoadHexFile(hex));
