@@ -23,13 +23,15 @@ namespace DspAmp
         {
             int n = 0;
             bool ok = Message.MsgMiscSettings(dc) && Message.MsgOemSettings(dc) && Message.MsgWorkingMode(dc.WorkingMode)
-                && Message.MsgSource(dc.Source) && Message.MsgSensitivity(dc.Sensitivity);
+                && Message.MsgSource(dc.Source) && Message.MsgSensitivity(dc.Sensitivity)
+                && Message.MsgMasterVolume(dc.MasterVolume) && Message.MsgSubwooferVolume(dc.SubwooferVolume);
             step(++n);
             for (byte i = 0; ok && i < IOSettings.NIMAX; i++)
                 ok = Message.MsgConfigIn(i, dc.DeviceIO.InChannels[i], dc.DeviceIO.AuxInputEnable);
             step(++n);
             for (byte i = 0; ok && i < IOSettings.NOMAX; i++)
-                ok = Message.MsgConfigOut(i, dc.DeviceIO.OutChannels[i]);
+                ok = Message.MsgConfigOut(i, dc.DeviceIO.OutChannels[i]) && Message.MsgChannelMute(i, dc.Mute[i])
+                    && Message.MsgChannelSolo(i, dc.Solo[i]);
             step(++n);
             for (byte p = 0; ok && p < N_PRESETS; p++)
             {
@@ -68,22 +70,28 @@ namespace DspAmp
                 Array.Copy(sn, dc.SerialNumber, Math.Min(sn.Length, dc.SerialNumber.Length));
             ok = ok && Message.MsgReadMiscSettings(dc) && Message.MsgReadOemSettings(dc)
                 && Message.MsgReadWorkingMode(out dc.WorkingMode) && Message.MsgReadSource(out dc.Source)
-                && Message.MsgReadSensitivity(dc.Sensitivity);
+                && Message.MsgReadSensitivity(dc.Sensitivity)
+                && Message.MsgReadMasterVolume(out dc.MasterVolume) && Message.MsgReadSubwooferVolume(out dc.SubwooferVolume);
             step(++n);
             for (byte i = 0; ok && i < IOSettings.NIMAX; i++)
                 ok = Message.MsgReadConfigIn(i, dc.DeviceIO.InChannels[i], out dc.DeviceIO.AuxInputEnable);
             step(++n);
             for (byte i = 0; ok && i < IOSettings.NOMAX; i++)
-                ok = Message.MsgReadConfigOut(i, dc.DeviceIO.OutChannels[i]);
+                ok = Message.MsgReadConfigOut(i, dc.DeviceIO.OutChannels[i]) && Message.MsgReadChannelMute(i, out dc.Mute[i])
+                    && Message.MsgReadChannelSolo(i, out dc.Solo[i]);
             step(++n);
             for (byte p = 0; ok && p < N_PRESETS; p++)
             {
                 for (byte ch = 0; ok && ch < IOSettings.NOMAX; ch++)
                 {
                     EQSettings eq = dc.ChannelEq[p, ch];
+                    byte bypass = 0;
                     ok = Message.MsgReadChannelLevel(p, ch, out dc.Level[p, ch]) && Message.MsgReadXo(p, ch, dc.ChannelXo[p, ch])
-                        && Message.MsgReadDl(p, ch, dc.ChannelDl[p, ch]) && Message.MsgReadEq(p, ch, eq.Filters)
+                        && Message.MsgReadDl(p, ch, dc.ChannelDl[p, ch]) && Message.MsgReadEq(p, ch, eq.Filters, out bypass)
                         && Message.MsgReadEqInfo(p, ch, eq.Pinpoints, out eq.EQLinkLR);
+                    // The bypass is one per channel, sent with the equalizer of the current preset.
+                    if (p == dc.Preset)
+                        dc.EqBypass[ch] = bypass;
                     step(++n);
                 }
                 ok = ok && Message.MsgReadDlPosition(p, out dc.DelayReferencePosition[p]) && Message.MsgReadBb(p, dc.ChannelBb[p]);

@@ -45,9 +45,23 @@ namespace DspAmp
             return Send(OPCODES.MSG_CHANNEL_MUTE, channel, value) != null;
         }
 
+        public static bool MsgReadChannelMute(byte channel, out byte value)
+        {
+            Fields f = Read(OPCODES.MSG_CHANNEL_MUTE, channel);
+            value = f.Byte();
+            return f.Ok;
+        }
+
         public static bool MsgChannelSolo(byte channel, byte value)
         {
             return Send(OPCODES.MSG_CHANNEL_SOLO, channel, value) != null;
+        }
+
+        public static bool MsgReadChannelSolo(byte channel, out byte value)
+        {
+            Fields f = Read(OPCODES.MSG_CHANNEL_SOLO, channel);
+            value = f.Byte();
+            return f.Ok;
         }
 
         public static bool MsgChannelLevel(byte preset, byte channel, float level)
@@ -60,9 +74,23 @@ namespace DspAmp
             return Send(OPCODES.MSG_MASTER_VOLUME, volume) != null;
         }
 
+        public static bool MsgReadMasterVolume(out float volume)
+        {
+            Fields f = Read(OPCODES.MSG_MASTER_VOLUME);
+            volume = f.Float();
+            return f.Ok;
+        }
+
         public static bool MsgSubwooferVolume(float volume)
         {
             return Send(OPCODES.MSG_SUBWOOFER_VOLUME, volume) != null;
+        }
+
+        public static bool MsgReadSubwooferVolume(out float volume)
+        {
+            Fields f = Read(OPCODES.MSG_SUBWOOFER_VOLUME);
+            volume = f.Float();
+            return f.Ok;
         }
 
         public static bool MsgSource(byte source)
@@ -342,13 +370,15 @@ namespace DspAmp
             return f.Ok;
         }
 
-        public static bool MsgReadEq(byte preset, byte channel, BiquadParams[] filters)
+        public static bool MsgReadEq(byte preset, byte channel, BiquadParams[] filters, out byte bypass)
         {
             bool ok = true;
+            bypass = 0;
             for (int i = 0; i < filters.Length; i++)
             {
                 Fields f = Read(OPCODES.MSG_EQ, preset, channel, (byte)i);
                 filters[i] = new BiquadParams(f.SByte(), f.UInt(), f.UInt(), f.UInt());
+                bypass = f.Byte();
                 ok &= f.Ok;
             }
             return ok;

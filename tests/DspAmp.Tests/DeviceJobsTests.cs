@@ -33,6 +33,12 @@ namespace DspAmp.Tests
             dc.preferential_presets[1] = 4;
             dc.curr_average_time = 1500;
             dc.FlattenerStatus = 1;
+            dc.MasterVolume = 0.25f;
+            dc.SubwooferVolume = 0.5f;
+            dc.Mute[4] = 1;
+            dc.Solo[8] = 1;
+            dc.EqBypass[2] = 1;
+            dc.EqBypass[5] = 1;
             return dc;
         }
 
@@ -51,12 +57,20 @@ namespace DspAmp.Tests
                 Assert.Equal(DeviceSync.STEPS, steps);
 
                 // Sensitivity window: one input changed, the six sent; working mode expert, then
-                // standard (0) again.
+                // standard (0) again; equalizer panel: channel 2's bypass off in the current preset.
                 dc.Sensitivity[5] = 0;
                 Assert.True(Message.MsgSensitivity(dc.Sensitivity));
                 Assert.True(Message.MsgWorkingMode(1));
                 Assert.True(Message.MsgWorkingMode(0));
-                Assert.True(DeviceConfiguration.Equals(dc, DeviceSync.Read(amp.Dev, s => { })));
+                dc.EqBypass[2] = 0;
+                Assert.True(Message.MsgEq(dc.Preset, 2, dc.ChannelEq[dc.Preset, 2].Filters, 0));
+                var read = DeviceSync.Read(amp.Dev, s => { });
+                Assert.True(DeviceConfiguration.Equals(dc, read));
+                // Fields the setup file (and so Equals) leaves out.
+                Assert.Equal(new[] { dc.MasterVolume, dc.SubwooferVolume }, new[] { read.MasterVolume, read.SubwooferVolume });
+                Assert.Equal(dc.Mute, read.Mute);
+                Assert.Equal(dc.Solo, read.Solo);
+                Assert.Equal(dc.EqBypass, read.EqBypass);
             }
         }
 
