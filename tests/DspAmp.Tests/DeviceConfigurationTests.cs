@@ -63,25 +63,30 @@ namespace DspAmp.Tests
             Assert.NotEqual(copy.ChannelEq[1, 3].Filters[4].P1, dc.ChannelEq[1, 3].Filters[4].P1);
         }
 
-        // L4: copy A->B, and B from a loaded file after the compatibility check.
+        // L4/P26: copy A->B, and B from a loaded file after the compatibility check; the other
+        // preset is kept.
         [Fact]
         public void CopyMemory()
         {
             var dc = Model3();
             dc.ChannelXo[0, 2].LpFr = 23; dc.Level[0, 2] = 0.5f; dc.ChannelDl[0, 2].Delay = 7;
+            dc.ChannelEq[0, 2].Filters[2] = new BiquadParams(0, 5, 0, 0); dc.ChannelBb[0].Filters[0] = new BiquadParams(0, 6, 0, 0);
             dc.CopyMemory(0, 1);
             Assert.Equal(23, dc.ChannelXo[1, 2].LpFr);
             Assert.Equal(0.5f, dc.Level[1, 2]);
             Assert.Equal(7u, dc.ChannelDl[1, 2].Delay);
+            Assert.Equal(new[] { 5u, 6u }, new[] { dc.ChannelEq[1, 2].Filters[2].P1, dc.ChannelBb[1].Filters[0].P1 });
             dc.ChannelXo[0, 2].LpParams[0] = 1;                                 // deep copy
             Assert.Equal(0u, dc.ChannelXo[1, 2].LpParams[0]);
             dc.CopyMemory(0, 2);                                                 // no preset 2: ignored
 
             var file = Model3();
-            file.ChannelXo[1, 5].HpSl = 3;
+            file.ChannelXo[1, 5].HpSl = 3; file.ChannelBb[1].Filters[1] = new BiquadParams(0, 0, 9, 0);
             Assert.True(dc.VerifyDeviceConfigurationCompatibility(file));
             dc.CopyMemoryFromFile(1, 0, file);
             Assert.Equal(3, dc.ChannelXo[0, 5].HpSl);
+            Assert.Equal(9u, dc.ChannelBb[0].Filters[1].P2);
+            Assert.Equal(23, dc.ChannelXo[1, 2].LpFr);                           // preset 1 kept
             file.DeviceIO.OutChannels[4].Bridged = true;
             Assert.False(dc.VerifyDeviceConfigurationCompatibility(file));
             file.DeviceIO.OutChannels[4].Enabled = false;                        // unused there: accepted

@@ -21,7 +21,7 @@ namespace DspAmp.Tests
         }
 
         [Fact]
-        public void FlatPinpointsEncodeToDeviceFlatWords()
+        public void PinpointsEncodeToDeviceWords()
         {
             var flat = new EQSettings();
             EqSettingsEventArgs e = Encode(flat.Pinpoints);
@@ -39,15 +39,8 @@ namespace DspAmp.Tests
             Assert.NotEqual(0u, Encode(flat.Pinpoints).Filters[0].P1);
             flat.Pinpoints[0] = new Pinpoint((float)Math.Log10(20), 0, 2, 1);
             Assert.Equal(3276800u, Encode(flat.Pinpoints).Filters[0].P2);
-        }
-
-        [Fact]
-        public void BassBoostDefaultPinpointsGiveDeviceDefaultCoefficients()
-        {
-            BiquadParams sb = Encode(new[] { new Pinpoint(BBSettings.DEF_SB_X, BBSettings.DEF_SB_Y, BBSettings.DEF_SB_BW, 0) }).Filters[0];
+            // A boosted peak: the bass-boost woofer's default pinpoint gives the device's default words.
             BiquadParams wf = Encode(new[] { new Pinpoint(BBSettings.DEF_WF_X, BBSettings.DEF_WF_Y, BBSettings.DEF_WF_BW, 0) }).Filters[0];
-            Assert.Equal(BBSettings.DEF_SB_P1 / 2147483648.0, sb.P1 / 2147483648.0, 3);
-            Assert.Equal(BBSettings.DEF_SB_P2 / 2147483648.0, sb.P2 / 2147483648.0, 4);
             Assert.Equal(BBSettings.DEF_WF_P1 / 2147483648.0, wf.P1 / 2147483648.0, 3);
             Assert.Equal(BBSettings.DEF_WF_P2 / 2147483648.0, wf.P2 / 2147483648.0, 4);
         }

@@ -80,11 +80,7 @@ namespace DspAmp.Tests
             // the flat curve's pinpoint 9: 1 kHz, 0 dB, bandwidth 2, type -1
             Assert.Equal(Packet(OPCODES.MSG_EQ_INFO, 1, 3, 9, F((float)Math.Log10(1000)), F(0f), 2, 0xFF, 1),
                 Received(OPCODES.MSG_EQ_INFO, 1, 3, 9));
-        }
 
-        [Fact]
-        public void DelayAndBassBoostArriveAsTheirPackets()
-        {
             Assert.True(Message.MsgDl(1, 4, new DLSettings(12, 3, 2, 14)));
             Assert.Equal(Packet(OPCODES.MSG_DL, 1, 4, U(12), U(3), U(2), U(14)), Received(OPCODES.MSG_DL, 1, 4));
             Assert.True(Message.MsgLimiterBassboost(1));
