@@ -111,11 +111,12 @@ namespace Language
 
         public static LanguagePack LoadLanguagePackage(string filename)
         {
+            FileStream readerFileStream = null;
             try
             {
                 int i, hashcode;
                 byte value;
-                FileStream readerFileStream = new FileStream(filename, FileMode.Open);
+                readerFileStream = new FileStream(filename, FileMode.Open);
               
                 MemoryStream ms = new MemoryStream((int)readerFileStream.Length - 4);
                 
@@ -141,6 +142,8 @@ namespace Language
             }
             catch(Exception e)
             {
+                if (readerFileStream != null)
+                    readerFileStream.Close();
                 return null;
             }
             

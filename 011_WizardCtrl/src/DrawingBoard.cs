@@ -14,7 +14,7 @@ namespace WizardCtrl
         private const int NpointsPerPage = 60;
         public const int Npoints = NpointsPerPage + 1;
         private double XMinView = 0;
-        private double XMaxView = 61;
+        private double XMaxView = NpointsPerPage;
         private double YMinView = -20;
         private double YMaxView = 20;
 
