@@ -205,9 +205,9 @@ namespace DspAmp
                     {
                         int selectedChannel = i;
 
-                        // Any type with bit 0x80 set takes this empty branch and leaves the mask
-                        // unchanged, so bridged channels never narrow the group.
-                        if ((device_config.DeviceIO.OutChannels[selectedChannel].ChannelType & 0x80) == 0x80) // bridged
+                        // Plain bridged 0x80 takes this empty branch and leaves the mask unchanged;
+                        // bridged front and rear drop their group bit.
+                        if (device_config.DeviceIO.OutChannels[selectedChannel].ChannelType == 0x80) // bridged
                         {
                         }
                         else if ((device_config.DeviceIO.OutChannels[selectedChannel].ChannelType & 0x88) == 0x88) // bridged front
@@ -245,8 +245,8 @@ namespace DspAmp
                             ChannelsListItem.SetChannelSelection(channel, true);
                         break;
                     // The mask stays 0xFF when no selected entry narrowed it, for example when
-                    // only bridged channels or no channels are selected. In that case any channel
-                    // may join.
+                    // only plain bridged channels or no channels are selected. In that case any
+                    // channel may join.
                     case 0xFF: // internal error
                         ChannelsListItem.SetChannelSelection(channel, true);
                         break;
@@ -264,11 +264,11 @@ namespace DspAmp
                             device_config.DeviceIO.OutChannels[channel].ChannelType == 0x90)
                             ChannelsListItem.SetChannelSelection(channel, true);
                         break;
-                    case ~0x08: // bridged mid
+                    case 0xFF & ~0x08: // bridged mid
                         if ((device_config.DeviceIO.OutChannels[channel].ChannelType & 0x28) == 0x28) // mid
                             ChannelsListItem.SetChannelSelection(channel, true);
                         break;
-                    case ~0x10: // bridged tweet
+                    case 0xFF & ~0x10: // bridged tweet
                         if ((device_config.DeviceIO.OutChannels[channel].ChannelType & 0x30) == 0x30) // tweet
                             ChannelsListItem.SetChannelSelection(channel, true);
                         break;

@@ -599,6 +599,7 @@ namespace DspAmp
                                 device_config.ChannelXo[device_config.Preset, LowCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
                                 // Sends this channel's record once the coefficients are converted.
                                 Message.MsgXo(device_config.Preset, (byte)LowCh, device_config.ChannelXo[device_config.Preset, LowCh]);
+                                XO_settings_changed.Add(LowCh);
                                 // Bridged partner receives the high-pass side, model and copied
                                 // coefficient arrays.
                                 if ((device_config.DeviceIO.OutChannels[LowCh].Bridged) && (device_config.DeviceIO.OutChannels[LowCh].CanBridge == 1))
@@ -609,6 +610,7 @@ namespace DspAmp
                                     device_config.ChannelXo[device_config.Preset, LowCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LowCh + 1].LpParams, 0);
                                     device_config.ChannelXo[device_config.Preset, LowCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LowCh + 1].HpParams, 0);
                                     Message.MsgXo(device_config.Preset, (byte)(LowCh + 1), device_config.ChannelXo[device_config.Preset, LowCh + 1]);
+                                    XO_settings_changed.Add(LowCh + 1);
                                 }
                                 // Its counterpart follows only when this channel's own link flag
                                 // is 1 and the index lies in 0 to 8.
@@ -623,6 +625,7 @@ namespace DspAmp
                                         device_config.ChannelXo[device_config.Preset, LowCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].LpParams, 0);
                                         device_config.ChannelXo[device_config.Preset, LowCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].HpParams, 0);
                                         Message.MsgXo(device_config.Preset, (byte)NY, device_config.ChannelXo[device_config.Preset, NY]);
+                                        XO_settings_changed.Add(NY);
                                         if ((device_config.DeviceIO.OutChannels[NY].Bridged) && (device_config.DeviceIO.OutChannels[NY].CanBridge == 1))
                                         {
                                             device_config.ChannelXo[device_config.Preset, NY + 1].HpFr = device_config.ChannelXo[device_config.Preset, NY].HpFr;
@@ -631,6 +634,7 @@ namespace DspAmp
                                             device_config.ChannelXo[device_config.Preset, NY].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].LpParams, 0);
                                             device_config.ChannelXo[device_config.Preset, NY].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].HpParams, 0);
                                             Message.MsgXo(device_config.Preset, (byte)(NY + 1), device_config.ChannelXo[device_config.Preset, NY + 1]);
+                                            XO_settings_changed.Add(NY + 1);
                                         }
                                     }
                                 }

@@ -108,7 +108,12 @@ namespace DspAmp
             }
             catch (Exception e)
             {
+                // No polling while the box is open, so the ticks that fall meanwhile open no box
+                // each; it goes on once the box is closed, if the window still is open.
+                timer.Change(Timeout.Infinite, Timeout.Infinite);
                 MessageBox.Show(e.Message);
+                if (IsVisible)
+                    timer.Change(REFRESH_TIME, REFRESH_TIME);
             }
         }
 
@@ -132,7 +137,12 @@ namespace DspAmp
             }
             catch (Exception e)
             {
+                // No polling while the box is open, so the ticks that fall meanwhile open no box
+                // each; it goes on once the box is closed, if the window still is open.
+                timer.Change(Timeout.Infinite, Timeout.Infinite);
                 MessageBox.Show(e.Message);
+                if (IsVisible)
+                    timer.Change(REFRESH_TIME, REFRESH_TIME);
             }
         }
 

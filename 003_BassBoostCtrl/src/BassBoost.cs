@@ -954,6 +954,13 @@ namespace BassBoostCtrl
             // than 50 px gives zero ticks, which makes the search below stop on its first pass.
             n_ticks = (int)Math.Truncate( size_in_px / 50 );
 
+            // An empty view, such as equal high and low slider values, has no ticks; its range
+            // would be log of zero and the decade search below would never end.
+            if (Vsup <= Vinf)
+            {
+                return axe_values;
+            }
+
             // Range of the values
             range = Math.Ceiling(Math.Log10(Math.Abs(Vsup - Vinf)));
 
@@ -1042,7 +1049,7 @@ namespace BassBoostCtrl
             n_ticks = (int)Math.Truncate( size_in_px / 50 );
 
             // Range of the values
-            v_start = Math.Truncate(Math.Log10(Vinf));
+            v_start = Math.Floor(Math.Log10(Vinf));
             range = Math.Ceiling(Math.Log10(Vsup));
 
             // Compute the lowest order
@@ -1078,7 +1085,7 @@ namespace BassBoostCtrl
             i = 0;
             // Counting starts from the decade of the lower bound; candidates below Vinf are
             // stepped over, and the first candidate at or above Vsup ends the walk.
-            v_start = Math.Truncate(Math.Log10(Vinf));
+            v_start = Math.Floor(Math.Log10(Vinf));
             while (!stop)
             {
                 v_val = log_scale_factors[j][i] * Math.Pow(10, v_start);

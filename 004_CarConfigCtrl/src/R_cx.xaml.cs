@@ -3,7 +3,7 @@
  * IsSelected or IsWarning dependency property changes. Each change callback casts the sender back
  * to the control and gives every path's Stroke a new SolidColorBrush, so whichever callback runs
  * last decides the visible colour. The warning callback checks IsWarning before IsSelected, which
- * gives red priority over blue and white, while the selection callback reads IsSelected alone.
+ * gives red priority over blue and white, and the selection callback leaves a warning's red alone.
  */
 using System;
 using System.Windows;
@@ -52,9 +52,10 @@ namespace CarConfigCtrl
         private static void IsSelectedChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             // The callback is static and shared by every instance, so d must be cast to reach this
-            // control's named paths, and any other sender is ignored.
+            // control's named paths, and any other sender is ignored. While IsWarning is set the
+            // red outline stays.
             var s = d as R_cx;
-            if (s != null)
+            if (s != null && !s.IsWarning)
             {  
                 Color col = new Color();
                 // DodgerBlue when selected and White otherwise; each of the five paths then gets

@@ -2,9 +2,9 @@
  * Draws a subwoofer as an ellipse outline (PART_select) around an arc (PART_color) and restyles
  * those two shapes from three dependency properties. Color sets the arc's stroke to a fading
  * radial gradient. IsSelected makes the outline thick and blue, or black. IsWarning makes the
- * outline red and fills the arc red-to-black, or restores a grey-to-black fill when cleared. While
- * a warning is set, selection changes leave the red outline alone, and every callback builds new
- * brushes rather than editing existing ones.
+ * outline red and fills the arc red-to-black, or restores a grey-to-black fill and the selection
+ * outline when cleared. While a warning is set, selection changes leave the red outline alone, and
+ * every callback builds new brushes rather than editing existing ones.
  */
 using System;
 using System.Windows;
@@ -135,6 +135,8 @@ namespace CarConfigCtrl
                     brush.GradientStops.Add(new GradientStop(Color.FromArgb(255, 128, 128, 128), 0.25));
                     brush.GradientStops.Add(new GradientStop(Colors.Black, 1.0));
                     sub.PART_color.Fill = brush;
+                    // A control still selected gets its blue outline back.
+                    IsSelectedChanged(sub, e);
                 }
             }
         }

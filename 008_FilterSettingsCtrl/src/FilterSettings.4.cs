@@ -49,7 +49,7 @@ namespace FilterSettingsCtrl
         {
             for (int i = 0; i < filter_slopes.Length; i++)
             {
-                if (s >= filter_slopes[i])
+                if (filter_slopes[i] >= s)
                 {
                     return i;
                 }
@@ -313,9 +313,6 @@ namespace FilterSettingsCtrl
                 {
                     return false;
                 }
-            }
-            else
-            {
                 if ((((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value == 2) || ((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value == 3)))
                 {
                     if ((HpFrq.SelectedItem == null) || (HpSlope.SelectedItem == null))

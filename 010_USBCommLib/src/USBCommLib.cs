@@ -482,6 +482,7 @@ namespace USBCommLib
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message);
+				UpdateTimer_Start();
 			}
 		}
 

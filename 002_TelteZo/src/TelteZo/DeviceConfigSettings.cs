@@ -646,7 +646,7 @@ namespace TelteZo
         public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
         {
             info.AddValue("Filters", Filters, typeof(BiquadParams[]));
-            info.AddValue("Pinpoints", Pinpoints, typeof(System.Collections.Generic.List<Pinpoint>));
+            info.AddValue("Pinpoints", Pinpoints, typeof(Pinpoint[]));
             info.AddValue("EQLinkLR", EQLinkLR, typeof(int));
         }
         public EQSettings(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

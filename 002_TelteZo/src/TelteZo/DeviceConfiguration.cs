@@ -612,7 +612,10 @@ namespace TelteZo
             {
                 master_priority = (byte)info.GetValue("master_priority", typeof(byte));
             }
-            catch { }
+            catch
+            {
+                master_priority = 0x1B;
+            }
             try
             {
                 preferential_presets = (byte[])info.GetValue("preferential_presets", typeof(byte[]));

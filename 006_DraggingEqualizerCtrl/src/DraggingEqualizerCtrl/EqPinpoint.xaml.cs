@@ -254,7 +254,7 @@ namespace DraggingEqualizerCtrl
             System.Windows.Input.MouseEventArgs e)
         {
             OwnMouseOver = true;
-            base.OnPreviewMouseMove(e);
+            base.OnMouseEnter(e);
         }
         protected override void OnMouseLeave(
             System.Windows.Input.MouseEventArgs e)

@@ -55,14 +55,17 @@ namespace SensitivityCtrl
         /// <summary>
         /// Both InChannels and dc.Sensitivity are read at positions 0 to 5. Values are loaded with
         /// raise_event true, so each changed channel goes through SensitivitySliderHandler and
-        /// SensitivityEvent. The link box is set only after loading. WPF raises its Checked or
-        /// Unchecked handler only when that value actually changes.
+        /// SensitivityEvent. The link box is cleared before loading, so no value moves the other
+        /// sliders and each slider has its full range, and set after it, so a link that is on
+        /// computes its windows from the loaded steps. WPF raises its Checked or Unchecked handler
+        /// only when that value actually changes.
         /// </summary>
         public void SetDeviceConfig(DeviceConfiguration dc, bool link_enabled)
         {
             LayoutReset();
 
             devconf = dc;
+            SensitivitiesLink.IsChecked = false;
             for (int i = 0; i < 6; i++)
                 if (devconf.DeviceIO.InChannels[i].ChannelType != TelteZo.ChannelType.OFF)
                 {
