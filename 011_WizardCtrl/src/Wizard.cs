@@ -56,7 +56,7 @@ namespace WizardCtrl
 
 
         public static DependencyProperty CurrentPageProperty = DependencyProperty.Register("CurrentPage", typeof(int), typeof(Wizard),
-            new FrameworkPropertyMetadata((int)0, new PropertyChangedCallback(CurrentPageChanged)));
+            new FrameworkPropertyMetadata(0, new PropertyChangedCallback(CurrentPageChanged)));
 
         public int CurrentPage
         {
@@ -86,9 +86,9 @@ namespace WizardCtrl
         /// </summary>
         private static void CurrentPageChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            (d as Wizard).OnLeavingPage((int)e.OldValue);
-
             Wizard wiz = d as Wizard;
+            wiz.OnLeavingPage((int)e.OldValue);
+
             wiz.LoadPage();
             wiz.OnEnteringPage((int)e.NewValue);
         }
@@ -394,9 +394,9 @@ namespace WizardCtrl
         {
             if (timer != null)
             {
-                // Change(-1, -1) halts further callbacks before Dispose. Clearing the field makes
-                // a repeated StopTimer do nothing.
-                timer.Change(-1, -1);
+                // Change(Infinite, Infinite) halts further callbacks before Dispose. Clearing the
+                // field makes a repeated StopTimer do nothing.
+                timer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
                 timer.Dispose();
                 timer = null;
             }
