@@ -191,7 +191,7 @@ namespace WizardCtrl
         private List<int> fronts;
         private int current, samples, replies;
         private double[] sum;
-        private double[][] meters = new double[DESettings.DEEQ_PEAK_STAGES][];
+        private double[][] meters = new double[WizardSetup.FrontTypes.Length][];
 
         public WizardPageDeEqualizationAnalysis(Wizard wizard, int index, PageDeEqualizationAnalysis page, LanguagePack langpack)
             : base(wizard, index, page, langpack)
@@ -225,7 +225,7 @@ namespace WizardCtrl
                 wizard.GoToNextPage();
                 return;
             }
-            fronts = Enumerable.Range(1, DESettings.DEEQ_PEAK_STAGES).Where(k => WizardSetup.FrontPresent(wizard.devconf.DeviceIO, k)).ToList();
+            fronts = Enumerable.Range(1, WizardSetup.FrontTypes.Length).Where(k => WizardSetup.FrontPresent(wizard.devconf.DeviceIO, k)).ToList();
             Array.Clear(meters, 0, meters.Length);
             if (fronts.Count == 0)
             {

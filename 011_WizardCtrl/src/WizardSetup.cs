@@ -4,6 +4,7 @@
  * synthesis, and the copy of the wizard's result into a live configuration.
  */
 using System;
+using Defines;
 using DraggingEqualizerCtrl;
 using Language;
 using TelteZo;
@@ -31,13 +32,13 @@ namespace WizardCtrl
         {
             if (io.AuxInputEnable)
                 return 0;
-            for (int l = 0; l < InputLayouts.Length; l++)
+            for (int layout = 0; layout < InputLayouts.Length; layout++)
             {
                 int i = 0;
-                while (i < IOSettings.NIMAX && io.InChannels[i].ChannelType == InputLayouts[l][i])
+                while (i < IOSettings.NIMAX && io.InChannels[i].ChannelType == InputLayouts[layout][i])
                     i++;
                 if (i == IOSettings.NIMAX)
-                    return l + 1;
+                    return layout + 1;
             }
             return 0;
         }
@@ -59,7 +60,8 @@ namespace WizardCtrl
         }
 
         /// <summary>Base types of the eight fronts FL, FR, RL, RR, CN, SB, SL, SR (status 1..8).</summary>
-        public static readonly int[] FrontTypes = { 40, 48, 72, 80, 96, 128, 136, 144 };
+        public static readonly int[] FrontTypes = { (int)CHANNEL_TYPE.CH_FL, (int)CHANNEL_TYPE.CH_FR, (int)CHANNEL_TYPE.CH_RL, (int)CHANNEL_TYPE.CH_RR,
+            (int)CHANNEL_TYPE.CH_CN, (int)CHANNEL_TYPE.CH_SB, (int)CHANNEL_TYPE.CH_SL, (int)CHANNEL_TYPE.CH_SR };
         private static readonly string[] FrontKeys = { "1128", "1130", "1148", "1150", "1160", "1180", "1188", "1190" };
         private static readonly string[] BandKeys = { null, "1001", "1002", "1003", "1004" };
 
@@ -69,12 +71,12 @@ namespace WizardCtrl
         /// </summary>
         public static string ChannelCaption(LanguagePack lp, int type)
         {
-            int f = Array.IndexOf(FrontTypes, type & 0xF8);
-            if (type == 0 || f < 0)
+            int front = Array.IndexOf(FrontTypes, type & 0xF8);
+            if (type == 0 || front < 0)
                 return Label(lp, "03", "1005");
             int band = type & 7;
-            string s = Label(lp, "03", FrontKeys[f]);
-            return band < BandKeys.Length && BandKeys[band] != null ? s + " " + Label(lp, "03", BandKeys[band]) : s;
+            string caption = Label(lp, "03", FrontKeys[front]);
+            return band < BandKeys.Length && BandKeys[band] != null ? caption + " " + Label(lp, "03", BandKeys[band]) : caption;
         }
 
         private static string Label(LanguagePack lp, string group, string key)
@@ -174,7 +176,7 @@ namespace WizardCtrl
                 if (Math.Abs(rest[k]) < DEEQ_MIN_GAIN_DB)
                     break;
                 EqPeak peak = new EqPeak();
-                peak.FilterSynthesis(48000.0, DESettings.Fc[k], DEEQ_BW_OCT, Math.Max(-DEEQ_MAX_GAIN_DB, Math.Min(DEEQ_MAX_GAIN_DB, rest[k])));
+                peak.FilterSynthesis(EqDesign.FS, DESettings.Fc[k], DEEQ_BW_OCT, Math.Max(-DEEQ_MAX_GAIN_DB, Math.Min(DEEQ_MAX_GAIN_DB, rest[k])));
                 double[] resp = peak.EvaluateTransferFunction(DESettings.Fc_log);
                 for (int i = 0; i < rest.Length; i++)
                 {
