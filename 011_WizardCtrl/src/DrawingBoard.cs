@@ -31,11 +31,11 @@ namespace WizardCtrl
 
         }
 
-        public int CreateDrawing(Double[] dd, ref Geometry drawing, bool closed_figure)
+        public int CreateDrawing(Double[] curve, ref Geometry drawing, bool closed_figure)
         {
             try
             {
-                if (dd != null)
+                if (curve != null)
                 {
                     int xmin = 0;
                     int xmax = NpointsPerPage;
@@ -46,7 +46,7 @@ namespace WizardCtrl
                     Double xvalue, yvalue;
 
                     xvalue = 0;
-                    yvalue = this.ActualHeight - (dd[xmin] - YMinView) * this.ActualHeight / (YMaxView - YMinView);
+                    yvalue = this.ActualHeight - (curve[xmin] - YMinView) * this.ActualHeight / (YMaxView - YMinView);
                     lineSegment.Points.Add(new Point(xvalue, yvalue));
 
                     pathFigure.IsClosed = closed_figure;
@@ -55,12 +55,12 @@ namespace WizardCtrl
                     for (int i = xmin + 1; i < xmax; i++)
                     {
                         xvalue = (i - XMinView) * this.ActualWidth / (XMaxView - XMinView);
-                        yvalue = this.ActualHeight - (dd[i] - YMinView) * this.ActualHeight / (YMaxView - YMinView);
+                        yvalue = this.ActualHeight - (curve[i] - YMinView) * this.ActualHeight / (YMaxView - YMinView);
 
                         lineSegment.Points.Add(new Point(xvalue, yvalue));
                     }
                     xvalue =  this.ActualWidth;
-                    yvalue = this.ActualHeight - (dd[xmax] - YMinView) * this.ActualHeight / (YMaxView - YMinView);
+                    yvalue = this.ActualHeight - (curve[xmax] - YMinView) * this.ActualHeight / (YMaxView - YMinView);
                     lineSegment.Points.Add(new Point(xvalue, yvalue));
 
                     pathFigure.Segments.Add(lineSegment);

@@ -15,20 +15,20 @@ namespace WizardCtrl
 
         }
 
-        public void SetAnalysisCurve(double[] array)
+        public void SetAnalysisCurve(double[] curve)
         {
             Board.ShowAnalysis = true;
             for (int i = 0; i < DrawingBoard.Npoints; i++)
             {
-                Board.analysis_curve[i] = -array[i]; 
+                Board.analysis_curve[i] = -curve[i]; 
             }
             Board.DrawControl();
         }
 
-        public void SetSynthesisCurve(double[] array)
+        public void SetSynthesisCurve(double[] curve)
         {
             Board.ShowSynthesis = true;
-            Array.Copy(array, Board.synthesis_curve, DrawingBoard.Npoints);
+            Array.Copy(curve, Board.synthesis_curve, DrawingBoard.Npoints);
             
             Board.DrawControl();
         }
