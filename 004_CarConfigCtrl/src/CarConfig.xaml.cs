@@ -1,5 +1,5 @@
 /*
- * The car view: a top view of the car with one clickable part per output slot (R_cx for slots
+ * The car view: a top view of the car with one clickable part per output slot (Speaker for slots
  * 0-7, Subwoofer for slot 8). A click highlights the part and raises SelectionChanged with the
  * slot number; SelectChannel lets the host highlight a slot without an event coming back. In
  * help mode a highlight covers the view and a click on it raises HelpModeEvent.
@@ -54,8 +54,8 @@ namespace CarConfigCtrl
 
         private static void SetSelected(FrameworkElement part, bool selected)
         {
-            if (part is R_cx)
-                ((R_cx)part).IsSelected = selected;
+            if (part is Speaker)
+                ((Speaker)part).IsSelected = selected;
             else if (part is Subwoofer)
                 ((Subwoofer)part).IsSelected = selected;
         }

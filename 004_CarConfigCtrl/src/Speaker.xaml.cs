@@ -13,11 +13,11 @@ using System.Windows.Media;
 namespace CarConfigCtrl
 {
     /// <summary>
-    /// Interaction logic for R_cx.xaml
+    /// Interaction logic for Speaker.xaml
     /// </summary>
-    public partial class R_cx : UserControl
+    public partial class Speaker : UserControl
     {
-        public R_cx()
+        public Speaker()
         {
             InitializeComponent();
         }
@@ -28,7 +28,7 @@ namespace CarConfigCtrl
         }
 
         public static readonly DependencyProperty ColorProperty = DependencyProperty.Register
-        ("Color", typeof(Color), typeof(R_cx), new FrameworkPropertyMetadata(Colors.Transparent, ColorChanged));
+        ("Color", typeof(Color), typeof(Speaker), new FrameworkPropertyMetadata(Colors.Transparent, ColorChanged));
 
         public Color Color
         {
@@ -41,7 +41,7 @@ namespace CarConfigCtrl
         }
 
         public static readonly DependencyProperty IsSelectedProperty = DependencyProperty.Register
-        ("IsSelected", typeof(Boolean), typeof(R_cx), new FrameworkPropertyMetadata(false, IsSelectedChanged));
+        ("IsSelected", typeof(Boolean), typeof(Speaker), new FrameworkPropertyMetadata(false, IsSelectedChanged));
 
         public bool IsSelected
         {
@@ -54,13 +54,13 @@ namespace CarConfigCtrl
             // The callback is static and shared by every instance, so d must be cast to reach this
             // control's named paths, and any other sender is ignored. While IsWarning is set the
             // red outline stays.
-            var s = d as R_cx;
-            if (s != null && !s.IsWarning)
+            var speaker = d as Speaker;
+            if (speaker != null && !speaker.IsWarning)
             {  
                 Color col = new Color();
                 // DodgerBlue when selected and White otherwise; each of the five paths then gets
                 // its own new brush of that colour.
-                if (s.IsSelected)
+                if (speaker.IsSelected)
                 {
                     col = Colors.DodgerBlue;
                 }
@@ -68,17 +68,17 @@ namespace CarConfigCtrl
                 {
                     col = Colors.White;
                 }
-                s.PART_bracket_BH.Stroke = new SolidColorBrush(col);
-                s.PART_bracket_BV.Stroke = new SolidColorBrush(col);
-                s.PART_bracket_TH.Stroke = new SolidColorBrush(col);
-                s.PART_bracket_TV.Stroke = new SolidColorBrush(col);
-                s.PART_symbol.Stroke = new SolidColorBrush(col);
+                speaker.PART_bracket_BH.Stroke = new SolidColorBrush(col);
+                speaker.PART_bracket_BV.Stroke = new SolidColorBrush(col);
+                speaker.PART_bracket_TH.Stroke = new SolidColorBrush(col);
+                speaker.PART_bracket_TV.Stroke = new SolidColorBrush(col);
+                speaker.PART_symbol.Stroke = new SolidColorBrush(col);
             }
 
         }
 
         public static readonly DependencyProperty IsWarningProperty = DependencyProperty.Register
-        ("IsWarning", typeof(Boolean), typeof(R_cx), new FrameworkPropertyMetadata(false, IsWarningChanged));
+        ("IsWarning", typeof(Boolean), typeof(Speaker), new FrameworkPropertyMetadata(false, IsWarningChanged));
 
         public bool IsWarning
         {
@@ -88,18 +88,18 @@ namespace CarConfigCtrl
 
         private static void IsWarningChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var s = d as R_cx;
-            if (s != null)
+            var speaker = d as Speaker;
+            if (speaker != null)
             {
                 Color col = new Color();
                 // The colour is chosen in priority order: Red while IsWarning is set, else
                 // DodgerBlue if selected, else White. For example, clearing IsWarning on a
                 // selected control turns the outlines back to DodgerBlue rather than White.
-                if (s.IsWarning)
+                if (speaker.IsWarning)
                 {
                     col = Colors.Red;
                 }
-                else if (s.IsSelected)
+                else if (speaker.IsSelected)
                 {
                     col = Colors.DodgerBlue;
                 }
@@ -107,11 +107,11 @@ namespace CarConfigCtrl
                 {
                     col = Colors.White;
                 }
-                s.PART_bracket_BH.Stroke = new SolidColorBrush(col);
-                s.PART_bracket_BV.Stroke = new SolidColorBrush(col);
-                s.PART_bracket_TH.Stroke = new SolidColorBrush(col);
-                s.PART_bracket_TV.Stroke = new SolidColorBrush(col);
-                s.PART_symbol.Stroke = new SolidColorBrush(col);
+                speaker.PART_bracket_BH.Stroke = new SolidColorBrush(col);
+                speaker.PART_bracket_BV.Stroke = new SolidColorBrush(col);
+                speaker.PART_bracket_TH.Stroke = new SolidColorBrush(col);
+                speaker.PART_bracket_TV.Stroke = new SolidColorBrush(col);
+                speaker.PART_symbol.Stroke = new SolidColorBrush(col);
             }
         }
 
