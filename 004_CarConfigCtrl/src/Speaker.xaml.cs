@@ -57,7 +57,7 @@ namespace CarConfigCtrl
             var speaker = d as Speaker;
             if (speaker != null && !speaker.IsWarning)
             {  
-                Color col = new Color();
+                Color col;
                 // DodgerBlue when selected and White otherwise; each of the five paths then gets
                 // its own new brush of that colour.
                 if (speaker.IsSelected)
@@ -91,7 +91,7 @@ namespace CarConfigCtrl
             var speaker = d as Speaker;
             if (speaker != null)
             {
-                Color col = new Color();
+                Color col;
                 // The colour is chosen in priority order: Red while IsWarning is set, else
                 // DodgerBlue if selected, else White. For example, clearing IsWarning on a
                 // selected control turns the outlines back to DodgerBlue rather than White.

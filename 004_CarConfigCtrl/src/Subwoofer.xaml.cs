@@ -10,7 +10,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.Windows.Shell;
 
 namespace CarConfigCtrl
 {
@@ -47,7 +46,7 @@ namespace CarConfigCtrl
             var sub = d as Subwoofer;
             if (sub != null)
             {
-                RadialGradientBrush brush =new RadialGradientBrush();
+                RadialGradientBrush brush = new RadialGradientBrush();
                 // With stops at 0.7 and 1.0, the chosen colour is solid across the inner 70% of
                 // the gradient radius and then fades to transparent at the edge.
                 brush.GradientStops.Add(new GradientStop(sub.Color, 0.7));
@@ -87,9 +86,9 @@ namespace CarConfigCtrl
                 {
                     sub.PART_select.Stroke = new SolidColorBrush(Colors.Black);
                     sub.PART_select.StrokeThickness = 2;
-                      sub.PART_select.StrokeDashArray.Clear();
-                      sub.PART_select.StrokeDashArray.Add(1);
-                      sub.PART_select.StrokeDashArray.Add(0);
+                    sub.PART_select.StrokeDashArray.Clear();
+                    sub.PART_select.StrokeDashArray.Add(1);
+                    sub.PART_select.StrokeDashArray.Add(0);
                 }
             }
  
@@ -132,7 +131,7 @@ namespace CarConfigCtrl
                     RadialGradientBrush brush = new RadialGradientBrush();
                     // Opaque mid-grey out to 0.25 of the radius, then blending to black at the
                     // edge; the area inside the first stop takes that stop's colour.
-                    brush.GradientStops.Add(new GradientStop(Color.FromArgb(255, 128, 128, 128), 0.25));
+                    brush.GradientStops.Add(new GradientStop(Colors.Gray, 0.25));
                     brush.GradientStops.Add(new GradientStop(Colors.Black, 1.0));
                     sub.PART_color.Fill = brush;
                     // A control still selected gets its blue outline back.
