@@ -117,8 +117,8 @@ public double[] EvaluateTransferFunction(double[] x, double qntz)
                     y[i] = 20.0f * Math.Log10(Math.Sqrt(numer / denom));
                     if (qntz > 0)
                     {
-                        int invgain = (int)Math.Round(y[i] / qntz);
-                        y[i] = invgain * qntz;
+                        int steps = (int)Math.Round(y[i] / qntz);
+                        y[i] = steps * qntz;
                     }
                 }
                 return y;
@@ -142,7 +142,7 @@ public double[] EvaluateTransferFunction(double[] x)
                 double a2a2 = a2 * a2;
                 double[] y = new double[xl];
 
-                double w, c1, c2, s1, s2, numer, denom, tmp;
+                double w, c1, c2, s1, s2, numer, denom, power;
                 
 		//伝達関数の評価
 		for (int i = 0; i < xl; i++)
@@ -154,10 +154,10 @@ public double[] EvaluateTransferFunction(double[] x)
                     s2 = Math.Sin(2.0f * w);
                     numer = b0b0 + b1b1 + b2b2 + 2.0f * (b0 * b1 * c1 + b0 * b2 * c2 + b1 * b2 * (c1 * c2 + s1 * s2));
                     denom = 1.0f + a1a1 + a2a2 + 2.0f * (a0 * a1 * c1 + a0 * a2 * c2 + a1 * a2 * (c1 * c2 + s1 * s2));
-                    tmp = numer / denom;
-                    if (tmp > double.Epsilon)
+                    power = numer / denom;
+                    if (power > double.Epsilon)
                     {
-                        y[i] = 20.0f * Math.Log10(Math.Sqrt(tmp));
+                        y[i] = 20.0f * Math.Log10(Math.Sqrt(power));
                     }
                     else
                     {

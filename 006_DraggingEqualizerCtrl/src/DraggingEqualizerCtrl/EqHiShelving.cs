@@ -35,7 +35,6 @@ public EqHiShelving()
         /// </summary>
 public override float[] GetFilterParameters()
 {
-            double a = Math.Pow(10.0f, g / 40.0f);
             double Q = 1.0f;
             return new float[] { (float)g, (float)f0, (float)Q };
         }
