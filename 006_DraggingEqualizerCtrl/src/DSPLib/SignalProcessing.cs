@@ -68,7 +68,7 @@ namespace DSPLib
         /// the array ends; n counts only the samples in range. Example with size 1 and src {1,2,6}:
         /// dst becomes {1.5, 3, 4}. dst must be at least as long as src.
         /// </summary>
-        public static void Median(double[] src, double[] dst, int size)
+        public static void MovingAverage(double[] src, double[] dst, int size)
         {
             unsafe
             {
