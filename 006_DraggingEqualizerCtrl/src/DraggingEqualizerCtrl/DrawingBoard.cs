@@ -69,7 +69,7 @@ namespace DraggingEqualizerCtrl
         #region Pinpoints
         private EqPinpoint AddPinpoint(double x, double y, byte bw, sbyte type)
         {
-            EqPinpoint p = new EqPinpoint { Width = 16, Height = 16, Tag = type, Bandwidth = bw,
+            EqPinpoint p = new EqPinpoint { Width = EqPinpoint.DesignWidth, Height = EqPinpoint.DesignHeight, Tag = type, Bandwidth = bw,
                 FillColor = Colors.Orange, SelectColor = Colors.Yellow, DragColor = Colors.Red };
             p.Position = new Point(Clamp(x, xmin, xmax), Clamp(y, ymin, ymax));
             eq_pinpoints.Add(p);
