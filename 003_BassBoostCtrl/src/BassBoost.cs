@@ -562,7 +562,7 @@ namespace BassBoostCtrl
             iamwho.DisplayScreen.Fill = new SolidColorBrush(iamwho.BackColor);
         }
 
-        /* Pulbic Contants */
+        /* Public Constants */
         public const sbyte DEF_TYPE = 0;
         public const float DEF_SB_X = 1.69897f;
         public const float DEF_SB_Y = 6f;
@@ -940,7 +940,7 @@ namespace BassBoostCtrl
         /// </summary>
         /// <param name="Vinf">The lower bound.</param>
         /// <param name="Vsup">The greater bound.</param>
-        /// <param name="size_in_px">Mmaximum width of the axe in pixel.</param>
+        /// <param name="size_in_px">Maximum width of the axe in pixel.</param>
         /// <returns>A vector containing the list of values.</returns>
         private List<Double> LinScale(double Vinf, double Vsup, double size_in_px)
         {
@@ -950,9 +950,9 @@ namespace BassBoostCtrl
 
             // Number of ticks
             List<double> axe_values = new List<double>();
-            // One tick per 50 px of axis, matching MIN_SPACE_BETWEEN_TICKS_PX; an axis narrower
-            // than 50 px gives zero ticks, which makes the search below stop on its first pass.
-            n_ticks = (int)Math.Truncate( size_in_px / 50 );
+            // One tick per MIN_SPACE_BETWEEN_TICKS_PX of axis; an axis narrower than that gives
+            // zero ticks, which makes the search below stop on its first pass.
+            n_ticks = (int)Math.Truncate( size_in_px / MIN_SPACE_BETWEEN_TICKS_PX );
 
             // An empty view, such as equal high and low slider values, has no ticks; its range
             // would be log of zero and the decade search below would never end.
@@ -1032,7 +1032,7 @@ namespace BassBoostCtrl
         /// </summary>
         /// <param name="Vinf">The lower bound.</param>
         /// <param name="Vsup">The greater bound.</param>
-        /// <param name="size_in_px">Mmaximum width of the axe in pixel.</param>
+        /// <param name="size_in_px">Maximum width of the axe in pixel.</param>
         /// <returns>A vector containing the list of values.</returns>
         private List<Double> LogScale(double Vinf, double Vsup, double size_in_px)
         {
@@ -1046,7 +1046,7 @@ namespace BassBoostCtrl
             List<double> axe_values = new List<double>();
 
             // Number of ticks
-            n_ticks = (int)Math.Truncate( size_in_px / 50 );
+            n_ticks = (int)Math.Truncate( size_in_px / MIN_SPACE_BETWEEN_TICKS_PX );
 
             // Range of the values
             v_start = Math.Floor(Math.Log10(Vinf));
