@@ -44,7 +44,7 @@ namespace SensitivityCtrl
             SensitivitySlider[] slider = new SensitivitySlider[] { L1, L2, L3, L4, L5, L6 };
             RoundCheckBoxCtrl.RoundCheckBox[] chk_clip = new RoundCheckBoxCtrl.RoundCheckBox[] { clip1, clip2, clip3, clip4, clip5, clip6 };
             TextBlock[] chan_list = new TextBlock[] { Ch1, Ch2, Ch3, Ch4, Ch5, Ch6 };
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < IOSettings.NIMAX; i++)
             {
                 slider[i].IsEnabled = false;
                 chk_clip[i].Opacity = 0.25;
@@ -66,7 +66,7 @@ namespace SensitivityCtrl
 
             devconf = dc;
             SensitivitiesLink.IsChecked = false;
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < IOSettings.NIMAX; i++)
                 if (devconf.DeviceIO.InChannels[i].ChannelType != TelteZo.ChannelType.OFF)
                 {
                     SetChannelLayout(devconf.DeviceIO.InChannels[i]);
@@ -117,7 +117,7 @@ namespace SensitivityCtrl
         public void SetClips(byte[] clips)
         {
             RoundCheckBoxCtrl.RoundCheckBox[] chk_clip = new RoundCheckBoxCtrl.RoundCheckBox[] { clip1, clip2, clip3, clip4, clip5, clip6 };
-            if (clips.Length == 6)
+            if (clips.Length == IOSettings.NIMAX)
             {
                 for (int i = 0; i < clips.Length; i++)
                     chk_clip[i].IsChecked = Convert.ToBoolean(clips[i]);
@@ -138,7 +138,7 @@ namespace SensitivityCtrl
             {
                 if (SensitivitiesLink.IsChecked.HasValue)
                     if (SensitivitiesLink.IsChecked.Value)
-                        for (int i = 0; i < 6; i++)
+                        for (int i = 0; i < IOSettings.NIMAX; i++)
                             if (((sender as SensitivitySlider).Index != i + 1)
                             && (devconf.DeviceIO.InChannels[i].ChannelType != ChannelType.OFF)
                             && (slider[i] != null))
@@ -165,11 +165,11 @@ namespace SensitivityCtrl
         private void SensitivitiesLink_Checked(object sender, RoutedEventArgs e)
         {
             SensitivitySlider[] slider = new SensitivitySlider[] { L1, L2, L3, L4, L5, L6 };
-            double max_sens_value = 0;
-            double min_sens_value = 20;
+            double max_sens_value = SensitivitySlider.SLIDER_MIN;
+            double min_sens_value = SensitivitySlider.SLIDER_MAX;
             double min_slider, max_slider;
 
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < IOSettings.NIMAX; i++)
                 if ((devconf.DeviceIO.InChannels[i].ChannelType != ChannelType.OFF) && (slider[i] != null))
                 {
                     if (slider[i].LevelOwnSlider.Value < min_sens_value)
@@ -179,7 +179,7 @@ namespace SensitivityCtrl
                         max_sens_value = slider[i].LevelOwnSlider.Value;
                 }
 
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < IOSettings.NIMAX; i++)
                 if ((devconf.DeviceIO.InChannels[i].ChannelType != ChannelType.OFF) && (slider[i] != null))
                 {
                     max_slider = SensitivitySlider.SLIDER_MAX - max_sens_value;
@@ -198,7 +198,7 @@ namespace SensitivityCtrl
         {
             SensitivitySlider[] slider = new SensitivitySlider[] { L1, L2, L3, L4, L5, L6 };
 
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < IOSettings.NIMAX; i++)
                 if (slider[i] != null)
                 {
                     slider[i].ResetLinkedSensitivity();
