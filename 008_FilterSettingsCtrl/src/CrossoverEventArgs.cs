@@ -38,15 +38,15 @@ namespace FilterSettingsCtrl
             InvertPhase = invert_phase;
             XOLinkLR = (SByte)xo_link_lr;
 
-            int norm, order;
+            int synth_type, order;
             bool bypass;
             double frequency;
 
             // Calculate coefficients
-            norm = (model == 1) ? (int)filter_type_e.butterworth : (int)filter_type_e.linkwitz_riley;
+            synth_type = (model == (int)FilterSettings.Model.MODEL_BUTTERWORTH) ? (int)filter_type_e.butterworth : (int)filter_type_e.linkwitz_riley;
 
             order = LPSl + 1;
-            if ((type == (int)filter_type_e.variable_q) || (type == (int)filter_type_e.linkwitz_riley))
+            if ((type == (int)FilterSettings.FilterType.NONE) || (type == (int)FilterSettings.FilterType.HPF))
             {
                 // Bypass low pass
                 bypass = true;
@@ -57,10 +57,10 @@ namespace FilterSettingsCtrl
                 bypass = false;
                 frequency = FilterSettings.filter_frequencies[LPFc];
             }
-            LpAbc = FilterSynth.CalculateIntermediateVariables(norm, true, order, frequency, 48000, bypass, invert_phase, false, 0, 0.707);
+            LpAbc = FilterSynth.CalculateIntermediateVariables(synth_type, true, order, frequency, 48000, bypass, invert_phase, false, 0, 0.707);
 
             order = HPSl + 1;
-            if ((type == (int)filter_type_e.variable_q) || (type == (int)filter_type_e.butterworth))
+            if ((type == (int)FilterSettings.FilterType.NONE) || (type == (int)FilterSettings.FilterType.LPF))
             {
                 // Bypass high pass
                 bypass = true;
@@ -71,7 +71,7 @@ namespace FilterSettingsCtrl
                 bypass = false;
                 frequency = FilterSettings.filter_frequencies[HPFc];
             }
-            HpAbc = FilterSynth.CalculateIntermediateVariables(norm, false, order, frequency, 48000, bypass, false, false, 0, 0.707);
+            HpAbc = FilterSynth.CalculateIntermediateVariables(synth_type, false, order, frequency, 48000, bypass, false, false, 0, 0.707);
         }
     }
 }

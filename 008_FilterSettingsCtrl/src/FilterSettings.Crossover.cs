@@ -544,7 +544,7 @@ namespace FilterSettingsCtrl
             this.UpdateComboBoxSettings((int)((MyComboboxItem)((ComboBox)sender).SelectedItem).Index, FilterModel.SelectedIndex);
             
             int LPFc, HPFc, LPSlope, HPSlope;
-            ReferenceFilterSettings.GetReferenceFilter1(woofer_mode, ch_type, ls_type, (int)((MyComboboxItem)((ComboBox)sender).SelectedItem).Index, FilterModel.SelectedIndex, out LPFc, out HPFc, out LPSlope, out HPSlope);
+            ReferenceFilterSettings.GetReferenceFilter(woofer_mode, ch_type, ls_type, (int)((MyComboboxItem)((ComboBox)sender).SelectedItem).Index, FilterModel.SelectedIndex, out LPFc, out HPFc, out LPSlope, out HPSlope);
 
             if ((((MyComboboxItem)((ComboBox)sender).SelectedItem).Index) > 0 && FilterModel.SelectedIndex == -1)
             {

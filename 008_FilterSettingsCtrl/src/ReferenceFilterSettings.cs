@@ -954,7 +954,7 @@ namespace FilterSettingsCtrl
         /// <param name="hpfc">HPF用周波数(返却用)</param>
         /// <param name="lpsl">LPF用傾斜(返却用)</param>
         /// <param name="hpsl">HPF用傾斜(返却用)</param>
-        public static void GetReferenceFilter1(int woofer_mode, int ch_type, int ls_type, int filter_type, int filter_model,
+        public static void GetReferenceFilter(int woofer_mode, int ch_type, int ls_type, int filter_type, int filter_model,
                                            out int lpfc, out int hpfc, out int lpsl, out int hpsl)
         {
             // 返却用変数を初期化する
@@ -1453,47 +1453,47 @@ namespace FilterSettingsCtrl
 
         public static void CalculateParameters(int type, int model, int lpfc, int lpsl, int hpfc, int hpsl, bool invert_phase, out float[] lp_abc, out float[] hp_abc)
         {
-            int style;
-            bool tunebypass;
+            int synth_type;
+            bool bypass;
             double cutoff;
 
             if (model == (int)FilterSettings.Model.MODEL_BUTTERWORTH)
             {
-                style = 1;
+                synth_type = (int)FilterPassTrasposedDirect2.filter_type_e.butterworth;
             }
             else
             {
-                style = 2;
+                synth_type = (int)FilterPassTrasposedDirect2.filter_type_e.linkwitz_riley;
             }
 
-            int order = lpsl + 1;
-            int order2 = hpsl + 1;
+            int lp_order = lpsl + 1;
+            int hp_order = hpsl + 1;
 
             if (type == (int)FilterSettings.FilterType.NONE || type == (int)FilterSettings.FilterType.HPF)
             {
-                tunebypass = true;
+                bypass = true;
                 cutoff = 0.0;
             }
             else
             {
-                tunebypass = false;
+                bypass = false;
                 cutoff = FilterSettings.filter_frequencies[lpfc];
             }
 
-            lp_abc = FilterPassTrasposedDirect2.FilterSynth.CalculateIntermediateVariables(style, true, order, cutoff, 48000.0, tunebypass, invert_phase, false, 0.0, 0.707);
+            lp_abc = FilterPassTrasposedDirect2.FilterSynth.CalculateIntermediateVariables(synth_type, true, lp_order, cutoff, 48000.0, bypass, invert_phase, false, 0.0, 0.707);
 
             if (type == (int)FilterSettings.FilterType.NONE || type == (int)FilterSettings.FilterType.LPF)
             {
-                tunebypass = true;
+                bypass = true;
                 cutoff = 0.0;
             }
             else
             {
-                tunebypass = false;
+                bypass = false;
                 cutoff = FilterSettings.filter_frequencies[hpfc];
             }
 
-            hp_abc = FilterPassTrasposedDirect2.FilterSynth.CalculateIntermediateVariables(style, false, order2, cutoff, 48000.0, tunebypass, false, false, 0.0, 0.707);
+            hp_abc = FilterPassTrasposedDirect2.FilterSynth.CalculateIntermediateVariables(synth_type, false, hp_order, cutoff, 48000.0, bypass, false, false, 0.0, 0.707);
         }
     }
 }

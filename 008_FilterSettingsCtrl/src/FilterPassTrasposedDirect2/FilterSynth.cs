@@ -57,9 +57,9 @@ namespace FilterPassTrasposedDirect2
             {
                 order = 1;
             }
-            if (order > (int)FILTERS)
+            if (order > FILTERS)
             {
-                order = (int)FILTERS;
+                order = FILTERS;
             }
 
             double angle = double_pi * frequency / sample_rate;
@@ -85,8 +85,7 @@ namespace FilterPassTrasposedDirect2
             double[] a1 = new double[pair];
             double[] qb0 = new double[pair];
 
-            float[] bal =
-                    new float[3 * pair];
+            float[] coefficients = new float[3 * pair];
 
 
             for (int section = 0; section < pair; section++)
@@ -225,12 +224,12 @@ namespace FilterPassTrasposedDirect2
             // Interleave the coefficients of each section.
             for (int i = 0; i < pair; i++)
             {
-                bal[i * 3 + 0] = (float)fa1[i];
-                bal[i * 3 + 1] = (float)qb0[i];
-                bal[i * 3 + 2] = (float)a1[i];
+                coefficients[i * 3 + 0] = (float)fa1[i];
+                coefficients[i * 3 + 1] = (float)qb0[i];
+                coefficients[i * 3 + 2] = (float)a1[i];
             }
 
-            return bal;
+            return coefficients;
         }
 
 
