@@ -63,12 +63,12 @@ namespace FilterSettingsCtrl
             ch_type = dc.DeviceIO.OutChannels[channel].ChannelType;
             ls_type = dc.DeviceIO.OutChannels[channel].LoudspeakerType;
             woofer_mode = 0;
-            if((ch_type == 44) || (ch_type == 52) || (ch_type == 76) || (ch_type == 84))
+            if((ch_type == (int)ChannelTypes.OUT_LOW_BAND_CHANNEL) || (ch_type == (int)ChannelTypes.OUT_LOW_BAND_R_CHANNEL) || (ch_type == (int)ChannelTypes.OUT_SUBWOOFER_CHANNEL) || (ch_type == (int)ChannelTypes.OUT_SUBWOOFER_R_CHANNEL))
             {
-                int swch = dc.DeviceIO.OutChannels[channel].HigherBandChannelIndex;
-                if((swch == -1) || (dc.DeviceIO.OutChannels[swch].ChannelType == 43) || (dc.DeviceIO.OutChannels[swch].ChannelType == 51))
+                int higher_ch = dc.DeviceIO.OutChannels[channel].HigherBandChannelIndex;
+                if((higher_ch == -1) || (dc.DeviceIO.OutChannels[higher_ch].ChannelType == (int)ChannelTypes.OUT_FULL_BAND_CHANNEL) || (dc.DeviceIO.OutChannels[higher_ch].ChannelType == (int)ChannelTypes.OUT_FULL_BAND_R_CHANNEL))
                 {
-                    woofer_mode = 1;
+                    woofer_mode = (int)Woofer.WOOFER_LARGE;
                 }                
             }
 
@@ -138,26 +138,25 @@ namespace FilterSettingsCtrl
             int lp_sl = dc.ChannelXo[dc.Preset, channel].LpSl;
             int hp_fr = dc.ChannelXo[dc.Preset, channel].HpFr;
             int hp_sl = dc.ChannelXo[dc.Preset, channel].HpSl;
-            bool ip = dc.ChannelXo[dc.Preset, channel].InvertPhase;
 
             UpdateComboBoxSettings(type, model);
 
-            int i1;
-            for (i1 = 0; i1 < FilterTypeCombo.Items.Count; i1++)
+            int index;
+            for (index = 0; index < FilterTypeCombo.Items.Count; index++)
             {
-                if((int)((MyComboboxItem)FilterTypeCombo.Items[i1]).Value == type)
+                if((int)((MyComboboxItem)FilterTypeCombo.Items[index]).Value == type)
                 {
-                    FilterTypeCombo.SelectedIndex = i1;
+                    FilterTypeCombo.SelectedIndex = index;
                     break;
                 }
             }
-            if(i1 >= FilterTypeCombo.Items.Count)
+            if(index >= FilterTypeCombo.Items.Count)
             {
-                for (i1 = 0; i1 < FilterTypeCombo.Items.Count; i1++)
+                for (index = 0; index < FilterTypeCombo.Items.Count; index++)
                 {
-                    if ((int)((MyComboboxItem)FilterTypeCombo.Items[i1]).Value == reference_filter_settings.FilterType)
+                    if ((int)((MyComboboxItem)FilterTypeCombo.Items[index]).Value == reference_filter_settings.FilterType)
                     {
-                        FilterTypeCombo.SelectedIndex = i1;
+                        FilterTypeCombo.SelectedIndex = index;
                         break;
                     }
                 }
@@ -174,21 +173,21 @@ namespace FilterSettingsCtrl
 
             if (lp_fr != -1)
             {
-                for (i1 = 0; i1 < LpFrq.Items.Count; i1++)
+                for (index = 0; index < LpFrq.Items.Count; index++)
                 {
-                    if ((int)((MyComboboxItem)LpFrq.Items[i1]).Value == lp_fr)
+                    if ((int)((MyComboboxItem)LpFrq.Items[index]).Value == lp_fr)
                     {
-                        LpFrq.SelectedIndex = i1;
+                        LpFrq.SelectedIndex = index;
                         break;
                     }
                 }
-                if (i1 >= LpFrq.Items.Count)
+                if (index >= LpFrq.Items.Count)
                 {
-                    for (i1 = 0; i1 < LpFrq.Items.Count; i1++)
+                    for (index = 0; index < LpFrq.Items.Count; index++)
                     {
-                        if ((int)((MyComboboxItem)LpFrq.Items[i1]).Value == reference_filter_settings.LpFc)
+                        if ((int)((MyComboboxItem)LpFrq.Items[index]).Value == reference_filter_settings.LpFc)
                         {
-                            LpFrq.SelectedIndex = i1;
+                            LpFrq.SelectedIndex = index;
                             break;
                         }
                     }
@@ -201,15 +200,15 @@ namespace FilterSettingsCtrl
 
             if(lp_sl != -1)
             { 
-                for (i1 = 0; i1 < LpSlope.Items.Count; i1++)
+                for (index = 0; index < LpSlope.Items.Count; index++)
                 {
-                    if ((int)((MyComboboxItem)LpSlope.Items[i1]).Value == lp_sl)
+                    if ((int)((MyComboboxItem)LpSlope.Items[index]).Value == lp_sl)
                     {
-                        LpSlope.SelectedIndex = i1;
+                        LpSlope.SelectedIndex = index;
                         break;
                     }
                 }
-                if (i1 >= LpSlope.Items.Count)
+                if (index >= LpSlope.Items.Count)
                 {
                     LpSlope.SelectedIndex = -1;
                 }
@@ -221,21 +220,21 @@ namespace FilterSettingsCtrl
 
             if(hp_fr != -1)
             {
-                for (i1 = 0; i1 < HpFrq.Items.Count; i1++)
+                for (index = 0; index < HpFrq.Items.Count; index++)
                 {
-                    if ((int)((MyComboboxItem)HpFrq.Items[i1]).Value == hp_fr)
+                    if ((int)((MyComboboxItem)HpFrq.Items[index]).Value == hp_fr)
                     {
-                        HpFrq.SelectedIndex = i1;
+                        HpFrq.SelectedIndex = index;
                         break;
                     }
                 }
-                if (i1 >= HpFrq.Items.Count)
+                if (index >= HpFrq.Items.Count)
                 {
-                    for (i1 = 0; i1 < HpFrq.Items.Count; i1++)
+                    for (index = 0; index < HpFrq.Items.Count; index++)
                     {
-                        if ((int)((MyComboboxItem)HpFrq.Items[i1]).Value == reference_filter_settings.HpFc)
+                        if ((int)((MyComboboxItem)HpFrq.Items[index]).Value == reference_filter_settings.HpFc)
                         {
-                            HpFrq.SelectedIndex = i1;
+                            HpFrq.SelectedIndex = index;
                             break;
                         }
                     }
@@ -248,15 +247,15 @@ namespace FilterSettingsCtrl
 
             if(hp_sl != -1)
             {
-                for (i1 = 0; i1 < HpSlope.Items.Count; i1++)
+                for (index = 0; index < HpSlope.Items.Count; index++)
                 {
-                    if ((int)((MyComboboxItem)HpSlope.Items[i1]).Value == hp_sl)
+                    if ((int)((MyComboboxItem)HpSlope.Items[index]).Value == hp_sl)
                     {
-                        HpSlope.SelectedIndex = i1;
+                        HpSlope.SelectedIndex = index;
                         break;
                     }
                 }
-                if (i1 >= HpSlope.Items.Count)
+                if (index >= HpSlope.Items.Count)
                 {
                     HpSlope.SelectedIndex = -1;
                 }
@@ -331,10 +330,10 @@ namespace FilterSettingsCtrl
             return true;
         }
 
-        private void ModifyingSettingsLayout(bool flag)
+        private void ModifyingSettingsLayout(bool incomplete)
         {
             SolidColorBrush b;
-            if (flag)
+            if (incomplete)
             {
                 b = new SolidColorBrush(Colors.Red);
                 FilterTypeCombo.Foreground = b;
@@ -358,24 +357,24 @@ namespace FilterSettingsCtrl
 
         private bool FireCrossoverEvent(int message_type)
         {
-            int type, model, lp_fr, hp_fr, lp_sl, hp_sl, XOlinkLR;
+            int type, model, lp_fr, hp_fr, lp_sl, hp_sl, xo_link_lr;
             bool ip;
-            bool value = true;
+            bool valid = true;
             if (XOverLink.IsEnabled)
             {
-                XOlinkLR = ((XOverLink.IsChecked == true) ? 1 : 0);                
+                xo_link_lr = ((XOverLink.IsChecked == true) ? 1 : 0);                
             }
             else
             {
-                XOlinkLR = -1;
+                xo_link_lr = -1;
             }
-            ip = (InvertPhase.IsChecked == true) ? true : false;
+            ip = (InvertPhase.IsChecked == true);
 
             if ((((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value == 2) || ((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Value == 3)))
             {
                 if ((HpFrq.SelectedItem == null) || (HpSlope.SelectedItem == null))
                 {
-                    value = false;
+                    valid = false;
                     ModifyingSettingsLayout(true);
                 }
             }
@@ -383,33 +382,33 @@ namespace FilterSettingsCtrl
             {
                 if ((LpFrq.SelectedItem == null) || (LpSlope.SelectedItem == null))
                 {
-                    value = false;
+                    valid = false;
                     ModifyingSettingsLayout(true); 
                 }
             }
-            if (value) ModifyingSettingsLayout(false); 
+            if (valid) ModifyingSettingsLayout(false); 
 
-            type = (int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Index;
+            type = ((MyComboboxItem)FilterTypeCombo.SelectedItem).Index;
             if (FilterModel.SelectedItem != null)
             {
-                model = (int)((MyComboboxItem)FilterModel.SelectedItem).Index;
+                model = ((MyComboboxItem)FilterModel.SelectedItem).Index;
             }
             else
             {
                 model = -1;
             }
-            lp_fr = (LpFrq.SelectedItem != null) ? (int)((MyComboboxItem)LpFrq.SelectedItem).Index : -1;
-            hp_fr = (HpFrq.SelectedItem != null) ? (int)((MyComboboxItem)HpFrq.SelectedItem).Index : -1;
-            lp_sl = (LpSlope.SelectedItem != null) ? (int)((MyComboboxItem)LpSlope.SelectedItem).Index : -1;
-            hp_sl = (HpSlope.SelectedItem != null) ? (int)((MyComboboxItem)HpSlope.SelectedItem).Index : -1;
+            lp_fr = (LpFrq.SelectedItem != null) ? ((MyComboboxItem)LpFrq.SelectedItem).Index : -1;
+            hp_fr = (HpFrq.SelectedItem != null) ? ((MyComboboxItem)HpFrq.SelectedItem).Index : -1;
+            lp_sl = (LpSlope.SelectedItem != null) ? ((MyComboboxItem)LpSlope.SelectedItem).Index : -1;
+            hp_sl = (HpSlope.SelectedItem != null) ? ((MyComboboxItem)HpSlope.SelectedItem).Index : -1;
 
-            if (value)
+            if (valid)
             {
-                CrossoverEventArgs args = new CrossoverEventArgs(message_type, type, model, lp_fr, hp_fr, lp_sl, hp_sl, ip, XOlinkLR);
+                CrossoverEventArgs args = new CrossoverEventArgs(message_type, type, model, lp_fr, hp_fr, lp_sl, hp_sl, ip, xo_link_lr);
                 CrossoverEvent(this, args);
             }
 
-            return value;
+            return valid;
         }
 
         private void UpdateComboBoxSettings(int type, int model)
@@ -541,10 +540,10 @@ namespace FilterSettingsCtrl
 
         private void FilterType_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {            
-            this.UpdateComboBoxSettings((int)((MyComboboxItem)((ComboBox)sender).SelectedItem).Index, FilterModel.SelectedIndex);
+            this.UpdateComboBoxSettings(((MyComboboxItem)((ComboBox)sender).SelectedItem).Index, FilterModel.SelectedIndex);
             
             int LPFc, HPFc, LPSlope, HPSlope;
-            ReferenceFilterSettings.GetReferenceFilter(woofer_mode, ch_type, ls_type, (int)((MyComboboxItem)((ComboBox)sender).SelectedItem).Index, FilterModel.SelectedIndex, out LPFc, out HPFc, out LPSlope, out HPSlope);
+            ReferenceFilterSettings.GetReferenceFilter(woofer_mode, ch_type, ls_type, ((MyComboboxItem)((ComboBox)sender).SelectedItem).Index, FilterModel.SelectedIndex, out LPFc, out HPFc, out LPSlope, out HPSlope);
 
             if ((((MyComboboxItem)((ComboBox)sender).SelectedItem).Index) > 0 && FilterModel.SelectedIndex == -1)
             {
@@ -596,7 +595,7 @@ namespace FilterSettingsCtrl
             lp_sl = ((LpSlope.SelectedItem != null) ? (int)((MyComboboxItem)LpSlope.SelectedItem).Value : (-1));
             hp_sl = ((HpSlope.SelectedItem != null) ? (int)((MyComboboxItem)HpSlope.SelectedItem).Value : (-1));
 
-            this.UpdateComboBoxSettings((int)((MyComboboxItem)FilterTypeCombo.SelectedItem).Index, ((ComboBox)sender).SelectedIndex);
+            this.UpdateComboBoxSettings(((MyComboboxItem)FilterTypeCombo.SelectedItem).Index, ((ComboBox)sender).SelectedIndex);
             if (((ComboBox)sender).SelectedIndex == 0)
             {
                 switch (lp_sl)
