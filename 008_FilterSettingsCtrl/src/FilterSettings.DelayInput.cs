@@ -47,9 +47,9 @@ namespace FilterSettingsCtrl
             }
         }
 
-        private void FireDelayEvent(int fdstype, int val)
+        private void FireDelayEvent(int type, int delay)
         {
-            DelayEventArgs args = new DelayEventArgs(fdstype, val);
+            DelayEventArgs args = new DelayEventArgs(type, delay);
             if (DelayEvent != null)
             {
                 DelayEvent(this, args);

@@ -28,7 +28,7 @@ namespace FilterSettingsCtrl
 
             Dist_cm.Text = distance.ToString("f1", System.Globalization.CultureInfo.InvariantCulture);
             Dist_in.Text = inch.ToString("f1", System.Globalization.CultureInfo.InvariantCulture);
-            float rd = (float)(dc.ChannelDl[dc.Preset, dc.Channel].RelativeDelay * 4) / 48000 * 1000;
+            float rd = (float)(dc.ChannelDl[dc.Preset, dc.Channel].RelativeDelay * DELAY_INC_SMP) / 48000 * 1000;
             Delay_ms.Text = rd.ToString("f2", System.Globalization.CultureInfo.InvariantCulture);
             float fd = (float)dc.ChannelDl[dc.Preset, dc.Channel].FineDelaySettings / 48000 * 1000;
             FDS_ms.Text = fd.ToString("f2", System.Globalization.CultureInfo.InvariantCulture);
