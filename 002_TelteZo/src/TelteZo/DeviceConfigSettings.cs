@@ -127,7 +127,7 @@ namespace TelteZo
 
         public int GetPhysicalIndex(int LogicalIndex)
         {
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < NOMAX; i++)
             {
                 if (OutChannels[i].ChannelIndex == LogicalIndex)
                     return i;
@@ -609,7 +609,7 @@ namespace TelteZo
             // filter 1, tyoe 2, M [0] = 0,       M [1] = 524288000,  a1 [0] = 0,          a2 [2] = 268435456
             this.Filters[1] = new BiquadParams(2, 0, 524288000, 268435456);
             // filter 2 ... 9, type 0, M [0] = 2129111627, M [1] = 1957634339, a1 [0] = 0, a2 [2] = 536870912
-            for (int i = 2; i < 10; i++)
+            for (int i = 2; i < BANK_FILTERS; i++)
             {
                 this.Filters[i] = new BiquadParams(0, 1957634339, 2129111627, 536870912);
             }
@@ -619,7 +619,7 @@ namespace TelteZo
             // r = 20000, th = 0 = 2pi, B = 1, C = 0
             Pinpoints[1] = new Pinpoint((float)Math.Log10(20000), 0.0f, 2, 2);
             // r = 1000, th = 0, B = 1, C = 0
-            for (int i = 2; i < 10; i++)
+            for (int i = 2; i < MAX_PINPOINTS; i++)
             {
                 Pinpoints[i] = new Pinpoint((float)Math.Log10(1000), 0.0f, 2, -1);
             }
@@ -836,7 +836,7 @@ namespace TelteZo
             Filters = new BiquadParams[DEEQ_PEAK_STAGES];
             this.Filters[0] = new BiquadParams(1, 0, 2147483648, 4294967295);
             this.Filters[1] = new BiquadParams(2, 0, 2147483648, 4294967295);
-            for (int i = 2; i < 8; i++)
+            for (int i = 2; i < DEEQ_PEAK_STAGES; i++)
             {
                 this.Filters[i] = new BiquadParams(0, 0, 2147483648, 4294967295);
             }
@@ -879,7 +879,7 @@ namespace TelteZo
             Filters = new BiquadParams[DEEQ_PEAK_STAGES];
             this.Filters[0] = new BiquadParams(1, 0, 2147483648, 4294967295);
             this.Filters[1] = new BiquadParams(2, 0, 2147483648, 4294967295);
-            for (int i = 2; i < 8; i++)
+            for (int i = 2; i < DEEQ_PEAK_STAGES; i++)
             {
                 this.Filters[i] = new BiquadParams(0, 0, 2147483648, 4294967295);
             }

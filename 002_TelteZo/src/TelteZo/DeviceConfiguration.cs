@@ -278,11 +278,11 @@ namespace TelteZo
             for (int i = 0; i < N_MAX_CHANNELS; i++)
             {
                 if ((DeviceIO.OutChannels[i].ChannelType & (int)CHANNEL_MASK_LR.MASK_LR) == 0)
-                    ChannelEq[Preset, i].EQLinkLR = -1;
+                    ChannelEq[Preset, i].EQLinkLR = (int)RelatedChannel.NO_RELATED_CHANNEL;
                 else if (WorkingMode == 0)
-                    ChannelEq[Preset, i].EQLinkLR = 1;
+                    ChannelEq[Preset, i].EQLinkLR = (int)RelatedChannel.L_R_RELATED_CHANNEL;
                 else
-                    ChannelEq[Preset, i].EQLinkLR = 0;
+                    ChannelEq[Preset, i].EQLinkLR = (int)RelatedChannel.L_R_RELATED_CHANNEL_MANUAL_MODE;
 
                 ChannelEq[Preset, i].EQSetFlat();
 
@@ -294,9 +294,9 @@ namespace TelteZo
                 ChannelXo[Preset, i].HpSl = reference_filter_settings[i, 5];
                 ChannelXo[Preset, i].InvertPhase = false;
                 if ((DeviceIO.OutChannels[i].ChannelType & (int)CHANNEL_MASK_LR.MASK_LR) != 0)
-                    ChannelXo[Preset, i].XOLinkLR = 1;
+                    ChannelXo[Preset, i].XOLinkLR = (int)RelatedChannel.L_R_RELATED_CHANNEL;
                 else
-                    ChannelXo[Preset, i].XOLinkLR = -1;
+                    ChannelXo[Preset, i].XOLinkLR = (int)RelatedChannel.NO_RELATED_CHANNEL;
                 ChannelXo[Preset, i].LpParams[0] = Utils.Float2UInt_32(1, 31, lp_params[i, 0]);
                 ChannelXo[Preset, i].LpParams[1] = Utils.Float2UInt_32(1, 31, lp_params[i, 1]);
                 ChannelXo[Preset, i].LpParams[2] = Utils.Float2UInt_32(0, 32, lp_params[i, 2]);
@@ -353,7 +353,7 @@ namespace TelteZo
             EncoderPosition = 0;
             MasterVolume = 1.0f;
             SubwooferVolume = 1.0f;
-            WorkingMode = (byte)1;
+            WorkingMode = (byte)WorkingModes.MANUAL;
             LimiterBassboostStatus = (byte)0;
             preferential_presets = new byte[] { 0xFF, 0xFF, 0xFF };
             rem_in_enable = 1;
@@ -394,12 +394,12 @@ namespace TelteZo
                 Solo[i] = 0;
                 EqBypass[i] = 0;
             }
-            ChannelBb = new BBSettings[2];
+            ChannelBb = new BBSettings[N_PRESETS];
 
             ChannelBb[0] = new BBSettings();
             ChannelBb[1] = new BBSettings();
 
-            DelayReferencePosition = new byte[2];
+            DelayReferencePosition = new byte[N_PRESETS];
             DelayReferencePosition[0] = (byte)DELAYREFERENCEPOSITION.POSITION_FL;
             DelayReferencePosition[1] = (byte)DELAYREFERENCEPOSITION.POSITION_FL;
 
@@ -409,8 +409,8 @@ namespace TelteZo
 
             FlattenerStatus = (byte)0xff;
 
-            HardwarePresets = new HardwarePreset[7];
-            for (int i = 0; i < 7; i++)
+            HardwarePresets = new HardwarePreset[HardwarePreset.N_HW_PRESETS];
+            for (int i = 0; i < HardwarePreset.N_HW_PRESETS; i++)
             {
                 HardwarePresets[i] = new HardwarePreset();
                 HardwarePresets[i].PresetIndex = -1;
@@ -505,7 +505,7 @@ namespace TelteZo
             f.Add(-1);
             f.Add(-1);
             int j = 0;
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < N_MAX_CHANNELS; i++)
             {
                 // Skip secondary bridged channels
                 if ((DeviceIO.OutChannels[i].Bridged) && (DeviceIO.OutChannels[i].CanBridge != 1))
@@ -662,8 +662,8 @@ namespace TelteZo
             Channel = 0;
             EncoderPosition = 0;
 
-            HardwarePresets = new HardwarePreset[7];
-            for (int i = 0; i < 7; i++)
+            HardwarePresets = new HardwarePreset[HardwarePreset.N_HW_PRESETS];
+            for (int i = 0; i < HardwarePreset.N_HW_PRESETS; i++)
             {
                 HardwarePresets[i] = new HardwarePreset();
                 HardwarePresets[i].PresetIndex = -1;
