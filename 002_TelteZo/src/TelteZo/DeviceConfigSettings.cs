@@ -544,7 +544,7 @@ namespace TelteZo
 
         public Pinpoint(float x, float y, byte bw, sbyte type)
         {
-            Position = new System.Windows.Point((double)x, (double)y);
+            Position = new System.Windows.Point(x, y);
             Bandwidth = bw;
             PinpointType = type;
 
@@ -845,7 +845,6 @@ namespace TelteZo
 
         public void GetSynthParams(int index, out double Fc, out double GdB)
         {
-            Utils.UInt2Float_32(1, 31, Filters[index].P1);
             double realSynthCoef2 = Utils.UInt2Float_32(1, 31, Filters[index].P2);
             double realSynthCoef3 = Utils.UInt2Float_32(3, 29, Filters[index].P3);
 

@@ -354,7 +354,7 @@ namespace TelteZo
             MasterVolume = 1.0f;
             SubwooferVolume = 1.0f;
             WorkingMode = (byte)WorkingModes.MANUAL;
-            LimiterBassboostStatus = (byte)0;
+            LimiterBassboostStatus = 0;
             preferential_presets = new byte[] { 0xFF, 0xFF, 0xFF };
             rem_in_enable = 1;
             spk_in_enable = 1;
@@ -407,7 +407,7 @@ namespace TelteZo
             for (int j = 0; j < N_FRONTS; j++)
                 FrontDeeq[j] = new DESettings();
 
-            FlattenerStatus = (byte)0xff;
+            FlattenerStatus = 0xff;
 
             HardwarePresets = new HardwarePreset[HardwarePreset.N_HW_PRESETS];
             for (int i = 0; i < HardwarePreset.N_HW_PRESETS; i++)
@@ -497,14 +497,13 @@ namespace TelteZo
         /// <returns>Array of the indexes of the channels on the designed device</returns>
         public int[] Get_Front_ChannelsIndexes(int index)
         {
-            List<int> f = new List<int>();
+            List<int> indexes = new List<int>();
             int msk = DeviceIO.OutChannels[index].ChannelType & 0xF8;
-            f.Add(-1);
-            f.Add(-1);
-            f.Add(-1);
-            f.Add(-1);
-            f.Add(-1);
-            int j = 0;
+            indexes.Add(-1);
+            indexes.Add(-1);
+            indexes.Add(-1);
+            indexes.Add(-1);
+            indexes.Add(-1);
             for (int i = 0; i < N_MAX_CHANNELS; i++)
             {
                 // Skip secondary bridged channels
@@ -516,30 +515,25 @@ namespace TelteZo
                     switch (DeviceIO.OutChannels[i].ChannelType & ~0xF8)
                     {
                         case (int)LOUDSPEAKER_BANDWIDTH.LB_FR:
-                            f[0] = i;
-                            j++;
+                            indexes[0] = i;
                             continue;
                         case (int)LOUDSPEAKER_BANDWIDTH.LB_WF:
-                            f[1] = i;
-                            j++;
+                            indexes[1] = i;
                             continue;
                         case (int)LOUDSPEAKER_BANDWIDTH.LB_MD:
-                            f[2] = i;
-                            j++;
+                            indexes[2] = i;
                             continue;
                         case (int)LOUDSPEAKER_BANDWIDTH.LB_MH:
-                            f[3] = i;
-                            j++;
+                            indexes[3] = i;
                             continue;
                         case (int)LOUDSPEAKER_BANDWIDTH.LB_TW:
-                            f[4] = i;
-                            j++;
+                            indexes[4] = i;
                             continue;
                     }
                 }
             }
-            f.RemoveAll(IsEmpty);
-            return f.ToArray();
+            indexes.RemoveAll(IsEmpty);
+            return indexes.ToArray();
         }
 
         #region ISerializable Members
