@@ -684,15 +684,14 @@ namespace TelteZo
         /// </summary>
         /// <param name="fval">float value</param>
         /// <returns>Integer (fast) representation of the value</returns>
-        static public UInt32 Float2UInt_32(int i, int d, float fval)
+        static public UInt32 Float2UInt_32(int intBits, int fracBits, float fval)
         {
             UInt32 new_val;
 
-            if (i != 0)
+            if (intBits != 0)
             {
-                new_val = (uint)Math.Pow(2, d);
-                float tempF = (float)new_val;
-                new_val = BitConverter.ToUInt32(BitConverter.GetBytes((int)(fval * tempF)), 0);
+                float scale = (uint)Math.Pow(2, fracBits);
+                new_val = BitConverter.ToUInt32(BitConverter.GetBytes((int)(fval * scale)), 0);
             }
             else
                 new_val = BitConverter.ToUInt32(BitConverter.GetBytes((int)fval), 0);
@@ -704,25 +703,25 @@ namespace TelteZo
         /// </summary>
         /// <param name="uival">int value</param>
         /// <returns>Real (slow) representation of the value</returns>
-        static public float UInt2Float_32(int i, int d, UInt32 uival)
+        static public float UInt2Float_32(int intBits, int fracBits, UInt32 uival)
         {
-            double fr = Math.Pow(2, d);
+            double scale = Math.Pow(2, fracBits);
 
-            return (float)((int)uival / fr);
+            return (float)((int)uival / scale);
         }
         /// <summary>
         /// Method for float to int conversion
         /// </summary>
         /// <param name="fval">float value</param>
         /// <returns>Integer (fast) representation of the value</returns>
-        static public UInt16 Float2UInt_16(int i, int d, float fval)
+        static public UInt16 Float2UInt_16(int intBits, int fracBits, float fval)
         {
             UInt32 new_val;
             UInt16 new_val16;
 
-            float tempF = (float)(uint)Math.Pow(2, d);
+            float scale = (uint)Math.Pow(2, fracBits);
 
-            new_val = BitConverter.ToUInt32(BitConverter.GetBytes((int)(fval * tempF)), 0);
+            new_val = BitConverter.ToUInt32(BitConverter.GetBytes((int)(fval * scale)), 0);
 
             new_val16 = (UInt16)(new_val >> 16);
 
@@ -733,13 +732,13 @@ namespace TelteZo
         /// </summary>
         /// <param name="uival">int value</param>
         /// <returns>Real (slow) representation of the value</returns>
-        static public float UInt2Float_16(int i, int d, UInt16 uival)
+        static public float UInt2Float_16(int intBits, int fracBits, UInt16 uival)
         {
-            int temp = uival << 16;
+            int value32 = uival << 16;
 
-            double fr = Math.Pow(2, d);
+            double scale = Math.Pow(2, fracBits);
 
-            return (float)(temp / fr);
+            return (float)(value32 / scale);
         }
     }
 }
