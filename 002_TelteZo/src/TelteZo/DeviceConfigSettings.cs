@@ -127,7 +127,7 @@ namespace TelteZo
 
         public int GetPhysicalIndex(int LogicalIndex)
         {
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < NOMAX; i++)
             {
                 if (OutChannels[i].ChannelIndex == LogicalIndex)
                     return i;
@@ -544,7 +544,7 @@ namespace TelteZo
 
         public Pinpoint(float x, float y, byte bw, sbyte type)
         {
-            Position = new System.Windows.Point((double)x, (double)y);
+            Position = new System.Windows.Point(x, y);
             Bandwidth = bw;
             PinpointType = type;
 
@@ -609,7 +609,7 @@ namespace TelteZo
             // filter 1, tyoe 2, M [0] = 0,       M [1] = 524288000,  a1 [0] = 0,          a2 [2] = 268435456
             this.Filters[1] = new BiquadParams(2, 0, 524288000, 268435456);
             // filter 2 ... 9, type 0, M [0] = 2129111627, M [1] = 1957634339, a1 [0] = 0, a2 [2] = 536870912
-            for (int i = 2; i < 10; i++)
+            for (int i = 2; i < BANK_FILTERS; i++)
             {
                 this.Filters[i] = new BiquadParams(0, 1957634339, 2129111627, 536870912);
             }
@@ -619,7 +619,7 @@ namespace TelteZo
             // r = 20000, th = 0 = 2pi, B = 1, C = 0
             Pinpoints[1] = new Pinpoint((float)Math.Log10(20000), 0.0f, 2, 2);
             // r = 1000, th = 0, B = 1, C = 0
-            for (int i = 2; i < 10; i++)
+            for (int i = 2; i < MAX_PINPOINTS; i++)
             {
                 Pinpoints[i] = new Pinpoint((float)Math.Log10(1000), 0.0f, 2, -1);
             }
@@ -836,23 +836,22 @@ namespace TelteZo
             Filters = new BiquadParams[DEEQ_PEAK_STAGES];
             this.Filters[0] = new BiquadParams(1, 0, 2147483648, 4294967295);
             this.Filters[1] = new BiquadParams(2, 0, 2147483648, 4294967295);
-            for (int i = 2; i < 8; i++)
+            for (int i = 2; i < DEEQ_PEAK_STAGES; i++)
             {
                 this.Filters[i] = new BiquadParams(0, 0, 2147483648, 4294967295);
             }
 
         }
 
-        public void GetSynthParams(int index, out double Fc, out double GdB)
+        public void GetSynthParams(int index, out double fc, out double gainDb)
         {
-            Utils.UInt2Float_32(1, 31, Filters[index].P1);
             double realSynthCoef2 = Utils.UInt2Float_32(1, 31, Filters[index].P2);
             double realSynthCoef3 = Utils.UInt2Float_32(3, 29, Filters[index].P3);
 
-            GdB = 20 * Math.Log10(realSynthCoef3);
+            gainDb = 20 * Math.Log10(realSynthCoef3);
 
             double w0 = Math.Acos(realSynthCoef2);
-            Fc = w0 / 2 / Math.PI * 48000;
+            fc = w0 / 2 / Math.PI * 48000;
         }
         public static readonly double[] Fc_log = { 1.2941633462905884, 1.3443350791931152, 1.3945066928863525, 1.4446783065795898, 1.4948500394821167, 1.545021653175354, 1.5951933860778809, 1.6453649997711182, 1.695536732673645, 1.7457083463668823, 1.7958799600601196, 1.8460516929626465, 1.8962233066558838, 1.9463950395584106, 1.996566653251648, 2.046738386154175, 2.096909999847412, 2.1470816135406494, 2.1972532272338867, 2.247425079345703, 2.2975966930389404, 2.3477683067321777, 2.397939920425415, 2.4481117725372314, 2.4982833862304688, 2.548454999923706, 2.5986266136169434, 2.6487982273101807, 2.698970079421997, 2.7491416931152344, 2.7993133068084717, 2.849484920501709, 2.8996567726135254, 2.9498283863067627, 3, 3.0501716136932373, 3.1003432273864746, 3.150515079498291, 3.2006866931915283, 3.2508583068847656, 3.301029920578003, 3.3512017726898193, 3.4013733863830566, 3.451545000076294, 3.5017166137695312, 3.5518882274627686, 3.602060079574585, 3.6522316932678223, 3.7024033069610596, 3.752574920654297, 3.8027467727661133, 3.8529183864593506, 3.903090000152588, 3.953261613845825, 4.0034332275390625, 4.053605079650879, 4.103776454925537, 4.1539483070373535, 4.20412015914917, 4.254291534423828, 4.3044633865356445 };
 
@@ -879,7 +878,7 @@ namespace TelteZo
             Filters = new BiquadParams[DEEQ_PEAK_STAGES];
             this.Filters[0] = new BiquadParams(1, 0, 2147483648, 4294967295);
             this.Filters[1] = new BiquadParams(2, 0, 2147483648, 4294967295);
-            for (int i = 2; i < 8; i++)
+            for (int i = 2; i < DEEQ_PEAK_STAGES; i++)
             {
                 this.Filters[i] = new BiquadParams(0, 0, 2147483648, 4294967295);
             }

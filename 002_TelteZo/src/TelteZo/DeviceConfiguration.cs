@@ -278,11 +278,11 @@ namespace TelteZo
             for (int i = 0; i < N_MAX_CHANNELS; i++)
             {
                 if ((DeviceIO.OutChannels[i].ChannelType & (int)CHANNEL_MASK_LR.MASK_LR) == 0)
-                    ChannelEq[Preset, i].EQLinkLR = -1;
+                    ChannelEq[Preset, i].EQLinkLR = (int)RelatedChannel.NO_RELATED_CHANNEL;
                 else if (WorkingMode == 0)
-                    ChannelEq[Preset, i].EQLinkLR = 1;
+                    ChannelEq[Preset, i].EQLinkLR = (int)RelatedChannel.L_R_RELATED_CHANNEL;
                 else
-                    ChannelEq[Preset, i].EQLinkLR = 0;
+                    ChannelEq[Preset, i].EQLinkLR = (int)RelatedChannel.L_R_RELATED_CHANNEL_MANUAL_MODE;
 
                 ChannelEq[Preset, i].EQSetFlat();
 
@@ -294,9 +294,9 @@ namespace TelteZo
                 ChannelXo[Preset, i].HpSl = reference_filter_settings[i, 5];
                 ChannelXo[Preset, i].InvertPhase = false;
                 if ((DeviceIO.OutChannels[i].ChannelType & (int)CHANNEL_MASK_LR.MASK_LR) != 0)
-                    ChannelXo[Preset, i].XOLinkLR = 1;
+                    ChannelXo[Preset, i].XOLinkLR = (int)RelatedChannel.L_R_RELATED_CHANNEL;
                 else
-                    ChannelXo[Preset, i].XOLinkLR = -1;
+                    ChannelXo[Preset, i].XOLinkLR = (int)RelatedChannel.NO_RELATED_CHANNEL;
                 ChannelXo[Preset, i].LpParams[0] = Utils.Float2UInt_32(1, 31, lp_params[i, 0]);
                 ChannelXo[Preset, i].LpParams[1] = Utils.Float2UInt_32(1, 31, lp_params[i, 1]);
                 ChannelXo[Preset, i].LpParams[2] = Utils.Float2UInt_32(0, 32, lp_params[i, 2]);
@@ -353,8 +353,8 @@ namespace TelteZo
             EncoderPosition = 0;
             MasterVolume = 1.0f;
             SubwooferVolume = 1.0f;
-            WorkingMode = (byte)1;
-            LimiterBassboostStatus = (byte)0;
+            WorkingMode = (byte)WorkingModes.MANUAL;
+            LimiterBassboostStatus = 0;
             preferential_presets = new byte[] { 0xFF, 0xFF, 0xFF };
             rem_in_enable = 1;
             spk_in_enable = 1;
@@ -394,12 +394,12 @@ namespace TelteZo
                 Solo[i] = 0;
                 EqBypass[i] = 0;
             }
-            ChannelBb = new BBSettings[2];
+            ChannelBb = new BBSettings[N_PRESETS];
 
             ChannelBb[0] = new BBSettings();
             ChannelBb[1] = new BBSettings();
 
-            DelayReferencePosition = new byte[2];
+            DelayReferencePosition = new byte[N_PRESETS];
             DelayReferencePosition[0] = (byte)DELAYREFERENCEPOSITION.POSITION_FL;
             DelayReferencePosition[1] = (byte)DELAYREFERENCEPOSITION.POSITION_FL;
 
@@ -407,10 +407,10 @@ namespace TelteZo
             for (int j = 0; j < N_FRONTS; j++)
                 FrontDeeq[j] = new DESettings();
 
-            FlattenerStatus = (byte)0xff;
+            FlattenerStatus = 0xff;
 
-            HardwarePresets = new HardwarePreset[7];
-            for (int i = 0; i < 7; i++)
+            HardwarePresets = new HardwarePreset[HardwarePreset.N_HW_PRESETS];
+            for (int i = 0; i < HardwarePreset.N_HW_PRESETS; i++)
             {
                 HardwarePresets[i] = new HardwarePreset();
                 HardwarePresets[i].PresetIndex = -1;
@@ -497,15 +497,14 @@ namespace TelteZo
         /// <returns>Array of the indexes of the channels on the designed device</returns>
         public int[] Get_Front_ChannelsIndexes(int index)
         {
-            List<int> f = new List<int>();
+            List<int> indexes = new List<int>();
             int msk = DeviceIO.OutChannels[index].ChannelType & 0xF8;
-            f.Add(-1);
-            f.Add(-1);
-            f.Add(-1);
-            f.Add(-1);
-            f.Add(-1);
-            int j = 0;
-            for (int i = 0; i < 9; i++)
+            indexes.Add(-1);
+            indexes.Add(-1);
+            indexes.Add(-1);
+            indexes.Add(-1);
+            indexes.Add(-1);
+            for (int i = 0; i < N_MAX_CHANNELS; i++)
             {
                 // Skip secondary bridged channels
                 if ((DeviceIO.OutChannels[i].Bridged) && (DeviceIO.OutChannels[i].CanBridge != 1))
@@ -516,30 +515,25 @@ namespace TelteZo
                     switch (DeviceIO.OutChannels[i].ChannelType & ~0xF8)
                     {
                         case (int)LOUDSPEAKER_BANDWIDTH.LB_FR:
-                            f[0] = i;
-                            j++;
+                            indexes[0] = i;
                             continue;
                         case (int)LOUDSPEAKER_BANDWIDTH.LB_WF:
-                            f[1] = i;
-                            j++;
+                            indexes[1] = i;
                             continue;
                         case (int)LOUDSPEAKER_BANDWIDTH.LB_MD:
-                            f[2] = i;
-                            j++;
+                            indexes[2] = i;
                             continue;
                         case (int)LOUDSPEAKER_BANDWIDTH.LB_MH:
-                            f[3] = i;
-                            j++;
+                            indexes[3] = i;
                             continue;
                         case (int)LOUDSPEAKER_BANDWIDTH.LB_TW:
-                            f[4] = i;
-                            j++;
+                            indexes[4] = i;
                             continue;
                     }
                 }
             }
-            f.RemoveAll(IsEmpty);
-            return f.ToArray();
+            indexes.RemoveAll(IsEmpty);
+            return indexes.ToArray();
         }
 
         #region ISerializable Members
@@ -662,8 +656,8 @@ namespace TelteZo
             Channel = 0;
             EncoderPosition = 0;
 
-            HardwarePresets = new HardwarePreset[7];
-            for (int i = 0; i < 7; i++)
+            HardwarePresets = new HardwarePreset[HardwarePreset.N_HW_PRESETS];
+            for (int i = 0; i < HardwarePreset.N_HW_PRESETS; i++)
             {
                 HardwarePresets[i] = new HardwarePreset();
                 HardwarePresets[i].PresetIndex = -1;
@@ -690,15 +684,14 @@ namespace TelteZo
         /// </summary>
         /// <param name="fval">float value</param>
         /// <returns>Integer (fast) representation of the value</returns>
-        static public UInt32 Float2UInt_32(int i, int d, float fval)
+        static public UInt32 Float2UInt_32(int intBits, int fracBits, float fval)
         {
             UInt32 new_val;
 
-            if (i != 0)
+            if (intBits != 0)
             {
-                new_val = (uint)Math.Pow(2, d);
-                float tempF = (float)new_val;
-                new_val = BitConverter.ToUInt32(BitConverter.GetBytes((int)(fval * tempF)), 0);
+                float scale = (uint)Math.Pow(2, fracBits);
+                new_val = BitConverter.ToUInt32(BitConverter.GetBytes((int)(fval * scale)), 0);
             }
             else
                 new_val = BitConverter.ToUInt32(BitConverter.GetBytes((int)fval), 0);
@@ -710,25 +703,25 @@ namespace TelteZo
         /// </summary>
         /// <param name="uival">int value</param>
         /// <returns>Real (slow) representation of the value</returns>
-        static public float UInt2Float_32(int i, int d, UInt32 uival)
+        static public float UInt2Float_32(int intBits, int fracBits, UInt32 uival)
         {
-            double fr = Math.Pow(2, d);
+            double scale = Math.Pow(2, fracBits);
 
-            return (float)((int)uival / fr);
+            return (float)((int)uival / scale);
         }
         /// <summary>
         /// Method for float to int conversion
         /// </summary>
         /// <param name="fval">float value</param>
         /// <returns>Integer (fast) representation of the value</returns>
-        static public UInt16 Float2UInt_16(int i, int d, float fval)
+        static public UInt16 Float2UInt_16(int intBits, int fracBits, float fval)
         {
             UInt32 new_val;
             UInt16 new_val16;
 
-            float tempF = (float)(uint)Math.Pow(2, d);
+            float scale = (uint)Math.Pow(2, fracBits);
 
-            new_val = BitConverter.ToUInt32(BitConverter.GetBytes((int)(fval * tempF)), 0);
+            new_val = BitConverter.ToUInt32(BitConverter.GetBytes((int)(fval * scale)), 0);
 
             new_val16 = (UInt16)(new_val >> 16);
 
@@ -739,13 +732,13 @@ namespace TelteZo
         /// </summary>
         /// <param name="uival">int value</param>
         /// <returns>Real (slow) representation of the value</returns>
-        static public float UInt2Float_16(int i, int d, UInt16 uival)
+        static public float UInt2Float_16(int intBits, int fracBits, UInt16 uival)
         {
-            int temp = uival << 16;
+            int value32 = uival << 16;
 
-            double fr = Math.Pow(2, d);
+            double scale = Math.Pow(2, fracBits);
 
-            return (float)(temp / fr);
+            return (float)(value32 / scale);
         }
     }
 }
