@@ -21,9 +21,8 @@ namespace USBCommLib
 
 		public NewNotificationEventArgs(int source, int code)
 		{
-			int[] array = new int[2];
-			this.notification = array;
-			array[0] = source;
+			this.notification = new int[2];
+			this.notification[0] = source;
 			this.notification[1] = code;
 		}
 	}
@@ -43,25 +42,25 @@ namespace USBCommLib
 		public MessageReceivedEventArgs(byte[] msg)
 		{
 			this.message = new byte[64];
-			int num = 0;
+			int i = 0;
 			do
 			{
-				this.message[num] = msg[num];
-				num++;
+				this.message[i] = msg[i];
+				i++;
 			}
-			while (num < 64);
+			while (i < 64);
 		}
 
 		public unsafe MessageReceivedEventArgs(byte* msg)
 		{
 			this.message = new byte[64];
-			int num = 0;
+			int i = 0;
 			do
 			{
-				this.message[num] = msg[num];
-				num++;
+				this.message[i] = msg[i];
+				i++;
 			}
-			while (num < 64);
+			while (i < 64);
 		}
 	}
 
@@ -422,7 +421,6 @@ namespace USBCommLib
 
 		private void UpdateTimer_Tick(object sender, EventArgs e)
 		{
-			bool flag = true;
 			try
 			{
 				UpdateTimer_Stop();
@@ -450,20 +448,20 @@ namespace USBCommLib
 						if (runMode != running_mode)
 						{
 							running_mode = runMode;
-							int num = 0;
+							int status = 0;
 							switch (runMode)
 							{
 							case 1:
-								num = 1;
+								status = 1;
 								break;
 							case 2:
-								num = 2;
+								status = 2;
 								break;
 							default:
-								num = -1;
+								status = -1;
 								break;
 							}
-							FireDeviceStatusChanged(num);
+							FireDeviceStatusChanged(status);
 						}
 					}
 					if (read_request_available)
@@ -472,7 +470,7 @@ namespace USBCommLib
 						FireMessageReceived();
 					}
 				}
-				if (AttachedState == 0 && is_device_attached == flag)
+				if (AttachedState == 0 && is_device_attached)
 				{
 					is_device_attached = false;
 					FireDeviceStatusChanged(0);
@@ -1146,21 +1144,22 @@ namespace USBCommLib
 
 		private uint StringToHex(string s)
 		{
-			uint num = 0u;
-			uint num2 = 1u;
-			byte b = 0;
+			uint value = 0u;
+			uint weight = 1u;
+			byte index = 0;
 			if (0 < s.Length)
 			{
 				do
 				{
-					char c = s[s.Length - b - 1];
-					num = (c = ((c >= 'A' && c <= 'F') ? ((char)(c - 55)) : ((c < 'a' || c > 'f') ? ((char)(c - 48)) : ((char)(c - 87))))) * num2 + num;
-					num2 *= 16u;
-					b++;
+					char c = s[s.Length - index - 1];
+					c = (c >= 'A' && c <= 'F') ? (char)(c - 55) : ((c < 'a' || c > 'f') ? (char)(c - 48) : (char)(c - 87));
+					value = c * weight + value;
+					weight *= 16u;
+					index++;
 				}
-				while (b < s.Length);
+				while (index < s.Length);
 			}
-			return num;
+			return value;
 		}
 
 		private unsafe void ds()
