@@ -330,9 +330,9 @@ namespace USBCommLib
 		public unsafe bool Final()
 		{
 			SysManager.CancelAsync();
-			Module1.dm((void*)memoryRegions);
+			Module1.dm(memoryRegions);
 			memoryRegions = null;
-			Module1.free((void*)dspData);
+			Module1.free(dspData);
 			dspData = null;
 			return true;
 		}
@@ -351,21 +351,21 @@ namespace USBCommLib
 		{
 			try
 			{
-				void* ptr = (void*)(-1);
-				void* ptr2 = (void*)(-1);
+				void* writeHandle = (void*)(-1);
+				void* readHandle = (void*)(-1);
 				DevLastErr = 0;
 				if (CheckIfPresentAndGetUSBDevicePath() != 0)
 				{
 					if (AttachedState == 0 || AttachedButBroken == 1)
 					{
-						ptr = Module1.CreateFileW((char*)((byte*)DetailedInterfaceDataStructure + 4), 1073741824u, 3u, null, 3u, 0u, null);
+						writeHandle = Module1.CreateFileW((char*)((byte*)DetailedInterfaceDataStructure + 4), 1073741824u, 3u, null, 3u, 0u, null);
 						if (Module1.GetLastError() == 0)
 						{
-							ptr2 = Module1.CreateFileW((char*)((byte*)DetailedInterfaceDataStructure + 4), 2147483648u, 3u, null, 3u, 0u, null);
+							readHandle = Module1.CreateFileW((char*)((byte*)DetailedInterfaceDataStructure + 4), 2147483648u, 3u, null, 3u, 0u, null);
 							if (Module1.GetLastError() == 0)
 							{
-								Module1.CloseHandle(ptr);
-								Module1.CloseHandle(ptr2);
+								Module1.CloseHandle(writeHandle);
+								Module1.CloseHandle(readHandle);
 								if (GetTargetInfo())
 								{
 									DeviceAttached();
@@ -380,7 +380,7 @@ namespace USBCommLib
 								}
 								return;
 							}
-							Module1.CloseHandle(ptr);
+							Module1.CloseHandle(writeHandle);
 						}
 						AttachedState = 0;
 						AttachedButBroken = 1;
@@ -486,7 +486,7 @@ namespace USBCommLib
 
 		private unsafe void BootloaderProcess()
 		{
-			bool flag = true;
+			bool allocationFailed = true;
 			try
 			{
 				switch (bootloaderState)
@@ -495,76 +495,73 @@ namespace USBCommLib
 					switch (QueryThreadResults)
 					{
 					default:
-						bootloaderState = 255;
-						QueryThreadResults = 255;
+						bootloaderState = byte.MaxValue;
+						QueryThreadResults = byte.MaxValue;
 						break;
 					case 0:
 						break;
 					case 1:
-						flag = false;
-						byte b2 = 0;
-						while (b2 < 6u)
+						allocationFailed = false;
+						byte region = 0;
+						while (region < 6u)
 						{
-							byte* pData = getMemoryRegion(b2);
-							this.pData = pData;
-							if (pData != null)
+							this.pData = getMemoryRegion(region);
+							if (this.pData != null)
 							{
-								Module1.free(pData);
-								setMemoryRegion(b2, null);
+								Module1.free(this.pData);
+								setMemoryRegion(region, null);
 							}
-							b2 = (byte)(b2 + 1);
+							region++;
 						}
-						byte b3 = 0;
-						while (b3 < memoryRegionsDetected)
+						region = 0;
+						while (region < memoryRegionsDetected)
 						{
-							uint num4 = (uint)(*(int*)((byte*)memoryRegions + b3 * 9 + 5) + 1);
-							void* ptr2 = Module1.malloc(bytesPerAddress * num4);
-							this.pData = (byte*)ptr2;
-							setMemoryRegion(b3, (byte*)ptr2);
+							uint regionSize = memoryRegions[region].Size + 1;
+							this.pData = (byte*)Module1.malloc(bytesPerAddress * regionSize);
+							setMemoryRegion(region, this.pData);
 							if (this.pData == null)
 							{
-								flag = true;
+								allocationFailed = true;
 								break;
 							}
-							b3 = (byte)(b3 + 1);
+							region++;
 						}
-						if (flag)
+						if (allocationFailed)
 						{
-							b2 = 0;
-							while (b2 < 6u)
+							region = 0;
+							while (region < 6u)
 							{
-								byte* pData2 = getMemoryRegion(b2);
-								this.pData = pData2;
-								if (pData2 != null)
+								this.pData = getMemoryRegion(region);
+								if (this.pData != null)
 								{
-									Module1.free(pData2);
-									setMemoryRegion(b2, null);
+									Module1.free(this.pData);
+									setMemoryRegion(region, null);
 								}
-								b2 = (byte)(b2 + 1);
+								region++;
 							}
 							bootloaderState = byte.MaxValue;
 							QueryThreadResults = byte.MaxValue;
 							break;
 						}
-						b2 = 0;
-						while (b2 < memoryRegionsDetected)
+						region = 0;
+						while (region < memoryRegionsDetected)
 						{
-							byte* memoryRegion = getMemoryRegion(b2);
-							uint num5 = 0u;
-							while (num5 < (uint)(bytesPerAddress * *(int*)((byte*)memoryRegions + b2 * 9 + 5)))
+							byte* data = getMemoryRegion(region);
+							uint offset = 0u;
+							while (offset < bytesPerAddress * memoryRegions[region].Size)
 							{
-								if (bytesPerAddress == 2 && ((num5 + 1) & 3) == 0)
+								if (bytesPerAddress == 2 && ((offset + 1) & 3) == 0)
 								{
-									*memoryRegion = 0;
+									*data = 0;
 								}
 								else
 								{
-									*memoryRegion = byte.MaxValue;
+									*data = byte.MaxValue;
 								}
-								memoryRegion++;
-								num5++;
+								data++;
+								offset++;
 							}
-							b2 = (byte)(b2 + 1);
+							region++;
 						}
 						bootloaderState = byte.MaxValue;
 						QueryThreadResults = byte.MaxValue;
@@ -786,21 +783,21 @@ namespace USBCommLib
 				}
 				case 17:
 				{
-					switch (ReadRequestThreadResults - 1)
+					switch (ReadRequestThreadResults)
 					{
-					case 0:
+					case 1:
 						bootloaderState = byte.MaxValue;
 						ReadRequestThreadResults = byte.MaxValue;
 						ReadRequestThread = null;
 						read_request_available = true;
 						break;
-					case 1:
 					case 2:
+					case 3:
 						bootloaderState = byte.MaxValue;
 						ReadRequestThreadResults = byte.MaxValue;
 						ReadRequestThread = null;
 						break;
-					case 3:
+					case 4:
 						bootloaderState = byte.MaxValue;
 						ReadRequestThreadResults = byte.MaxValue;
 						ReadRequestThread = null;
@@ -844,21 +841,21 @@ namespace USBCommLib
 					break;
 				case 1:
 				{
-					switch (ReadRequestThreadResults - 1)
+					switch (ReadRequestThreadResults)
 					{
-					case 0:
+					case 1:
 						applicationState = byte.MaxValue;
 						ReadRequestThreadResults = byte.MaxValue;
 						ReadRequestThread = null;
 						read_request_available = true;
 						break;
-					case 1:
 					case 2:
+					case 3:
 						applicationState = byte.MaxValue;
 						ReadRequestThreadResults = byte.MaxValue;
 						ReadRequestThread = null;
 						break;
-					case 3:
+					case 4:
 						applicationState = byte.MaxValue;
 						ReadRequestThreadResults = byte.MaxValue;
 						ReadRequestThread = null;
@@ -900,19 +897,18 @@ namespace USBCommLib
 		{
 			RunMode = 0;
 			unlock_status = false;
-			byte b = 0;
+			byte region = 0;
 			do
 			{
-				byte* pData = getMemoryRegion(b);
-				this.pData = pData;
-				if (pData != null)
+				this.pData = getMemoryRegion(region);
+				if (this.pData != null)
 				{
-					Module1.free(pData);
-					setMemoryRegion(b, null);
+					Module1.free(this.pData);
+					setMemoryRegion(region, null);
 				}
-				b = (byte)(b + 1);
+				region++;
 			}
-			while (b < 6u);
+			while (region < 6u);
 			Module1.free(DetailedInterfaceDataStructure);
 			DetailedInterfaceDataStructure = null;
 		}
@@ -1164,24 +1160,22 @@ namespace USBCommLib
 
 		private unsafe void ds()
 		{
-			byte b = 0;
+			byte region = 0;
 			do
 			{
-				byte* pData = getMemoryRegion(b);
-				this.pData = pData;
-				if (pData != null)
+				this.pData = getMemoryRegion(region);
+				if (this.pData != null)
 				{
-					Module1.free(pData);
-					setMemoryRegion(b, null);
+					Module1.free(this.pData);
+					setMemoryRegion(region, null);
 				}
-				b = (byte)(b + 1);
+				region++;
 			}
-			while (b < 6u);
+			while (region < 6u);
 			Module1.free(dspData);
-			IContainer iContainer = components;
-			if (iContainer != null)
+			if (components != null)
 			{
-				iContainer.Dispose();
+				components.Dispose();
 			}
 		}
 
