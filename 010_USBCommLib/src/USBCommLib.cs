@@ -330,9 +330,9 @@ namespace USBCommLib
 		public unsafe bool Final()
 		{
 			SysManager.CancelAsync();
-			Module1.dm(memoryRegions);
+			NativeMethods.Delete(memoryRegions);
 			memoryRegions = null;
-			Module1.free(dspData);
+			NativeMethods.free(dspData);
 			dspData = null;
 			return true;
 		}
@@ -358,14 +358,14 @@ namespace USBCommLib
 				{
 					if (AttachedState == 0 || AttachedButBroken == 1)
 					{
-						writeHandle = Module1.CreateFileW((char*)((byte*)DetailedInterfaceDataStructure + 4), 1073741824u, 3u, null, 3u, 0u, null);
-						if (Module1.GetLastError() == 0)
+						writeHandle = NativeMethods.CreateFileW((char*)((byte*)DetailedInterfaceDataStructure + 4), 1073741824u, 3u, null, 3u, 0u, null);
+						if (NativeMethods.GetLastError() == 0)
 						{
-							readHandle = Module1.CreateFileW((char*)((byte*)DetailedInterfaceDataStructure + 4), 2147483648u, 3u, null, 3u, 0u, null);
-							if (Module1.GetLastError() == 0)
+							readHandle = NativeMethods.CreateFileW((char*)((byte*)DetailedInterfaceDataStructure + 4), 2147483648u, 3u, null, 3u, 0u, null);
+							if (NativeMethods.GetLastError() == 0)
 							{
-								Module1.CloseHandle(writeHandle);
-								Module1.CloseHandle(readHandle);
+								NativeMethods.CloseHandle(writeHandle);
+								NativeMethods.CloseHandle(readHandle);
 								if (GetTargetInfo())
 								{
 									DeviceAttached();
@@ -380,7 +380,7 @@ namespace USBCommLib
 								}
 								return;
 							}
-							Module1.CloseHandle(writeHandle);
+							NativeMethods.CloseHandle(writeHandle);
 						}
 						AttachedState = 0;
 						AttachedButBroken = 1;
@@ -508,7 +508,7 @@ namespace USBCommLib
 							this.pData = getMemoryRegion(region);
 							if (this.pData != null)
 							{
-								Module1.free(this.pData);
+								NativeMethods.free(this.pData);
 								setMemoryRegion(region, null);
 							}
 							region++;
@@ -517,7 +517,7 @@ namespace USBCommLib
 						while (region < memoryRegionsDetected)
 						{
 							uint regionSize = memoryRegions[region].Size + 1;
-							this.pData = (byte*)Module1.malloc(bytesPerAddress * regionSize);
+							this.pData = (byte*)NativeMethods.malloc(bytesPerAddress * regionSize);
 							setMemoryRegion(region, this.pData);
 							if (this.pData == null)
 							{
@@ -534,7 +534,7 @@ namespace USBCommLib
 								this.pData = getMemoryRegion(region);
 								if (this.pData != null)
 								{
-									Module1.free(this.pData);
+									NativeMethods.free(this.pData);
 									setMemoryRegion(region, null);
 								}
 								region++;
@@ -586,7 +586,7 @@ namespace USBCommLib
 					case 1:
 					{
 						bootloaderState = 3;
-						Module1.Sleep(200u);
+						NativeMethods.Sleep(200u);
 						VerifyThreadResults = 0;
 						Thread verifyThread = VerifyThread;
 						if (verifyThread == null || !verifyThread.IsAlive)
@@ -887,7 +887,7 @@ namespace USBCommLib
 					{
 						ApplicationProcess();
 					}
-					Module1.Sleep(200u);
+					NativeMethods.Sleep(200u);
 				}
 				while (!backgroundWorker.CancellationPending);
 			}
@@ -903,13 +903,13 @@ namespace USBCommLib
 				this.pData = getMemoryRegion(region);
 				if (this.pData != null)
 				{
-					Module1.free(this.pData);
+					NativeMethods.free(this.pData);
 					setMemoryRegion(region, null);
 				}
 				region++;
 			}
 			while (region < 6u);
-			Module1.free(DetailedInterfaceDataStructure);
+			NativeMethods.free(DetailedInterfaceDataStructure);
 			DetailedInterfaceDataStructure = null;
 		}
 
@@ -1158,7 +1158,7 @@ namespace USBCommLib
 			return value;
 		}
 
-		private unsafe void ds()
+		private unsafe void ReleaseResources()
 		{
 			byte region = 0;
 			do
@@ -1166,13 +1166,13 @@ namespace USBCommLib
 				this.pData = getMemoryRegion(region);
 				if (this.pData != null)
 				{
-					Module1.free(this.pData);
+					NativeMethods.free(this.pData);
 					setMemoryRegion(region, null);
 				}
 				region++;
 			}
 			while (region < 6u);
-			Module1.free(dspData);
+			NativeMethods.free(dspData);
 			if (components != null)
 			{
 				components.Dispose();
@@ -1194,7 +1194,7 @@ namespace USBCommLib
 			{
 				try
 				{
-					ds();
+					ReleaseResources();
 				}
 				finally
 				{

@@ -50,8 +50,8 @@ namespace USBCommLib
 			_DEV_BROADCAST_DEVICEINTERFACE_W filter = default(_DEV_BROADCAST_DEVICEINTERFACE_W);
 			filter.dbcc_size = (uint)sizeof(_DEV_BROADCAST_DEVICEINTERFACE_W);
 			filter.dbcc_devicetype = 5u;
-			Module1.HidD_GetHidGuid(&filter.dbcc_classguid);
-			Module1.RegisterDeviceNotificationW(hwnd, &filter, 0u);
+			NativeMethods.HidD_GetHidGuid(&filter.dbcc_classguid);
+			NativeMethods.RegisterDeviceNotificationW(hwnd, &filter, 0u);
 		}
 
 		protected override void WndProc(ref System.Windows.Forms.Message m)
@@ -117,7 +117,7 @@ namespace USBCommLib
 			rd_buffer = new byte[64];
 			if (memoryRegions == null)
 			{
-				memoryRegions = (_MEMORY_REGION*)Module1.malloc((nuint)(6 * sizeof(_MEMORY_REGION)));
+				memoryRegions = (_MEMORY_REGION*)NativeMethods.malloc((nuint)(6 * sizeof(_MEMORY_REGION)));
 			}
 			components = new Container();
 			UpdateTimer = new System.Windows.Forms.Timer(components);
@@ -204,8 +204,8 @@ namespace USBCommLib
 					}
 				}
 			}
-			Module1.free(dspData);
-			dspData = (byte*)Module1.malloc((nuint)Math.Max(dsp.Count, 1));
+			NativeMethods.free(dspData);
+			dspData = (byte*)NativeMethods.malloc((nuint)Math.Max(dsp.Count, 1));
 			for (int j = 0; j < dsp.Count; j++)
 			{
 				dspData[j] = dsp[j];
@@ -217,25 +217,25 @@ namespace USBCommLib
 		private unsafe int CheckIfPresentAndGetUSBDevicePath()
 		{
 			Guid hidGuid;
-			Module1.HidD_GetHidGuid(&hidGuid);
-			void* deviceInfoSet = Module1.SetupDiGetClassDevsW(&hidGuid, null, null, Module1.DIGCF_PRESENT | Module1.DIGCF_DEVICEINTERFACE);
+			NativeMethods.HidD_GetHidGuid(&hidGuid);
+			void* deviceInfoSet = NativeMethods.SetupDiGetClassDevsW(&hidGuid, null, null, NativeMethods.DIGCF_PRESENT | NativeMethods.DIGCF_DEVICEINTERFACE);
 			int found = 0;
 			if (deviceInfoSet != (void*)(-1))
 			{
 				_SP_DEVICE_INTERFACE_DATA interfaceData = default(_SP_DEVICE_INTERFACE_DATA);
 				interfaceData.cbSize = (uint)sizeof(_SP_DEVICE_INTERFACE_DATA);
-				for (uint index = 0u; found == 0 && Module1.SetupDiEnumDeviceInterfaces(deviceInfoSet, null, &hidGuid, index, &interfaceData) != 0; index++)
+				for (uint index = 0u; found == 0 && NativeMethods.SetupDiEnumDeviceInterfaces(deviceInfoSet, null, &hidGuid, index, &interfaceData) != 0; index++)
 				{
 					uint size = 0u;
-					Module1.SetupDiGetDeviceInterfaceDetailW(deviceInfoSet, &interfaceData, null, 0u, &size, null);
-					Module1.free(DetailedInterfaceDataStructure);
-					DetailedInterfaceDataStructure = (_SP_DEVICE_INTERFACE_DETAIL_DATA_W*)Module1.malloc(size + 2);
+					NativeMethods.SetupDiGetDeviceInterfaceDetailW(deviceInfoSet, &interfaceData, null, 0u, &size, null);
+					NativeMethods.free(DetailedInterfaceDataStructure);
+					DetailedInterfaceDataStructure = (_SP_DEVICE_INTERFACE_DETAIL_DATA_W*)NativeMethods.malloc(size + 2);
 					if (DetailedInterfaceDataStructure == null)
 					{
 						break;
 					}
 					DetailedInterfaceDataStructure->cbSize = (uint)((IntPtr.Size == 8) ? 8 : 6);
-					if (Module1.SetupDiGetDeviceInterfaceDetailW(deviceInfoSet, &interfaceData, DetailedInterfaceDataStructure, size, null, null) == 0)
+					if (NativeMethods.SetupDiGetDeviceInterfaceDetailW(deviceInfoSet, &interfaceData, DetailedInterfaceDataStructure, size, null, null) == 0)
 					{
 						continue;
 					}
@@ -251,7 +251,7 @@ namespace USBCommLib
 						found = 1;
 					}
 				}
-				Module1.SetupDiDestroyDeviceInfoList(deviceInfoSet);
+				NativeMethods.SetupDiDestroyDeviceInfoList(deviceInfoSet);
 			}
 			if (found == 0)
 			{
@@ -294,11 +294,11 @@ namespace USBCommLib
 			char* path = (char*)((byte*)DetailedInterfaceDataStructure + 4);
 			if (write_handle == (void*)(-1))
 			{
-				write_handle = Module1.CreateFileW(path, 1073741824u, 3u, null, 3u, 0u, null);
+				write_handle = NativeMethods.CreateFileW(path, 1073741824u, 3u, null, 3u, 0u, null);
 			}
 			if (read_handle == (void*)(-1))
 			{
-				read_handle = Module1.CreateFileW(path, 2147483648u, 3u, null, 3u, 0u, null);
+				read_handle = NativeMethods.CreateFileW(path, 2147483648u, 3u, null, 3u, 0u, null);
 			}
 			return write_handle != (void*)(-1) && read_handle != (void*)(-1);
 		}
@@ -309,13 +309,13 @@ namespace USBCommLib
 			write_handle = (void*)(-1);
 			if (handle != (void*)(-1))
 			{
-				Module1.CloseHandle(handle);
+				NativeMethods.CloseHandle(handle);
 			}
 			handle = read_handle;
 			read_handle = (void*)(-1);
 			if (handle != (void*)(-1))
 			{
-				Module1.CloseHandle(handle);
+				NativeMethods.CloseHandle(handle);
 			}
 		}
 
@@ -329,14 +329,14 @@ namespace USBCommLib
 				report[i + 1] = (byte)((i < packet.Length) ? packet[i] : 0);
 			}
 			uint written = 0u;
-			return OpenLink() && Module1.WriteFile(write_handle, report, 65u, &written, null) != 0 && written == 65;
+			return OpenLink() && NativeMethods.WriteFile(write_handle, report, 65u, &written, null) != 0 && written == 65;
 		}
 
 		private unsafe bool ReceivePacket(byte[] packet)
 		{
 			byte* report = stackalloc byte[65];
 			uint read = 0u;
-			if (!OpenLink() || Module1.ReadFile(read_handle, report, 65u, &read, null) == 0 || read != 65)
+			if (!OpenLink() || NativeMethods.ReadFile(read_handle, report, 65u, &read, null) == 0 || read != 65)
 			{
 				return false;
 			}

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the amplifier on its USB (HID) link, for the tests under Mono on Linux.
  *
- * It exports the Windows functions USBCommLib's Module1 imports (kernel32 CreateFileW, ReadFile,
+ * It exports the Windows functions USBCommLib's NativeMethods imports (kernel32 CreateFileW, ReadFile,
  * WriteFile, CloseHandle, Sleep; setupapi SetupDi*; hid HidD_GetHidGuid) and simulates one
  * amplifier behind one HID path. A Mono dllmap (USBCommLib.dll.config, test output only) points
  * kernel32/setupapi/hid here; errors go out through errno (Marshal.GetLastWin32Error()).

@@ -51,7 +51,7 @@ namespace USBCommLib
 
 	/// <summary>The native half of the library: the Windows calls it makes (kernel32, setupapi, hid,
 	/// user32, the C runtime) and its own helpers.</summary>
-	internal static unsafe class Module1
+	internal static unsafe class NativeMethods
 	{
 		public const uint DIGCF_PRESENT = 2u;
 
@@ -113,7 +113,7 @@ namespace USBCommLib
 		public static extern void free(void* ptr);
 
 		/// <summary>Deletes a block from malloc (the memory-region table).</summary>
-		public static void dm(void* ptr)
+		public static void Delete(void* ptr)
 		{
 			free(ptr);
 		}
