@@ -113,8 +113,8 @@ namespace USBCommLib
 		public unsafe void Init(IntPtr parentControl)
 		{
 			container_control = parentControl;
-			wr_buffer = new byte[64];
-			rd_buffer = new byte[64];
+			wr_buffer = new byte[PACKET_SIZE];
+			rd_buffer = new byte[PACKET_SIZE];
 			if (memoryRegions == null)
 			{
 				memoryRegions = (_MEMORY_REGION*)NativeMethods.malloc((nuint)(6 * sizeof(_MEMORY_REGION)));
@@ -266,7 +266,7 @@ namespace USBCommLib
 		{
 			CloseLink();
 			byte[] command = Command((RunMode == 2) ? QUERY_DEVICE : MSG_PING);
-			byte[] reply = new byte[64];
+			byte[] reply = new byte[PACKET_SIZE];
 			if (!SendPacket(command) || !ReceivePacket(reply) || reply[0] != command[0])
 			{
 				return false;
@@ -281,7 +281,7 @@ namespace USBCommLib
 			customization = reply[3];
 			fw_version = reply[4] + "." + reply[5] + "." + reply[6];
 			int end = Array.IndexOf(reply, (byte)0, 8);
-			device_id = Encoding.ASCII.GetString(reply, 8, ((end < 0) ? 64 : end) - 8);
+			device_id = Encoding.ASCII.GetString(reply, 8, ((end < 0) ? PACKET_SIZE : end) - 8);
 			return true;
 		}
 
@@ -324,7 +324,7 @@ namespace USBCommLib
 		{
 			byte* report = stackalloc byte[65];
 			report[0] = 0;
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < PACKET_SIZE; i++)
 			{
 				report[i + 1] = (byte)((i < packet.Length) ? packet[i] : 0);
 			}
@@ -340,7 +340,7 @@ namespace USBCommLib
 			{
 				return false;
 			}
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < PACKET_SIZE; i++)
 			{
 				packet[i] = report[i + 1];
 			}
@@ -364,7 +364,7 @@ namespace USBCommLib
 
 		private unsafe void QueryThreadStart()
 		{
-			byte[] reply = new byte[64];
+			byte[] reply = new byte[PACKET_SIZE];
 			if (!SendPacket(Command(QUERY_DEVICE)))
 			{
 				QueryThreadResults = 2;
@@ -396,7 +396,7 @@ namespace USBCommLib
 		/// 4 verify mismatch.</summary>
 		private unsafe byte TransferRegions(byte command, bool compare)
 		{
-			byte[] reply = new byte[64];
+			byte[] reply = new byte[PACKET_SIZE];
 			for (byte r = 0; r < memoryRegionsDetected; r++)
 			{
 				byte* data = getMemoryRegion(r);
@@ -411,7 +411,7 @@ namespace USBCommLib
 					byte[] packet = Command(command, memoryRegions[r].Address + offset / bytesPerAddress, size);
 					for (int i = 0; i < size && command == PROGRAM_DEVICE; i++)
 					{
-						packet[64 - size + i] = data[offset + i];
+						packet[PACKET_SIZE - size + i] = data[offset + i];
 					}
 					if (!SendPacket(packet))
 					{
@@ -427,11 +427,11 @@ namespace USBCommLib
 					}
 					for (int i = 0; i < size; i++)
 					{
-						if (compare && data[offset + i] != reply[64 - size + i])
+						if (compare && data[offset + i] != reply[PACKET_SIZE - size + i])
 						{
 							return 4;
 						}
-						data[offset + i] = reply[64 - size + i];
+						data[offset + i] = reply[PACKET_SIZE - size + i];
 					}
 				}
 			}
@@ -486,7 +486,7 @@ namespace USBCommLib
 				byte[] packet = Command(FLASH_DSP, offset, size);
 				for (int i = 0; i < size; i++)
 				{
-					packet[64 - size + i] = dspData[offset + i];
+					packet[PACKET_SIZE - size + i] = dspData[offset + i];
 					sum += dspData[offset + i];
 				}
 				if (!SendPacket(packet))
@@ -495,7 +495,7 @@ namespace USBCommLib
 					return;
 				}
 			}
-			byte[] reply = new byte[64];
+			byte[] reply = new byte[PACKET_SIZE];
 			if (!SendPacket(Command(FLASH_DSP_STATUS)))
 			{
 				FlashThreadResults = 2;
