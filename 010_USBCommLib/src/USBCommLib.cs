@@ -21,9 +21,8 @@ namespace USBCommLib
 
 		public NewNotificationEventArgs(int source, int code)
 		{
-			int[] array = new int[2];
-			this.notification = array;
-			array[0] = source;
+			this.notification = new int[2];
+			this.notification[0] = source;
 			this.notification[1] = code;
 		}
 	}
@@ -43,25 +42,25 @@ namespace USBCommLib
 		public MessageReceivedEventArgs(byte[] msg)
 		{
 			this.message = new byte[64];
-			int num = 0;
+			int i = 0;
 			do
 			{
-				this.message[num] = msg[num];
-				num++;
+				this.message[i] = msg[i];
+				i++;
 			}
-			while (num < 64);
+			while (i < 64);
 		}
 
 		public unsafe MessageReceivedEventArgs(byte* msg)
 		{
 			this.message = new byte[64];
-			int num = 0;
+			int i = 0;
 			do
 			{
-				this.message[num] = msg[num];
-				num++;
+				this.message[i] = msg[i];
+				i++;
 			}
-			while (num < 64);
+			while (i < 64);
 		}
 	}
 
@@ -331,9 +330,9 @@ namespace USBCommLib
 		public unsafe bool Final()
 		{
 			SysManager.CancelAsync();
-			Module1.dm((void*)memoryRegions);
+			NativeMethods.Delete(memoryRegions);
 			memoryRegions = null;
-			Module1.free((void*)dspData);
+			NativeMethods.free(dspData);
 			dspData = null;
 			return true;
 		}
@@ -352,21 +351,21 @@ namespace USBCommLib
 		{
 			try
 			{
-				void* ptr = (void*)(-1);
-				void* ptr2 = (void*)(-1);
+				void* writeHandle = (void*)(-1);
+				void* readHandle = (void*)(-1);
 				DevLastErr = 0;
 				if (CheckIfPresentAndGetUSBDevicePath() != 0)
 				{
 					if (AttachedState == 0 || AttachedButBroken == 1)
 					{
-						ptr = Module1.CreateFileW((char*)((byte*)DetailedInterfaceDataStructure + 4), 1073741824u, 3u, null, 3u, 0u, null);
-						if (Module1.GetLastError() == 0)
+						writeHandle = NativeMethods.CreateFileW((char*)((byte*)DetailedInterfaceDataStructure + 4), 1073741824u, 3u, null, 3u, 0u, null);
+						if (NativeMethods.GetLastError() == 0)
 						{
-							ptr2 = Module1.CreateFileW((char*)((byte*)DetailedInterfaceDataStructure + 4), 2147483648u, 3u, null, 3u, 0u, null);
-							if (Module1.GetLastError() == 0)
+							readHandle = NativeMethods.CreateFileW((char*)((byte*)DetailedInterfaceDataStructure + 4), 2147483648u, 3u, null, 3u, 0u, null);
+							if (NativeMethods.GetLastError() == 0)
 							{
-								Module1.CloseHandle(ptr);
-								Module1.CloseHandle(ptr2);
+								NativeMethods.CloseHandle(writeHandle);
+								NativeMethods.CloseHandle(readHandle);
 								if (GetTargetInfo())
 								{
 									DeviceAttached();
@@ -381,7 +380,7 @@ namespace USBCommLib
 								}
 								return;
 							}
-							Module1.CloseHandle(ptr);
+							NativeMethods.CloseHandle(writeHandle);
 						}
 						AttachedState = 0;
 						AttachedButBroken = 1;
@@ -422,7 +421,6 @@ namespace USBCommLib
 
 		private void UpdateTimer_Tick(object sender, EventArgs e)
 		{
-			bool flag = true;
 			try
 			{
 				UpdateTimer_Stop();
@@ -450,20 +448,20 @@ namespace USBCommLib
 						if (runMode != running_mode)
 						{
 							running_mode = runMode;
-							int num = 0;
+							int status = 0;
 							switch (runMode)
 							{
 							case 1:
-								num = 1;
+								status = 1;
 								break;
 							case 2:
-								num = 2;
+								status = 2;
 								break;
 							default:
-								num = -1;
+								status = -1;
 								break;
 							}
-							FireDeviceStatusChanged(num);
+							FireDeviceStatusChanged(status);
 						}
 					}
 					if (read_request_available)
@@ -472,7 +470,7 @@ namespace USBCommLib
 						FireMessageReceived();
 					}
 				}
-				if (AttachedState == 0 && is_device_attached == flag)
+				if (AttachedState == 0 && is_device_attached)
 				{
 					is_device_attached = false;
 					FireDeviceStatusChanged(0);
@@ -488,7 +486,7 @@ namespace USBCommLib
 
 		private unsafe void BootloaderProcess()
 		{
-			bool flag = true;
+			bool allocationFailed = true;
 			try
 			{
 				switch (bootloaderState)
@@ -497,76 +495,73 @@ namespace USBCommLib
 					switch (QueryThreadResults)
 					{
 					default:
-						bootloaderState = 255;
-						QueryThreadResults = 255;
+						bootloaderState = byte.MaxValue;
+						QueryThreadResults = byte.MaxValue;
 						break;
 					case 0:
 						break;
 					case 1:
-						flag = false;
-						byte b2 = 0;
-						while (b2 < 6u)
+						allocationFailed = false;
+						byte region = 0;
+						while (region < 6u)
 						{
-							byte* pData = getMemoryRegion(b2);
-							this.pData = pData;
-							if (pData != null)
+							this.pData = getMemoryRegion(region);
+							if (this.pData != null)
 							{
-								Module1.free(pData);
-								setMemoryRegion(b2, null);
+								NativeMethods.free(this.pData);
+								setMemoryRegion(region, null);
 							}
-							b2 = (byte)(b2 + 1);
+							region++;
 						}
-						byte b3 = 0;
-						while (b3 < memoryRegionsDetected)
+						region = 0;
+						while (region < memoryRegionsDetected)
 						{
-							uint num4 = (uint)(*(int*)((byte*)memoryRegions + b3 * 9 + 5) + 1);
-							void* ptr2 = Module1.malloc(bytesPerAddress * num4);
-							this.pData = (byte*)ptr2;
-							setMemoryRegion(b3, (byte*)ptr2);
+							uint regionSize = memoryRegions[region].Size + 1;
+							this.pData = (byte*)NativeMethods.malloc(bytesPerAddress * regionSize);
+							setMemoryRegion(region, this.pData);
 							if (this.pData == null)
 							{
-								flag = true;
+								allocationFailed = true;
 								break;
 							}
-							b3 = (byte)(b3 + 1);
+							region++;
 						}
-						if (flag)
+						if (allocationFailed)
 						{
-							b2 = 0;
-							while (b2 < 6u)
+							region = 0;
+							while (region < 6u)
 							{
-								byte* pData2 = getMemoryRegion(b2);
-								this.pData = pData2;
-								if (pData2 != null)
+								this.pData = getMemoryRegion(region);
+								if (this.pData != null)
 								{
-									Module1.free(pData2);
-									setMemoryRegion(b2, null);
+									NativeMethods.free(this.pData);
+									setMemoryRegion(region, null);
 								}
-								b2 = (byte)(b2 + 1);
+								region++;
 							}
 							bootloaderState = byte.MaxValue;
 							QueryThreadResults = byte.MaxValue;
 							break;
 						}
-						b2 = 0;
-						while (b2 < memoryRegionsDetected)
+						region = 0;
+						while (region < memoryRegionsDetected)
 						{
-							byte* memoryRegion = getMemoryRegion(b2);
-							uint num5 = 0u;
-							while (num5 < (uint)(bytesPerAddress * *(int*)((byte*)memoryRegions + b2 * 9 + 5)))
+							byte* data = getMemoryRegion(region);
+							uint offset = 0u;
+							while (offset < bytesPerAddress * memoryRegions[region].Size)
 							{
-								if (bytesPerAddress == 2 && ((num5 + 1) & 3) == 0)
+								if (bytesPerAddress == 2 && ((offset + 1) & 3) == 0)
 								{
-									*memoryRegion = 0;
+									*data = 0;
 								}
 								else
 								{
-									*memoryRegion = byte.MaxValue;
+									*data = byte.MaxValue;
 								}
-								memoryRegion++;
-								num5++;
+								data++;
+								offset++;
 							}
-							b2 = (byte)(b2 + 1);
+							region++;
 						}
 						bootloaderState = byte.MaxValue;
 						QueryThreadResults = byte.MaxValue;
@@ -591,7 +586,7 @@ namespace USBCommLib
 					case 1:
 					{
 						bootloaderState = 3;
-						Module1.Sleep(200u);
+						NativeMethods.Sleep(200u);
 						VerifyThreadResults = 0;
 						Thread verifyThread = VerifyThread;
 						if (verifyThread == null || !verifyThread.IsAlive)
@@ -788,21 +783,21 @@ namespace USBCommLib
 				}
 				case 17:
 				{
-					switch (ReadRequestThreadResults - 1)
+					switch (ReadRequestThreadResults)
 					{
-					case 0:
+					case 1:
 						bootloaderState = byte.MaxValue;
 						ReadRequestThreadResults = byte.MaxValue;
 						ReadRequestThread = null;
 						read_request_available = true;
 						break;
-					case 1:
 					case 2:
+					case 3:
 						bootloaderState = byte.MaxValue;
 						ReadRequestThreadResults = byte.MaxValue;
 						ReadRequestThread = null;
 						break;
-					case 3:
+					case 4:
 						bootloaderState = byte.MaxValue;
 						ReadRequestThreadResults = byte.MaxValue;
 						ReadRequestThread = null;
@@ -846,21 +841,21 @@ namespace USBCommLib
 					break;
 				case 1:
 				{
-					switch (ReadRequestThreadResults - 1)
+					switch (ReadRequestThreadResults)
 					{
-					case 0:
+					case 1:
 						applicationState = byte.MaxValue;
 						ReadRequestThreadResults = byte.MaxValue;
 						ReadRequestThread = null;
 						read_request_available = true;
 						break;
-					case 1:
 					case 2:
+					case 3:
 						applicationState = byte.MaxValue;
 						ReadRequestThreadResults = byte.MaxValue;
 						ReadRequestThread = null;
 						break;
-					case 3:
+					case 4:
 						applicationState = byte.MaxValue;
 						ReadRequestThreadResults = byte.MaxValue;
 						ReadRequestThread = null;
@@ -892,7 +887,7 @@ namespace USBCommLib
 					{
 						ApplicationProcess();
 					}
-					Module1.Sleep(200u);
+					NativeMethods.Sleep(200u);
 				}
 				while (!backgroundWorker.CancellationPending);
 			}
@@ -902,20 +897,19 @@ namespace USBCommLib
 		{
 			RunMode = 0;
 			unlock_status = false;
-			byte b = 0;
+			byte region = 0;
 			do
 			{
-				byte* pData = getMemoryRegion(b);
-				this.pData = pData;
-				if (pData != null)
+				this.pData = getMemoryRegion(region);
+				if (this.pData != null)
 				{
-					Module1.free(pData);
-					setMemoryRegion(b, null);
+					NativeMethods.free(this.pData);
+					setMemoryRegion(region, null);
 				}
-				b = (byte)(b + 1);
+				region++;
 			}
-			while (b < 6u);
-			Module1.free(DetailedInterfaceDataStructure);
+			while (region < 6u);
+			NativeMethods.free(DetailedInterfaceDataStructure);
 			DetailedInterfaceDataStructure = null;
 		}
 
@@ -1146,43 +1140,42 @@ namespace USBCommLib
 
 		private uint StringToHex(string s)
 		{
-			uint num = 0u;
-			uint num2 = 1u;
-			byte b = 0;
+			uint value = 0u;
+			uint weight = 1u;
+			byte index = 0;
 			if (0 < s.Length)
 			{
 				do
 				{
-					char c = s[s.Length - b - 1];
-					num = (c = ((c >= 'A' && c <= 'F') ? ((char)(c - 55)) : ((c < 'a' || c > 'f') ? ((char)(c - 48)) : ((char)(c - 87))))) * num2 + num;
-					num2 *= 16u;
-					b++;
+					char c = s[s.Length - index - 1];
+					c = (c >= 'A' && c <= 'F') ? (char)(c - 55) : ((c < 'a' || c > 'f') ? (char)(c - 48) : (char)(c - 87));
+					value = c * weight + value;
+					weight *= 16u;
+					index++;
 				}
-				while (b < s.Length);
+				while (index < s.Length);
 			}
-			return num;
+			return value;
 		}
 
-		private unsafe void ds()
+		private unsafe void ReleaseResources()
 		{
-			byte b = 0;
+			byte region = 0;
 			do
 			{
-				byte* pData = getMemoryRegion(b);
-				this.pData = pData;
-				if (pData != null)
+				this.pData = getMemoryRegion(region);
+				if (this.pData != null)
 				{
-					Module1.free(pData);
-					setMemoryRegion(b, null);
+					NativeMethods.free(this.pData);
+					setMemoryRegion(region, null);
 				}
-				b = (byte)(b + 1);
+				region++;
 			}
-			while (b < 6u);
-			Module1.free(dspData);
-			IContainer iContainer = components;
-			if (iContainer != null)
+			while (region < 6u);
+			NativeMethods.free(dspData);
+			if (components != null)
 			{
-				iContainer.Dispose();
+				components.Dispose();
 			}
 		}
 
@@ -1201,7 +1194,7 @@ namespace USBCommLib
 			{
 				try
 				{
-					ds();
+					ReleaseResources();
 				}
 				finally
 				{

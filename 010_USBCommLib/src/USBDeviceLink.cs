@@ -50,8 +50,8 @@ namespace USBCommLib
 			_DEV_BROADCAST_DEVICEINTERFACE_W filter = default(_DEV_BROADCAST_DEVICEINTERFACE_W);
 			filter.dbcc_size = (uint)sizeof(_DEV_BROADCAST_DEVICEINTERFACE_W);
 			filter.dbcc_devicetype = 5u;
-			Module1.HidD_GetHidGuid(&filter.dbcc_classguid);
-			Module1.RegisterDeviceNotificationW(hwnd, &filter, 0u);
+			NativeMethods.HidD_GetHidGuid(&filter.dbcc_classguid);
+			NativeMethods.RegisterDeviceNotificationW(hwnd, &filter, 0u);
 		}
 
 		protected override void WndProc(ref System.Windows.Forms.Message m)
@@ -113,11 +113,11 @@ namespace USBCommLib
 		public unsafe void Init(IntPtr parentControl)
 		{
 			container_control = parentControl;
-			wr_buffer = new byte[64];
-			rd_buffer = new byte[64];
+			wr_buffer = new byte[PACKET_SIZE];
+			rd_buffer = new byte[PACKET_SIZE];
 			if (memoryRegions == null)
 			{
-				memoryRegions = (_MEMORY_REGION*)Module1.malloc((nuint)(6 * sizeof(_MEMORY_REGION)));
+				memoryRegions = (_MEMORY_REGION*)NativeMethods.malloc((nuint)(6 * sizeof(_MEMORY_REGION)));
 			}
 			components = new Container();
 			UpdateTimer = new System.Windows.Forms.Timer(components);
@@ -204,8 +204,8 @@ namespace USBCommLib
 					}
 				}
 			}
-			Module1.free(dspData);
-			dspData = (byte*)Module1.malloc((nuint)Math.Max(dsp.Count, 1));
+			NativeMethods.free(dspData);
+			dspData = (byte*)NativeMethods.malloc((nuint)Math.Max(dsp.Count, 1));
 			for (int j = 0; j < dsp.Count; j++)
 			{
 				dspData[j] = dsp[j];
@@ -217,25 +217,25 @@ namespace USBCommLib
 		private unsafe int CheckIfPresentAndGetUSBDevicePath()
 		{
 			Guid hidGuid;
-			Module1.HidD_GetHidGuid(&hidGuid);
-			void* deviceInfoSet = Module1.SetupDiGetClassDevsW(&hidGuid, null, null, Module1.DIGCF_PRESENT | Module1.DIGCF_DEVICEINTERFACE);
+			NativeMethods.HidD_GetHidGuid(&hidGuid);
+			void* deviceInfoSet = NativeMethods.SetupDiGetClassDevsW(&hidGuid, null, null, NativeMethods.DIGCF_PRESENT | NativeMethods.DIGCF_DEVICEINTERFACE);
 			int found = 0;
 			if (deviceInfoSet != (void*)(-1))
 			{
 				_SP_DEVICE_INTERFACE_DATA interfaceData = default(_SP_DEVICE_INTERFACE_DATA);
 				interfaceData.cbSize = (uint)sizeof(_SP_DEVICE_INTERFACE_DATA);
-				for (uint index = 0u; found == 0 && Module1.SetupDiEnumDeviceInterfaces(deviceInfoSet, null, &hidGuid, index, &interfaceData) != 0; index++)
+				for (uint index = 0u; found == 0 && NativeMethods.SetupDiEnumDeviceInterfaces(deviceInfoSet, null, &hidGuid, index, &interfaceData) != 0; index++)
 				{
 					uint size = 0u;
-					Module1.SetupDiGetDeviceInterfaceDetailW(deviceInfoSet, &interfaceData, null, 0u, &size, null);
-					Module1.free(DetailedInterfaceDataStructure);
-					DetailedInterfaceDataStructure = (_SP_DEVICE_INTERFACE_DETAIL_DATA_W*)Module1.malloc(size + 2);
+					NativeMethods.SetupDiGetDeviceInterfaceDetailW(deviceInfoSet, &interfaceData, null, 0u, &size, null);
+					NativeMethods.free(DetailedInterfaceDataStructure);
+					DetailedInterfaceDataStructure = (_SP_DEVICE_INTERFACE_DETAIL_DATA_W*)NativeMethods.malloc(size + 2);
 					if (DetailedInterfaceDataStructure == null)
 					{
 						break;
 					}
 					DetailedInterfaceDataStructure->cbSize = (uint)((IntPtr.Size == 8) ? 8 : 6);
-					if (Module1.SetupDiGetDeviceInterfaceDetailW(deviceInfoSet, &interfaceData, DetailedInterfaceDataStructure, size, null, null) == 0)
+					if (NativeMethods.SetupDiGetDeviceInterfaceDetailW(deviceInfoSet, &interfaceData, DetailedInterfaceDataStructure, size, null, null) == 0)
 					{
 						continue;
 					}
@@ -251,7 +251,7 @@ namespace USBCommLib
 						found = 1;
 					}
 				}
-				Module1.SetupDiDestroyDeviceInfoList(deviceInfoSet);
+				NativeMethods.SetupDiDestroyDeviceInfoList(deviceInfoSet);
 			}
 			if (found == 0)
 			{
@@ -266,7 +266,7 @@ namespace USBCommLib
 		{
 			CloseLink();
 			byte[] command = Command((RunMode == 2) ? QUERY_DEVICE : MSG_PING);
-			byte[] reply = new byte[64];
+			byte[] reply = new byte[PACKET_SIZE];
 			if (!SendPacket(command) || !ReceivePacket(reply) || reply[0] != command[0])
 			{
 				return false;
@@ -281,7 +281,7 @@ namespace USBCommLib
 			customization = reply[3];
 			fw_version = reply[4] + "." + reply[5] + "." + reply[6];
 			int end = Array.IndexOf(reply, (byte)0, 8);
-			device_id = Encoding.ASCII.GetString(reply, 8, ((end < 0) ? 64 : end) - 8);
+			device_id = Encoding.ASCII.GetString(reply, 8, ((end < 0) ? PACKET_SIZE : end) - 8);
 			return true;
 		}
 
@@ -294,11 +294,11 @@ namespace USBCommLib
 			char* path = (char*)((byte*)DetailedInterfaceDataStructure + 4);
 			if (write_handle == (void*)(-1))
 			{
-				write_handle = Module1.CreateFileW(path, 1073741824u, 3u, null, 3u, 0u, null);
+				write_handle = NativeMethods.CreateFileW(path, 1073741824u, 3u, null, 3u, 0u, null);
 			}
 			if (read_handle == (void*)(-1))
 			{
-				read_handle = Module1.CreateFileW(path, 2147483648u, 3u, null, 3u, 0u, null);
+				read_handle = NativeMethods.CreateFileW(path, 2147483648u, 3u, null, 3u, 0u, null);
 			}
 			return write_handle != (void*)(-1) && read_handle != (void*)(-1);
 		}
@@ -309,13 +309,13 @@ namespace USBCommLib
 			write_handle = (void*)(-1);
 			if (handle != (void*)(-1))
 			{
-				Module1.CloseHandle(handle);
+				NativeMethods.CloseHandle(handle);
 			}
 			handle = read_handle;
 			read_handle = (void*)(-1);
 			if (handle != (void*)(-1))
 			{
-				Module1.CloseHandle(handle);
+				NativeMethods.CloseHandle(handle);
 			}
 		}
 
@@ -324,23 +324,23 @@ namespace USBCommLib
 		{
 			byte* report = stackalloc byte[65];
 			report[0] = 0;
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < PACKET_SIZE; i++)
 			{
 				report[i + 1] = (byte)((i < packet.Length) ? packet[i] : 0);
 			}
 			uint written = 0u;
-			return OpenLink() && Module1.WriteFile(write_handle, report, 65u, &written, null) != 0 && written == 65;
+			return OpenLink() && NativeMethods.WriteFile(write_handle, report, 65u, &written, null) != 0 && written == 65;
 		}
 
 		private unsafe bool ReceivePacket(byte[] packet)
 		{
 			byte* report = stackalloc byte[65];
 			uint read = 0u;
-			if (!OpenLink() || Module1.ReadFile(read_handle, report, 65u, &read, null) == 0 || read != 65)
+			if (!OpenLink() || NativeMethods.ReadFile(read_handle, report, 65u, &read, null) == 0 || read != 65)
 			{
 				return false;
 			}
-			for (int i = 0; i < 64; i++)
+			for (int i = 0; i < PACKET_SIZE; i++)
 			{
 				packet[i] = report[i + 1];
 			}
@@ -364,7 +364,7 @@ namespace USBCommLib
 
 		private unsafe void QueryThreadStart()
 		{
-			byte[] reply = new byte[64];
+			byte[] reply = new byte[PACKET_SIZE];
 			if (!SendPacket(Command(QUERY_DEVICE)))
 			{
 				QueryThreadResults = 2;
@@ -396,7 +396,7 @@ namespace USBCommLib
 		/// 4 verify mismatch.</summary>
 		private unsafe byte TransferRegions(byte command, bool compare)
 		{
-			byte[] reply = new byte[64];
+			byte[] reply = new byte[PACKET_SIZE];
 			for (byte r = 0; r < memoryRegionsDetected; r++)
 			{
 				byte* data = getMemoryRegion(r);
@@ -411,7 +411,7 @@ namespace USBCommLib
 					byte[] packet = Command(command, memoryRegions[r].Address + offset / bytesPerAddress, size);
 					for (int i = 0; i < size && command == PROGRAM_DEVICE; i++)
 					{
-						packet[64 - size + i] = data[offset + i];
+						packet[PACKET_SIZE - size + i] = data[offset + i];
 					}
 					if (!SendPacket(packet))
 					{
@@ -427,11 +427,11 @@ namespace USBCommLib
 					}
 					for (int i = 0; i < size; i++)
 					{
-						if (compare && data[offset + i] != reply[64 - size + i])
+						if (compare && data[offset + i] != reply[PACKET_SIZE - size + i])
 						{
 							return 4;
 						}
-						data[offset + i] = reply[64 - size + i];
+						data[offset + i] = reply[PACKET_SIZE - size + i];
 					}
 				}
 			}
@@ -486,7 +486,7 @@ namespace USBCommLib
 				byte[] packet = Command(FLASH_DSP, offset, size);
 				for (int i = 0; i < size; i++)
 				{
-					packet[64 - size + i] = dspData[offset + i];
+					packet[PACKET_SIZE - size + i] = dspData[offset + i];
 					sum += dspData[offset + i];
 				}
 				if (!SendPacket(packet))
@@ -495,7 +495,7 @@ namespace USBCommLib
 					return;
 				}
 			}
-			byte[] reply = new byte[64];
+			byte[] reply = new byte[PACKET_SIZE];
 			if (!SendPacket(Command(FLASH_DSP_STATUS)))
 			{
 				FlashThreadResults = 2;
