@@ -1,5 +1,5 @@
 /*
- * Device jobs of the main window, moved out of MainWindow.4.xaml.cs: DeviceWrite and DeviceRead run
+ * Device jobs of the main window: DeviceWrite and DeviceRead run
  * a WndProgress job, the status-bar button opens WndSensitivity, and CloseAllWindows closes the
  * open dialogs before a job.
  */
