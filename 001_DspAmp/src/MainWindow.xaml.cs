@@ -16,6 +16,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Interop;
+using Defines;
 using TelteZo;
 using USBCommLib;
 using WizardCtrl;
@@ -103,7 +104,7 @@ namespace DspAmp
         {
             MenuEnableChecker(e.StatusCode);
             // Connected in application mode: the configuration is read from the device first.
-            if (e.StatusCode == 1)
+            if (e.StatusCode == (int)DEVICE_CONNECTION_STATUS.APPLICATION)
             {
                 StartPing();
                 DeviceRead();
@@ -202,7 +203,7 @@ namespace DspAmp
 
         private void ping_timer_Tick(object sender, EventArgs e)
         {
-            if (usbdev.IsDeviceAttached && usbdev.RunningMode == 1)
+            if (usbdev.IsDeviceAttached && usbdev.RunningMode == (int)DEVICE_CONNECTION_STATUS.APPLICATION)
                 Message.MsgPing();
         }
 
@@ -235,19 +236,19 @@ namespace DspAmp
 
         private void OfflineMenu_APF8Item_Click(object sender, RoutedEventArgs e)
         {
-            OfflineDeviceConfig(3);
+            OfflineDeviceConfig((byte)DEVICEMODELS.MODEL_APF8);
             ShowConfiguration();
         }
 
         private void OfflineMenu_APF4Item_Click(object sender, RoutedEventArgs e)
         {
-            OfflineDeviceConfig(1);
+            OfflineDeviceConfig((byte)DEVICEMODELS.MODEL_APF4);
             ShowConfiguration();
         }
 
         private void OfflineMenu_APF5Item_Click(object sender, RoutedEventArgs e)
         {
-            OfflineDeviceConfig(2);
+            OfflineDeviceConfig((byte)DEVICEMODELS.MODEL_APF5);
             ShowConfiguration();
         }
 
@@ -287,8 +288,8 @@ namespace DspAmp
                 // Model 3 enables all nine outputs. Outputs 0–7 form four pairs that name each
                 // other through LeftRightChannelIndex: 0/1 full-range, 2/3 mid-woofer, 4/5 tweeter
                 // and 6/7 subwoofer. Output 8 is a sub-only preout.
-                case 3:
-                    device_config.DeviceModel = 3;
+                case (byte)DEVICEMODELS.MODEL_APF8:
+                    device_config.DeviceModel = (byte)DEVICEMODELS.MODEL_APF8;
                     // Each model passes its own output layout together with STANDALONE; this is
                     // the only call in the switch, and everything after it is plain property
                     // assignment.
@@ -439,8 +440,8 @@ namespace DspAmp
                 // Model 1 uses only outputs 0–3 and slot 8. Outputs 0/1 and 2/3 are left/right
                 // pairs with high-pass loudspeaker types, 24 dB on 0/1 and 36 dB on 2/3. Outputs 0
                 // and 2 name each other as lower and higher band neighbours, as do 1 and 3.
-                case 1:
-                    device_config.DeviceModel = 1;
+                case (byte)DEVICEMODELS.MODEL_APF4:
+                    device_config.DeviceModel = (byte)DEVICEMODELS.MODEL_APF4;
                     // The output layout passed here differs per model: model 3 passes XMA_OUT,
                     // this case passes XMA_PRO_OUT, and model 2 passes the plain integer 2.
                     device_config.SetDeviceOutput(DeviceOutputs.XMA_PRO_OUT, DeviceConnections.STANDALONE);
@@ -583,8 +584,8 @@ namespace DspAmp
                     break;
                 // Model 2 repeats model 1's channel layout exactly. It differs only in the output
                 // argument passed next and in Preout on slot 8.
-                case 2:
-                    device_config.DeviceModel = 2;
+                case (byte)DEVICEMODELS.MODEL_APF5:
+                    device_config.DeviceModel = (byte)DEVICEMODELS.MODEL_APF5;
                     // The output layout is given as the number 2 rather than as a named
                     // DeviceOutputs member.
                     device_config.SetDeviceOutput(2, DeviceConnections.STANDALONE);
@@ -722,10 +723,10 @@ namespace DspAmp
             device_config.Source = (int)SourceTypes.STEREO;
             device_config.WorkingMode = (int)WorkingModes.MANUAL;
             // First pass over all nine outputs: sets the left/right EQ link in both entries of
-            // ChannelEq's first dimension. The fixed bound 9 requires OutChannels, ChannelEq and
+            // ChannelEq's first dimension. The bound NOMAX (9) requires OutChannels, ChannelEq and
             // ChannelXo to each hold at least nine outputs; otherwise indexing throws
             // IndexOutOfRangeException.
-            for (int out_channel = 0; out_channel < 9; ++out_channel)
+            for (int out_channel = 0; out_channel < IOSettings.NOMAX; ++out_channel)
             {
                 // IS_LOUDSPK_CHANNEL is tested as a bit flag inside ChannelType, so any type with
                 // that bit set counts as a loudspeaker output. A type of 0, as on the unused
@@ -756,7 +757,7 @@ namespace DspAmp
             // ChannelXo entries, and converts the computed coefficients to 32-bit values. It
             // relies on the band links written in the switch, not on the ones rebuilt in the last
             // loop.
-            for (int out_channel = 0; out_channel < 9; ++out_channel)
+            for (int out_channel = 0; out_channel < IOSettings.NOMAX; ++out_channel)
             {
                 int nextChNoFilter = NextChannelNoFilter(out_channel);
                 // The reference settings depend on the flag, the channel type and the loudspeaker
@@ -797,8 +798,8 @@ namespace DspAmp
                     device_config.ChannelXo[1, out_channel].XOLinkLR = (int)RelatedChannel.L_R_RELATED_CHANNEL;
                 else
                     device_config.ChannelXo[1, out_channel].XOLinkLR = (int)RelatedChannel.NO_RELATED_CHANNEL;
-                float[] LpParams = new float[6];
-                float[] HpParams = new float[6];
+                float[] LpParams;
+                float[] HpParams;
                 // Computes six low-pass and six high-pass coefficients from the same reference
                 // settings that were just stored, so the stored settings and the coefficients
                 // always agree. The false argument is the same for every output.
@@ -842,7 +843,7 @@ namespace DspAmp
             // values derived by the configuration itself, discarding the links written in the
             // switch. It runs after the filter pass, so the crossover defaults above were chosen
             // from the switch's links.
-            for (int out_channel = 0; out_channel < 9; ++out_channel)
+            for (int out_channel = 0; out_channel < IOSettings.NOMAX; ++out_channel)
             {
                 // The partner index returned here overwrites the pair set in the switch for all
                 // nine outputs, including the disabled placeholders.
@@ -850,43 +851,43 @@ namespace DspAmp
                 // The branches below read the returned indexes in low-to-high order. Length 3
                 // means a three-way group and length 2 a two-way group; any other length means the
                 // output gets no band neighbours.
-                int[] arr = device_config.Get_Front_ChannelsIndexes(out_channel);
+                int[] band_channels = device_config.Get_Front_ChannelsIndexes(out_channel);
                 // If out_channel is not among the three returned indexes, none of the inner tests
                 // matches, and the band links from the switch stay in place.
-                if (arr.Length == 3) //3-way front channel
+                if (band_channels.Length == 3) //3-way front channel
                 {
-                    // Worked case: with arr = {4, 2, 0}, output 4 gets lower -1 and higher 2.
+                    // Worked case: with band_channels = {4, 2, 0}, output 4 gets lower -1 and higher 2.
                     // Output 2 matches the middle test and gets lower 4 and higher 0. Output 0
                     // gets lower 2 and higher -1.
-                    if (arr[0] == out_channel) // low
+                    if (band_channels[0] == out_channel) // low
                     {
                         device_config.DeviceIO.OutChannels[out_channel].LowerBandChannelIndex = -1;
-                        device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex = arr[1];
+                        device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex = band_channels[1];
                     }
-                    else if (arr[1] == out_channel) //mid
+                    else if (band_channels[1] == out_channel) //mid
                     {
-                        device_config.DeviceIO.OutChannels[out_channel].LowerBandChannelIndex = arr[0];
-                        device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex = arr[2];
+                        device_config.DeviceIO.OutChannels[out_channel].LowerBandChannelIndex = band_channels[0];
+                        device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex = band_channels[2];
                     }
-                    else if (arr[2] == out_channel) //high
+                    else if (band_channels[2] == out_channel) //high
                     {
-                        device_config.DeviceIO.OutChannels[out_channel].LowerBandChannelIndex = arr[1];
+                        device_config.DeviceIO.OutChannels[out_channel].LowerBandChannelIndex = band_channels[1];
                         device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex = -1;
                     }
                 }
-                else if (arr.Length == 2) //2-way front channel
+                else if (band_channels.Length == 2) //2-way front channel
                 {
-                    // Worked case: with arr = {2, 0}, output 2 gets lower -1 and higher 0, and
+                    // Worked case: with band_channels = {2, 0}, output 2 gets lower -1 and higher 0, and
                     // output 0 gets lower 2 and higher -1. As in the three-way branch, an output
-                    // missing from arr keeps its earlier links.
-                    if (arr[0] == out_channel) //low
+                    // missing from band_channels keeps its earlier links.
+                    if (band_channels[0] == out_channel) //low
                     {
                         device_config.DeviceIO.OutChannels[out_channel].LowerBandChannelIndex = -1;
-                        device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex = arr[1];
+                        device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex = band_channels[1];
                     }
-                    else if (arr[1] == out_channel) //high
+                    else if (band_channels[1] == out_channel) //high
                     {
-                        device_config.DeviceIO.OutChannels[out_channel].LowerBandChannelIndex = arr[0];
+                        device_config.DeviceIO.OutChannels[out_channel].LowerBandChannelIndex = band_channels[0];
                         device_config.DeviceIO.OutChannels[out_channel].HigherBandChannelIndex = -1;
                     }
                 }
