@@ -16,6 +16,7 @@ using System.Windows.Shapes;
 using System.IO;
 using System.Xml;
 using System.Reflection;
+using Defines;
 using WizardCtrl;
 
 namespace DspAmp
@@ -33,21 +34,21 @@ namespace DspAmp
         private void MainMenu_HelpModeOfflineItem_PreviewMouseLeftButtonDown(object sender, RoutedEventArgs e)
         {
             int status;
-            string serial_number;
+            string device_id;
 
             // Only the APF_464M model maps to a fixed id string; every other model passes an empty
             // string, in this handler and in all the web handlers below.
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             // Passing langpack.Code lets the help page follow the language the interface is
             // currently using.
             string language = langpack.Code;
 
             // Any non-zero status counts as failure; no other detail of the status is read here.
-            status = WebClient.OpenHelp(serial_number, language, "0000000000000106");
+            status = WebClient.OpenHelp(device_id, language, "0000000000000106");
 
             if (status != 0)
             {
@@ -70,16 +71,16 @@ namespace DspAmp
         private void MainMenu_HelpModeSettingsItem_PreviewMouseLeftButtonDown(object sender, RoutedEventArgs e)
         {
             int status;
-            string serial_number;
+            string device_id;
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             string language = langpack.Code;
 
-            status = WebClient.OpenHelp(serial_number, language, "0000000000000103");
+            status = WebClient.OpenHelp(device_id, language, "0000000000000103");
 
             if (status != 0)
             {
@@ -100,16 +101,16 @@ namespace DspAmp
         private void MainMenu_HelpModeMemoriesItem_PreviewMouseLeftButtonDown(object sender, RoutedEventArgs e)
         {
             int status;
-            string serial_number;
+            string device_id;
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             string language = langpack.Code;
 
-            status = WebClient.OpenHelp(serial_number, language, "0000000000000102");
+            status = WebClient.OpenHelp(device_id, language, "0000000000000102");
 
             if (status != 0)
             {
@@ -130,16 +131,16 @@ namespace DspAmp
         private void MainMenu_HelpModeFileItem_PreviewMouseLeftButtonDown(object sender, RoutedEventArgs e)
         {
             int status;
-            string serial_number;
+            string device_id;
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             string language = langpack.Code;
 
-            status = WebClient.OpenHelp(serial_number, language, "0000000000000101");
+            status = WebClient.OpenHelp(device_id, language, "0000000000000101");
 
             if (status != 0)
             {
@@ -175,16 +176,16 @@ namespace DspAmp
         private void HelpHighlights_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             int status;
-            string serial_number;
+            string device_id;
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             string language = langpack.Code;
 
-            status = WebClient.OpenHelp(serial_number, language, "0000000000000107");
+            status = WebClient.OpenHelp(device_id, language, "0000000000000107");
 
             if (status != 0)
             {
@@ -206,16 +207,16 @@ namespace DspAmp
         private void CarConfigItem_HelpModeEvent(object sender, CarConfigCtrl.HelpEventArgs e)
         {
             int status;
-            string serial_number;
+            string device_id;
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             string language = langpack.Code;
 
-            status = WebClient.OpenHelp(serial_number, language, e.Code);
+            status = WebClient.OpenHelp(device_id, language, e.Code);
 
             if (status != 0)
             {
@@ -237,16 +238,16 @@ namespace DspAmp
         private void ChannelsListItem_HelpModeEvent(object sender, ChannelsListCtrl.HelpEventArgs e)
         {
             int status;
-            string serial_number;
+            string device_id;
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             string language = langpack.Code;
 
-            status = WebClient.OpenHelp(serial_number, language, e.Code);
+            status = WebClient.OpenHelp(device_id, language, e.Code);
 
             if (status != 0)
             {
@@ -267,16 +268,16 @@ namespace DspAmp
         private void LevelsItem_HelpModeEvent(object sender, LevelsCtrl.HelpEventArgs e)
         {
             int status;
-            string serial_number;
+            string device_id;
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             string language = langpack.Code;
 
-            status = WebClient.OpenHelp(serial_number, language, e.Code);
+            status = WebClient.OpenHelp(device_id, language, e.Code);
 
             if (status != 0)
             {
@@ -297,16 +298,16 @@ namespace DspAmp
         private void DraggingEqualizerItem_HelpModeEvent(object sender, DraggingEqualizerCtrl.HelpEventArgs e)
         {
             int status;
-            string serial_number;
+            string device_id;
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             string language = langpack.Code;
 
-            status = WebClient.OpenHelp(serial_number, language, e.Code);
+            status = WebClient.OpenHelp(device_id, language, e.Code);
 
             if (status != 0)
             {
@@ -327,16 +328,16 @@ namespace DspAmp
         private void FilterSettingsItem_HelpModeEvent(object sender, FilterSettingsCtrl.HelpEventArgs e)
         {
             int status;
-            string serial_number;
+            string device_id;
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             string language = langpack.Code;
 
-            status = WebClient.OpenHelp(serial_number, language, e.Code);
+            status = WebClient.OpenHelp(device_id, language, e.Code);
 
             if (status != 0)
             {
@@ -366,15 +367,15 @@ namespace DspAmp
         private void HelpMenu_TutorialsItem_Click(object sender, RoutedEventArgs e)
         {
             int status;
-            string serial_number;
+            string device_id;
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
 
-            status = WebClient.OpenTutorial(serial_number);
+            status = WebClient.OpenTutorial(device_id);
 
             if (status != 0)
             {
@@ -393,16 +394,16 @@ namespace DspAmp
         private void HelpMenu_ManualItem_Click(object sender, RoutedEventArgs e)
         {
             int status;
-            string serial_number;
+            string device_id;
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             string language = langpack.Code;
 
-            status = WebClient.OpenManual(serial_number, language);
+            status = WebClient.OpenManual(device_id, language);
 
             if (status != 0)
             {
@@ -422,13 +423,13 @@ namespace DspAmp
         private void HelpMenu_RegisterProductItem_Click(object sender, RoutedEventArgs e)
         {
             int status;
-            string serial_number; // device id number (label sticker)
+            string device_id; // device id number (label sticker)
             byte[] sn = null; // device serial number
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             // If the read leaves sn null, registration still goes ahead with an empty serial
             // rather than stopping.
@@ -441,7 +442,7 @@ namespace DspAmp
             else
                 device_sn = string.Empty;
 
-            status = WebClient.RegisterProduct(serial_number, device_sn);
+            status = WebClient.RegisterProduct(device_id, device_sn);
 
             if (status != 0)
             {
@@ -463,12 +464,12 @@ namespace DspAmp
         private int AutoCheckUpdate()
         {
             int returnCode;
-            string serial_number; // device id number (label sticker)
+            string device_id; // device id number (label sticker)
 
             if (device_config.DeviceModel == (byte)TelteZo.DEVICE_MODELS.DEVICE_MODEL_APF_464M)
-                serial_number = "66755005";
+                device_id = "66755005";
             else
-                serial_number = string.Empty;
+                device_id = string.Empty;
 
             System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
             System.Reflection.AssemblyName appName = assembly.GetName();
@@ -495,25 +496,25 @@ namespace DspAmp
             }
 
             // Any return other than 1, including an error, ends the method without a message.
-            returnCode = WebClient.AutoCheckUpdate(serial_number, appVersion, firmwareVersion);
+            returnCode = WebClient.AutoCheckUpdate(device_id, appVersion, firmwareVersion);
 
             if (returnCode == 1)
             {
                 // ask the user if he/she would like to check for updates
-                WndMessageBox box2 = new WndMessageBox(this,
+                WndMessageBox box = new WndMessageBox(this,
                     langpack.GetItem("08", "08"),
                     langpack.GetItem("08", "0803"),
                     langpack.GetItem("99", "9902"),
                     langpack.GetItem("99", "9903"),
                     WND_MESSAGE_TYPE.WND_MESSAGE_WARNING, false);
-                box2.ShowDialog();
+                box.ShowDialog();
 
                 // do software update
-                if (box2.MessageBoxResult == (int)WND_MESSAGE_BUTTON.WND_MESSAGE_BUTTON_LEFT)
+                if (box.MessageBoxResult == (int)WND_MESSAGE_BUTTON.WND_MESSAGE_BUTTON_LEFT)
                 {
                     // Its return value is not read, so nothing is shown here whatever the full
                     // check reports.
-                    WebClient.CheckUpdate(serial_number, appVersion, firmwareVersion);
+                    WebClient.CheckUpdate(device_id, appVersion, firmwareVersion);
                 }
             }
             return returnCode;
@@ -524,9 +525,9 @@ namespace DspAmp
         /// Device menu is collapsed instead of disabling its items one by one. The locked state
         /// disables editing, file and device actions. The unlocked state enables everything.
         /// </summary>
-        private void MenuEnableChecker(int status) // manage the funcitonality of the menus
+        private void MenuEnableChecker(int status) // manage the functionality of the menus
         {
-            if (status == 0) // no device attached
+            if (status == (int)DEVICE_CONNECTION_STATUS.NOT_CONNECTED) // no device attached
             {
                 this.Focus(); // for visual purposes only
 
@@ -600,7 +601,7 @@ namespace DspAmp
 
                 // Help, Tutorials, update, registration and manual items, and the tagged Settings
                 // items, are not set in this branch and keep whatever the previous call left.
-                if (status == 2) // locked
+                if (status == (int)DEVICE_CONNECTION_STATUS.BOOTLOADER) // locked
                 {
                     FileMenu_LoadItem.IsEnabled = false;
                     FileMenu_SaveItem.IsEnabled = false;
@@ -629,7 +630,7 @@ namespace DspAmp
                 {
                     // A status other than 0, 1 or 2 reaches no branch, so the Device menu becomes
                     // visible and every item keeps its previous state.
-                    if (status == 1) // unlocked
+                    if (status == (int)DEVICE_CONNECTION_STATUS.APPLICATION) // unlocked
                     {
                         FileMenu_LoadItem.IsEnabled = true;
                         FileMenu_SaveItem.IsEnabled = true;
