@@ -111,7 +111,7 @@ namespace DspAmp
             DraggingEqualizerCtrl.FilterParams[] extraFilterParametersArray = new DraggingEqualizerCtrl.FilterParams[3];
             object[] extraPinpoints = new object[3];
 
-            int topChannel = ChannelsListItem.GetSelectedChannel();
+            int workingChannel = ChannelsListItem.GetSelectedChannel();
 
             // take care of selected curves
             int curvesCount = 0;
@@ -140,8 +140,6 @@ namespace DspAmp
                 }
 
             // take care of selected channel
-            int workingChannel = topChannel;
-
             // The main curve reads device_config at the list's selected output slot.
             DraggingEqualizerCtrl.FilterParams filterParameters = new DraggingEqualizerCtrl.FilterParams();
 
@@ -190,8 +188,7 @@ namespace DspAmp
                 // In multi-selection the panels are not reloaded; only the group membership and
                 // the graph change. The main curve is taken from the list's selected channel,
                 // which is read before the new channel is added.
-                int topChannel = ChannelsListItem.GetSelectedChannel();
-                int workingChannel = topChannel;
+                int workingChannel = ChannelsListItem.GetSelectedChannel();
 
                 // determine the combined allowable channel types
                 int combined_channel_type = 0xFF;
@@ -203,19 +200,17 @@ namespace DspAmp
                 {
                     if (ChannelsListItem.ChannelSelection[i] != 0)
                     {
-                        int selectedChannel = i;
-
                         // Plain bridged 0x80 takes this empty branch and leaves the mask unchanged;
                         // bridged front and rear drop their group bit.
-                        if (device_config.DeviceIO.OutChannels[selectedChannel].ChannelType == 0x80) // bridged
+                        if (device_config.DeviceIO.OutChannels[i].ChannelType == 0x80) // bridged
                         {
                         }
-                        else if ((device_config.DeviceIO.OutChannels[selectedChannel].ChannelType & 0x88) == 0x88) // bridged front
+                        else if ((device_config.DeviceIO.OutChannels[i].ChannelType & 0x88) == 0x88) // bridged front
                             combined_channel_type &= ~0x08;
-                        else if ((device_config.DeviceIO.OutChannels[selectedChannel].ChannelType & 0x90) == 0x90) // bridged rear
+                        else if ((device_config.DeviceIO.OutChannels[i].ChannelType & 0x90) == 0x90) // bridged rear
                             combined_channel_type &= ~0x10;
                         else
-                            combined_channel_type &= (device_config.DeviceIO.OutChannels[selectedChannel].ChannelType&0xF8);
+                            combined_channel_type &= (device_config.DeviceIO.OutChannels[i].ChannelType&0xF8);
                     }
                 }
 
@@ -289,23 +284,21 @@ namespace DspAmp
                 for (int i = 0; i < ChannelsListItem.ChannelSelection.Length && curvesCount < 3; i++)
                     if (ChannelsListItem.ChannelSelection[i] == 2)
                     {
-                        int selectedChannel = i;
-
                         extraFilterParametersArray[curvesCount] = new DraggingEqualizerCtrl.FilterParams();
-                        extraFilterParametersArray[curvesCount].FilterType = device_config.ChannelXo[device_config.Preset, selectedChannel].FilterType;
-                        extraFilterParametersArray[curvesCount].FilterModel = device_config.ChannelXo[device_config.Preset, selectedChannel].FilterModel;
-                        if (device_config.ChannelXo[device_config.Preset, selectedChannel].LpFr >= 0)
+                        extraFilterParametersArray[curvesCount].FilterType = device_config.ChannelXo[device_config.Preset, i].FilterType;
+                        extraFilterParametersArray[curvesCount].FilterModel = device_config.ChannelXo[device_config.Preset, i].FilterModel;
+                        if (device_config.ChannelXo[device_config.Preset, i].LpFr >= 0)
                         {
-                            extraFilterParametersArray[curvesCount].LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, selectedChannel].LpFr];
+                            extraFilterParametersArray[curvesCount].LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, i].LpFr];
                         }
-                        extraFilterParametersArray[curvesCount].LPOrd = device_config.ChannelXo[device_config.Preset, selectedChannel].LpSl + 1;
-                        if (device_config.ChannelXo[device_config.Preset, selectedChannel].HpFr >= 0)
+                        extraFilterParametersArray[curvesCount].LPOrd = device_config.ChannelXo[device_config.Preset, i].LpSl + 1;
+                        if (device_config.ChannelXo[device_config.Preset, i].HpFr >= 0)
                         {
-                            extraFilterParametersArray[curvesCount].HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, selectedChannel].HpFr];
+                            extraFilterParametersArray[curvesCount].HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, i].HpFr];
                         }
-                        extraFilterParametersArray[curvesCount].HPOrd = device_config.ChannelXo[device_config.Preset, selectedChannel].HpSl + 1;
-                        extraFilterParametersArray[curvesCount].InvertPhase = device_config.ChannelXo[device_config.Preset, selectedChannel].InvertPhase;
-                        extraPinpoints[curvesCount] = device_config.ChannelEq[device_config.Preset, selectedChannel].Pinpoints;
+                        extraFilterParametersArray[curvesCount].HPOrd = device_config.ChannelXo[device_config.Preset, i].HpSl + 1;
+                        extraFilterParametersArray[curvesCount].InvertPhase = device_config.ChannelXo[device_config.Preset, i].InvertPhase;
+                        extraPinpoints[curvesCount] = device_config.ChannelEq[device_config.Preset, i].Pinpoints;
                         curvesCount++;
                     }
 
@@ -385,9 +378,9 @@ namespace DspAmp
             {
                 // we're syncing
                 channel = (byte)(-param.Index - 1);
-                // The bound of 9 is fixed, so OutChannels, Flags and Levels must each hold at
+                // The bound NOMAX is 9, so OutChannels, Flags and Levels must each hold at
                 // least nine entries.
-                for (ch = 0; ch < 9; ch++)
+                for (ch = 0; ch < IOSettings.NOMAX; ch++)
                 {
                     // syncs any channel that is enabled, even if its not on screen
                     if (device_config.DeviceIO.OutChannels[ch].Enabled && device_config.DeviceIO.OutChannels[ch].ChannelType != 0)
@@ -465,9 +458,9 @@ namespace DspAmp
         private void DraggingEqualizerItem_EqualizerEvent(object sender, DraggingEqualizerCtrl.EqSettingsEventArgs e)
         {
             int chan = device_config.Channel;
-            // A value of -1 means there is no linked channel. Every use of LeftChan below is
+            // A value of -1 means there is no linked channel. Every use of linkedChan below is
             // guarded by that check.
-            int LeftChan = device_config.DeviceIO.OutChannels[chan].LeftRightChannelIndex;
+            int linkedChan = device_config.DeviceIO.OutChannels[chan].LeftRightChannelIndex;
 
             // The bypass flag is stored for every message type, before the switch.
             device_config.EqBypass[chan] = (byte)e.EQBypass;
@@ -476,31 +469,31 @@ namespace DspAmp
                case 2: //Linked LR checkbox
                    
                         device_config.ChannelEq[device_config.Preset, chan].EQLinkLR = e.EQLinkLR;
-                        if (LeftChan!=-1)
-                            device_config.ChannelEq[device_config.Preset, LeftChan].EQLinkLR = e.EQLinkLR;
-                        if (LeftChan != -1) device_config.EqBypass[LeftChan] = (byte)e.EQBypass;
+                        if (linkedChan!=-1)
+                            device_config.ChannelEq[device_config.Preset, linkedChan].EQLinkLR = e.EQLinkLR;
+                        if (linkedChan != -1) device_config.EqBypass[linkedChan] = (byte)e.EQBypass;
 
                         // When linking is switched on, this channel's filters and pinpoints are
                         // copied onto the linked channel and sent, so both start out equal.
                         // Switching linking off copies and sends nothing.
                         if (device_config.ChannelEq[device_config.Preset, chan].EQLinkLR == 1)
                         {
-                            if (LeftChan != -1)
+                            if (linkedChan != -1)
                             {
                                 // CopyTo overwrites the destination arrays in place and throws if
                                 // they are shorter. Every channel's Filters and Pinpoints arrays
                                 // must therefore be at least as long as the source.
-                                device_config.ChannelEq[device_config.Preset, chan].Filters.CopyTo(device_config.ChannelEq[device_config.Preset, LeftChan].Filters, 0);
-                                device_config.ChannelEq[device_config.Preset, chan].Pinpoints.CopyTo(device_config.ChannelEq[device_config.Preset, LeftChan].Pinpoints, 0);
+                                device_config.ChannelEq[device_config.Preset, chan].Filters.CopyTo(device_config.ChannelEq[device_config.Preset, linkedChan].Filters, 0);
+                                device_config.ChannelEq[device_config.Preset, chan].Pinpoints.CopyTo(device_config.ChannelEq[device_config.Preset, linkedChan].Pinpoints, 0);
 
-                                Message.MsgEq(device_config.Preset, (byte)LeftChan, device_config.ChannelEq[device_config.Preset, LeftChan].Filters, device_config.EqBypass[LeftChan]);
-                                if (device_config.DeviceIO.OutChannels[LeftChan].Bridged && device_config.DeviceIO.OutChannels[LeftChan].CanBridge == 1)
+                                Message.MsgEq(device_config.Preset, (byte)linkedChan, device_config.ChannelEq[device_config.Preset, linkedChan].Filters, device_config.EqBypass[linkedChan]);
+                                if (device_config.DeviceIO.OutChannels[linkedChan].Bridged && device_config.DeviceIO.OutChannels[linkedChan].CanBridge == 1)
                                 {
-                                    device_config.ChannelEq[device_config.Preset, LeftChan].Filters.CopyTo(device_config.ChannelEq[device_config.Preset, LeftChan + 1].Filters, 0);
-                                    device_config.ChannelEq[device_config.Preset, LeftChan].Pinpoints.CopyTo(device_config.ChannelEq[device_config.Preset, LeftChan + 1].Pinpoints, 0);
+                                    device_config.ChannelEq[device_config.Preset, linkedChan].Filters.CopyTo(device_config.ChannelEq[device_config.Preset, linkedChan + 1].Filters, 0);
+                                    device_config.ChannelEq[device_config.Preset, linkedChan].Pinpoints.CopyTo(device_config.ChannelEq[device_config.Preset, linkedChan + 1].Pinpoints, 0);
 
-                                    if (LeftChan != -1) device_config.EqBypass[LeftChan + 1] = (byte)e.EQBypass;
-                                    Message.MsgEq(device_config.Preset, (byte)(LeftChan + 1), device_config.ChannelEq[device_config.Preset, LeftChan + 1].Filters, device_config.EqBypass[LeftChan + 1]);
+                                    if (linkedChan != -1) device_config.EqBypass[linkedChan + 1] = (byte)e.EQBypass;
+                                    Message.MsgEq(device_config.Preset, (byte)(linkedChan + 1), device_config.ChannelEq[device_config.Preset, linkedChan + 1].Filters, device_config.EqBypass[linkedChan + 1]);
                                 }
                             }
                         }
@@ -545,33 +538,33 @@ namespace DspAmp
                     // type 3 it keeps its own filters and only its bypass flag changes.
                     if (device_config.ChannelEq[device_config.Preset, chan].EQLinkLR == 1)
                     {
-                        if (LeftChan != -1)
+                        if (linkedChan != -1)
                         {
                             if (e.msgtype != 3)
                             {
-                                e.Filters.CopyTo(device_config.ChannelEq[device_config.Preset, LeftChan].Filters, 0);
-                                e.Pinpoints.CopyTo(device_config.ChannelEq[device_config.Preset, LeftChan].Pinpoints, 0);
+                                e.Filters.CopyTo(device_config.ChannelEq[device_config.Preset, linkedChan].Filters, 0);
+                                e.Pinpoints.CopyTo(device_config.ChannelEq[device_config.Preset, linkedChan].Pinpoints, 0);
                             }
                             
-                            if (LeftChan != -1) device_config.EqBypass[LeftChan] = (byte)e.EQBypass;
+                            if (linkedChan != -1) device_config.EqBypass[linkedChan] = (byte)e.EQBypass;
 
-                            Message.MsgEq(device_config.Preset, (byte)LeftChan, device_config.ChannelEq[device_config.Preset, LeftChan].Filters, device_config.EqBypass[LeftChan]);
+                            Message.MsgEq(device_config.Preset, (byte)linkedChan, device_config.ChannelEq[device_config.Preset, linkedChan].Filters, device_config.EqBypass[linkedChan]);
                             if (e.msgtype == 1)
                             {
-                                Message.MsgEqInfo(device_config.Preset, (byte)LeftChan, device_config.ChannelEq[device_config.Preset, LeftChan].Pinpoints, device_config.ChannelEq[device_config.Preset, LeftChan].EQLinkLR);
+                                Message.MsgEqInfo(device_config.Preset, (byte)linkedChan, device_config.ChannelEq[device_config.Preset, linkedChan].Pinpoints, device_config.ChannelEq[device_config.Preset, linkedChan].EQLinkLR);
                             }
                             // The linked channel's bridged partner is copied from the linked
                             // channel's stored arrays. It therefore follows the linked channel
                             // even when a type 3 message left those filters unchanged.
-                            if (device_config.DeviceIO.OutChannels[LeftChan].Bridged && device_config.DeviceIO.OutChannels[LeftChan].CanBridge == 1)
+                            if (device_config.DeviceIO.OutChannels[linkedChan].Bridged && device_config.DeviceIO.OutChannels[linkedChan].CanBridge == 1)
                             {
-                                device_config.ChannelEq[device_config.Preset, LeftChan].Filters.CopyTo(device_config.ChannelEq[device_config.Preset, LeftChan + 1].Filters, 0);
-                                device_config.ChannelEq[device_config.Preset, LeftChan].Pinpoints.CopyTo(device_config.ChannelEq[device_config.Preset, LeftChan + 1].Pinpoints, 0);
-                                if (LeftChan != -1) device_config.EqBypass[LeftChan+1] = (byte)e.EQBypass;
-                                Message.MsgEq(device_config.Preset, (byte)(LeftChan + 1), device_config.ChannelEq[device_config.Preset, LeftChan+1].Filters, device_config.EqBypass[LeftChan + 1]);
+                                device_config.ChannelEq[device_config.Preset, linkedChan].Filters.CopyTo(device_config.ChannelEq[device_config.Preset, linkedChan + 1].Filters, 0);
+                                device_config.ChannelEq[device_config.Preset, linkedChan].Pinpoints.CopyTo(device_config.ChannelEq[device_config.Preset, linkedChan + 1].Pinpoints, 0);
+                                if (linkedChan != -1) device_config.EqBypass[linkedChan+1] = (byte)e.EQBypass;
+                                Message.MsgEq(device_config.Preset, (byte)(linkedChan + 1), device_config.ChannelEq[device_config.Preset, linkedChan+1].Filters, device_config.EqBypass[linkedChan + 1]);
                                 if (e.msgtype == 1)
                                 {
-                                    Message.MsgEqInfo(device_config.Preset, (byte)(LeftChan + 1), device_config.ChannelEq[device_config.Preset, LeftChan+1].Pinpoints, device_config.ChannelEq[device_config.Preset, LeftChan+1].EQLinkLR);
+                                    Message.MsgEqInfo(device_config.Preset, (byte)(linkedChan + 1), device_config.ChannelEq[device_config.Preset, linkedChan+1].Pinpoints, device_config.ChannelEq[device_config.Preset, linkedChan+1].EQLinkLR);
                                 }
 
 
