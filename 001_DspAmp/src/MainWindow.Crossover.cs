@@ -59,14 +59,14 @@ namespace DspAmp
                 // Get_LR_ChannelIndex gives the left/right counterpart of the edited channel. Its
                 // flag is cleared here too, so a later edit on the counterpart does not take the
                 // linked path and copy its settings over this channel.
-                int NY = device_config.Get_LR_ChannelIndex((int)device_config.Channel);
-                if (NY != -1)
-                    device_config.ChannelXo[device_config.Preset, NY].XOLinkLR = 0;
+                int LrCh = device_config.Get_LR_ChannelIndex(device_config.Channel);
+                if (LrCh != -1)
+                    device_config.ChannelXo[device_config.Preset, LrCh].XOLinkLR = 0;
                 // The same bridge test is applied to the counterpart, and the cleared flag goes to
-                // its partner at NY + 1.
-                if ((NY != -1) && (device_config.DeviceIO.OutChannels[NY].Bridged) && (device_config.DeviceIO.OutChannels[NY].CanBridge == 1))
+                // its partner at LrCh + 1.
+                if ((LrCh != -1) && (device_config.DeviceIO.OutChannels[LrCh].Bridged) && (device_config.DeviceIO.OutChannels[LrCh].CanBridge == 1))
                 {
-                    device_config.ChannelXo[device_config.Preset, NY + 1].XOLinkLR = 0;
+                    device_config.ChannelXo[device_config.Preset, LrCh + 1].XOLinkLR = 0;
                 }
             }
             else
@@ -109,13 +109,13 @@ namespace DspAmp
                 device_config.ChannelXo[device_config.Preset, device_config.Channel].HpParams[5] = Utils.Float2UInt_32(0, 32, e.HpAbc[5]);
                 // Sends the completed record for the edited channel. Channel is narrowed to byte
                 // for the call, so the index must fit in 0 to 255.
-                Message.MsgXo(device_config.Preset, (byte)device_config.Channel, device_config.ChannelXo[device_config.Preset, device_config.Channel]);
+                Message.MsgXo(device_config.Preset, device_config.Channel, device_config.ChannelXo[device_config.Preset, device_config.Channel]);
                 // Added before any neighbour pass runs, so the two-step passes see the edited
                 // channel as already done and never recompute it from a neighbour's values.
-                XO_settings_changed.Add((int)device_config.Channel);
+                XO_settings_changed.Add(device_config.Channel);
                 // Brings the phase-inversion indicator in the channel list into line with the
                 // event's InvertPhase value for the edited channel.
-                ChannelsListItem.SetInvChannel(((int)device_config.Channel), e.InvertPhase);
+                ChannelsListItem.SetInvChannel(device_config.Channel, e.InvertPhase);
                 // The bridged partner at Channel + 1 mirrors the edited channel. Its scalar fields
                 // come from the event, and its coefficients are copied from the arrays just
                 // converted, so the conversion runs only once for the pair.
@@ -136,8 +136,8 @@ namespace DspAmp
                     device_config.ChannelXo[device_config.Preset, device_config.Channel].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, device_config.Channel + 1].HpParams, 0);
                     // The partner is sent with its own index, cast to byte, and then recorded as
                     // touched.
-                    Message.MsgXo(device_config.Preset, (byte)((int)device_config.Channel + 1), device_config.ChannelXo[device_config.Preset, device_config.Channel + 1]);
-                    XO_settings_changed.Add((int)device_config.Channel + 1);
+                    Message.MsgXo(device_config.Preset, (byte)(device_config.Channel + 1), device_config.ChannelXo[device_config.Preset, device_config.Channel + 1]);
+                    XO_settings_changed.Add(device_config.Channel + 1);
                 }
                 // Reads the flag that was just stored from e.XOLinkLR, so linking follows the
                 // event rather than the channel's earlier state.
@@ -145,58 +145,58 @@ namespace DspAmp
                 {
                     // Counterpart of the edited channel, the same lookup that the unlink path
                     // uses.
-                    int NY = device_config.Get_LR_ChannelIndex((int)device_config.Channel);
+                    int LrCh = device_config.Get_LR_ChannelIndex(device_config.Channel);
                     // Any counterpart index outside 0 to 8 skips the linked copy entirely,
                     // including the counterpart's bridged partner.
-                    if ((0 <= NY) && (NY <= 8))
+                    if ((0 <= LrCh) && (LrCh <= 8))
                     {
                         // The linked counterpart receives the same event values as the edited
                         // channel. Its coefficients are converted again from e.LpAbc and e.HpAbc
                         // with the same argument pattern rather than copied from the edited
                         // channel.
-                        device_config.ChannelXo[device_config.Preset, NY].FilterType = e.FilterType;
-                        device_config.ChannelXo[device_config.Preset, NY].FilterModel = e.FilterModel;
-                        device_config.ChannelXo[device_config.Preset, NY].LpFr = e.LPFc;
-                        device_config.ChannelXo[device_config.Preset, NY].LpSl = e.LPSl;
-                        device_config.ChannelXo[device_config.Preset, NY].HpFr = e.HPFc;
-                        device_config.ChannelXo[device_config.Preset, NY].HpSl = e.HPSl;
-                        device_config.ChannelXo[device_config.Preset, NY].InvertPhase = e.InvertPhase;
-                        device_config.ChannelXo[device_config.Preset, NY].XOLinkLR = e.XOLinkLR;
-                        device_config.ChannelXo[device_config.Preset, NY].LpParams[0] = Utils.Float2UInt_32(1, 31, e.LpAbc[0]);
-                        device_config.ChannelXo[device_config.Preset, NY].LpParams[1] = Utils.Float2UInt_32(1, 31, e.LpAbc[1]);
-                        device_config.ChannelXo[device_config.Preset, NY].LpParams[2] = Utils.Float2UInt_32(0, 32, e.LpAbc[2]);
-                        device_config.ChannelXo[device_config.Preset, NY].LpParams[3] = Utils.Float2UInt_32(1, 31, e.LpAbc[3]);
-                        device_config.ChannelXo[device_config.Preset, NY].LpParams[4] = Utils.Float2UInt_32(1, 31, e.LpAbc[4]);
-                        device_config.ChannelXo[device_config.Preset, NY].LpParams[5] = Utils.Float2UInt_32(0, 32, e.LpAbc[5]);
-                        device_config.ChannelXo[device_config.Preset, NY].HpParams[0] = Utils.Float2UInt_32(1, 31, e.HpAbc[0]);
-                        device_config.ChannelXo[device_config.Preset, NY].HpParams[1] = Utils.Float2UInt_32(1, 31, e.HpAbc[1]);
-                        device_config.ChannelXo[device_config.Preset, NY].HpParams[2] = Utils.Float2UInt_32(0, 32, e.HpAbc[2]);
-                        device_config.ChannelXo[device_config.Preset, NY].HpParams[3] = Utils.Float2UInt_32(1, 31, e.HpAbc[3]);
-                        device_config.ChannelXo[device_config.Preset, NY].HpParams[4] = Utils.Float2UInt_32(1, 31, e.HpAbc[4]);
-                        device_config.ChannelXo[device_config.Preset, NY].HpParams[5] = Utils.Float2UInt_32(0, 32, e.HpAbc[5]);
+                        device_config.ChannelXo[device_config.Preset, LrCh].FilterType = e.FilterType;
+                        device_config.ChannelXo[device_config.Preset, LrCh].FilterModel = e.FilterModel;
+                        device_config.ChannelXo[device_config.Preset, LrCh].LpFr = e.LPFc;
+                        device_config.ChannelXo[device_config.Preset, LrCh].LpSl = e.LPSl;
+                        device_config.ChannelXo[device_config.Preset, LrCh].HpFr = e.HPFc;
+                        device_config.ChannelXo[device_config.Preset, LrCh].HpSl = e.HPSl;
+                        device_config.ChannelXo[device_config.Preset, LrCh].InvertPhase = e.InvertPhase;
+                        device_config.ChannelXo[device_config.Preset, LrCh].XOLinkLR = e.XOLinkLR;
+                        device_config.ChannelXo[device_config.Preset, LrCh].LpParams[0] = Utils.Float2UInt_32(1, 31, e.LpAbc[0]);
+                        device_config.ChannelXo[device_config.Preset, LrCh].LpParams[1] = Utils.Float2UInt_32(1, 31, e.LpAbc[1]);
+                        device_config.ChannelXo[device_config.Preset, LrCh].LpParams[2] = Utils.Float2UInt_32(0, 32, e.LpAbc[2]);
+                        device_config.ChannelXo[device_config.Preset, LrCh].LpParams[3] = Utils.Float2UInt_32(1, 31, e.LpAbc[3]);
+                        device_config.ChannelXo[device_config.Preset, LrCh].LpParams[4] = Utils.Float2UInt_32(1, 31, e.LpAbc[4]);
+                        device_config.ChannelXo[device_config.Preset, LrCh].LpParams[5] = Utils.Float2UInt_32(0, 32, e.LpAbc[5]);
+                        device_config.ChannelXo[device_config.Preset, LrCh].HpParams[0] = Utils.Float2UInt_32(1, 31, e.HpAbc[0]);
+                        device_config.ChannelXo[device_config.Preset, LrCh].HpParams[1] = Utils.Float2UInt_32(1, 31, e.HpAbc[1]);
+                        device_config.ChannelXo[device_config.Preset, LrCh].HpParams[2] = Utils.Float2UInt_32(0, 32, e.HpAbc[2]);
+                        device_config.ChannelXo[device_config.Preset, LrCh].HpParams[3] = Utils.Float2UInt_32(1, 31, e.HpAbc[3]);
+                        device_config.ChannelXo[device_config.Preset, LrCh].HpParams[4] = Utils.Float2UInt_32(1, 31, e.HpAbc[4]);
+                        device_config.ChannelXo[device_config.Preset, LrCh].HpParams[5] = Utils.Float2UInt_32(0, 32, e.HpAbc[5]);
                         // Sent only after every field and both coefficient arrays are written,
                         // then recorded as touched.
-                        Message.MsgXo(device_config.Preset, (byte)NY, device_config.ChannelXo[device_config.Preset, NY]);
-                        XO_settings_changed.Add(NY);
+                        Message.MsgXo(device_config.Preset, (byte)LrCh, device_config.ChannelXo[device_config.Preset, LrCh]);
+                        XO_settings_changed.Add(LrCh);
                         // Keeps the counterpart's phase indicator in the channel list in step with
                         // the edited channel's.
-                        ChannelsListItem.SetInvChannel(NY, e.InvertPhase);
-                        // The counterpart's own bridged partner at NY + 1 copies everything from
-                        // NY, coefficients included, once NY is complete.
-                        if ((device_config.DeviceIO.OutChannels[NY].Bridged) && (device_config.DeviceIO.OutChannels[NY].CanBridge == 1))
+                        ChannelsListItem.SetInvChannel(LrCh, e.InvertPhase);
+                        // The counterpart's own bridged partner at LrCh + 1 copies everything from
+                        // LrCh, coefficients included, once LrCh is complete.
+                        if ((device_config.DeviceIO.OutChannels[LrCh].Bridged) && (device_config.DeviceIO.OutChannels[LrCh].CanBridge == 1))
                         {
-                            device_config.ChannelXo[device_config.Preset, NY + 1].FilterType = e.FilterType;
-                            device_config.ChannelXo[device_config.Preset, NY + 1].FilterModel = e.FilterModel;
-                            device_config.ChannelXo[device_config.Preset, NY + 1].LpFr = e.LPFc;
-                            device_config.ChannelXo[device_config.Preset, NY + 1].LpSl = e.LPSl;
-                            device_config.ChannelXo[device_config.Preset, NY + 1].HpFr = e.HPFc;
-                            device_config.ChannelXo[device_config.Preset, NY + 1].HpSl = e.HPSl;
-                            device_config.ChannelXo[device_config.Preset, NY + 1].InvertPhase = e.InvertPhase;
-                            device_config.ChannelXo[device_config.Preset, NY + 1].XOLinkLR = e.XOLinkLR;
-                            device_config.ChannelXo[device_config.Preset, NY].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].LpParams, 0);
-                            device_config.ChannelXo[device_config.Preset, NY].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].HpParams, 0);
-                            Message.MsgXo(device_config.Preset, (byte)(NY + 1), device_config.ChannelXo[device_config.Preset, NY + 1]);
-                            XO_settings_changed.Add(NY + 1);
+                            device_config.ChannelXo[device_config.Preset, LrCh + 1].FilterType = e.FilterType;
+                            device_config.ChannelXo[device_config.Preset, LrCh + 1].FilterModel = e.FilterModel;
+                            device_config.ChannelXo[device_config.Preset, LrCh + 1].LpFr = e.LPFc;
+                            device_config.ChannelXo[device_config.Preset, LrCh + 1].LpSl = e.LPSl;
+                            device_config.ChannelXo[device_config.Preset, LrCh + 1].HpFr = e.HPFc;
+                            device_config.ChannelXo[device_config.Preset, LrCh + 1].HpSl = e.HPSl;
+                            device_config.ChannelXo[device_config.Preset, LrCh + 1].InvertPhase = e.InvertPhase;
+                            device_config.ChannelXo[device_config.Preset, LrCh + 1].XOLinkLR = e.XOLinkLR;
+                            device_config.ChannelXo[device_config.Preset, LrCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].LpParams, 0);
+                            device_config.ChannelXo[device_config.Preset, LrCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].HpParams, 0);
+                            Message.MsgXo(device_config.Preset, (byte)(LrCh + 1), device_config.ChannelXo[device_config.Preset, LrCh + 1]);
+                            XO_settings_changed.Add(LrCh + 1);
                         }
                     }
                 }
@@ -212,97 +212,94 @@ namespace DspAmp
                     // matched to the edited channel's low-pass corner.
                     if (!(device_config.DeviceIO.OutChannels[device_config.Channel].HigherBandChannelIndex == -1) && device_config.ChannelXo[device_config.Preset, device_config.Channel].LpFr >= 0)
                     {
-                        // Despite the names, in this pass UppCh holds the edited channel and LowCh
-                        // holds its higher-band neighbour.
-                        int UppCh = (int)device_config.Channel;
-                        // These starting arrays are replaced by the out arguments of
-                        // CalculateParameters before they are read.
-                        float[] abc_LP = new float[6];
-                        float[] abc_HP = new float[6];
-                        int LowCh = device_config.DeviceIO.OutChannels[device_config.Channel].HigherBandChannelIndex;
+                        // EditCh is the edited channel and NearCh its higher-band neighbour.
+                        int EditCh = device_config.Channel;
+                        float[] abc_LP;
+                        float[] abc_HP;
+                        int NearCh = device_config.DeviceIO.OutChannels[device_config.Channel].HigherBandChannelIndex;
                         // The neighbour's high-pass frequency and slope indices take the edited
                         // channel's low-pass values, and the filter model is shared. For example,
                         // if the edited channel low-passes at frequency index 20 with slope index
                         // 3, the neighbour now high-passes at index 20 with slope index 3. The
                         // neighbour's own low-pass settings, filter type and phase stay as they
                         // were.
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpFr = device_config.ChannelXo[device_config.Preset, UppCh].LpFr;
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpSl = device_config.ChannelXo[device_config.Preset, UppCh].LpSl;
-                        device_config.ChannelXo[device_config.Preset, LowCh].FilterModel = device_config.ChannelXo[device_config.Preset, UppCh].FilterModel;
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpFr = device_config.ChannelXo[device_config.Preset, EditCh].LpFr;
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpSl = device_config.ChannelXo[device_config.Preset, EditCh].LpSl;
+                        device_config.ChannelXo[device_config.Preset, NearCh].FilterModel = device_config.ChannelXo[device_config.Preset, EditCh].FilterModel;
                         // The neighbour's coefficients are recomputed from its full record, so
                         // both arrays are replaced. The result depends on the neighbour's own
                         // filter type, low-pass side and phase flag as well as on the new
                         // high-pass values.
-                        FilterSettingsCtrl.ReferenceFilterSettings.CalculateParameters(device_config.ChannelXo[device_config.Preset, LowCh].FilterType,
-                                                                                   device_config.ChannelXo[device_config.Preset, LowCh].FilterModel,
-                                                                                   device_config.ChannelXo[device_config.Preset, LowCh].LpFr, device_config.ChannelXo[device_config.Preset, LowCh].LpSl,
-                                                                                   device_config.ChannelXo[device_config.Preset, LowCh].HpFr, device_config.ChannelXo[device_config.Preset, LowCh].HpSl,
-                                                                                   device_config.ChannelXo[device_config.Preset, LowCh].InvertPhase, out abc_LP, out abc_HP);
+                        FilterSettingsCtrl.ReferenceFilterSettings.CalculateParameters(device_config.ChannelXo[device_config.Preset, NearCh].FilterType,
+                                                                                   device_config.ChannelXo[device_config.Preset, NearCh].FilterModel,
+                                                                                   device_config.ChannelXo[device_config.Preset, NearCh].LpFr, device_config.ChannelXo[device_config.Preset, NearCh].LpSl,
+                                                                                   device_config.ChannelXo[device_config.Preset, NearCh].HpFr, device_config.ChannelXo[device_config.Preset, NearCh].HpSl,
+                                                                                   device_config.ChannelXo[device_config.Preset, NearCh].InvertPhase, out abc_LP, out abc_HP);
                         // The computed arrays are converted with the same per-position argument
                         // pattern used for the edited channel.
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams[0] = Utils.Float2UInt_32(1, 31, abc_LP[0]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams[1] = Utils.Float2UInt_32(1, 31, abc_LP[1]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams[2] = Utils.Float2UInt_32(0, 32, abc_LP[2]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams[3] = Utils.Float2UInt_32(1, 31, abc_LP[3]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams[4] = Utils.Float2UInt_32(1, 31, abc_LP[4]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams[5] = Utils.Float2UInt_32(0, 32, abc_LP[5]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams[0] = Utils.Float2UInt_32(1, 31, abc_HP[0]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams[1] = Utils.Float2UInt_32(1, 31, abc_HP[1]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams[2] = Utils.Float2UInt_32(0, 32, abc_HP[2]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams[3] = Utils.Float2UInt_32(1, 31, abc_HP[3]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams[4] = Utils.Float2UInt_32(1, 31, abc_HP[4]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpParams[0] = Utils.Float2UInt_32(1, 31, abc_LP[0]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpParams[1] = Utils.Float2UInt_32(1, 31, abc_LP[1]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpParams[2] = Utils.Float2UInt_32(0, 32, abc_LP[2]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpParams[3] = Utils.Float2UInt_32(1, 31, abc_LP[3]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpParams[4] = Utils.Float2UInt_32(1, 31, abc_LP[4]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpParams[5] = Utils.Float2UInt_32(0, 32, abc_LP[5]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpParams[0] = Utils.Float2UInt_32(1, 31, abc_HP[0]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpParams[1] = Utils.Float2UInt_32(1, 31, abc_HP[1]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpParams[2] = Utils.Float2UInt_32(0, 32, abc_HP[2]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpParams[3] = Utils.Float2UInt_32(1, 31, abc_HP[3]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpParams[4] = Utils.Float2UInt_32(1, 31, abc_HP[4]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
                         // Sent only once the coefficients are in place, then recorded as touched
                         // so the two-step passes skip it.
-                        Message.MsgXo(device_config.Preset, (byte)LowCh, device_config.ChannelXo[device_config.Preset, LowCh]);
-                        XO_settings_changed.Add(LowCh);
+                        Message.MsgXo(device_config.Preset, (byte)NearCh, device_config.ChannelXo[device_config.Preset, NearCh]);
+                        XO_settings_changed.Add(NearCh);
                         // The neighbour's bridged partner receives only the high-pass indices and
                         // the model, plus copies of both coefficient arrays. Its filter type,
                         // low-pass indices and phase field are left unchanged.
-                        if ((device_config.DeviceIO.OutChannels[LowCh].Bridged) && (device_config.DeviceIO.OutChannels[LowCh].CanBridge == 1))
+                        if ((device_config.DeviceIO.OutChannels[NearCh].Bridged) && (device_config.DeviceIO.OutChannels[NearCh].CanBridge == 1))
                         {
                             // These values are read from the neighbour after it was updated, so
                             // the partner gets the edited channel's low-pass values through it.
-                            device_config.ChannelXo[device_config.Preset, LowCh + 1].HpFr = device_config.ChannelXo[device_config.Preset, LowCh].HpFr;
-                            device_config.ChannelXo[device_config.Preset, LowCh + 1].HpSl = device_config.ChannelXo[device_config.Preset, LowCh].HpSl;
-                            device_config.ChannelXo[device_config.Preset, LowCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, LowCh].FilterModel;
-                            device_config.ChannelXo[device_config.Preset, LowCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LowCh + 1].LpParams, 0);
-                            device_config.ChannelXo[device_config.Preset, LowCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LowCh + 1].HpParams, 0);
-                            Message.MsgXo(device_config.Preset, (byte)(LowCh + 1), device_config.ChannelXo[device_config.Preset, LowCh + 1]);
-                            XO_settings_changed.Add(LowCh + 1);
+                            device_config.ChannelXo[device_config.Preset, NearCh + 1].HpFr = device_config.ChannelXo[device_config.Preset, NearCh].HpFr;
+                            device_config.ChannelXo[device_config.Preset, NearCh + 1].HpSl = device_config.ChannelXo[device_config.Preset, NearCh].HpSl;
+                            device_config.ChannelXo[device_config.Preset, NearCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, NearCh].FilterModel;
+                            device_config.ChannelXo[device_config.Preset, NearCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NearCh + 1].LpParams, 0);
+                            device_config.ChannelXo[device_config.Preset, NearCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NearCh + 1].HpParams, 0);
+                            Message.MsgXo(device_config.Preset, (byte)(NearCh + 1), device_config.ChannelXo[device_config.Preset, NearCh + 1]);
+                            XO_settings_changed.Add(NearCh + 1);
                         }
                         // The neighbour's own link flag decides whether its left/right counterpart
                         // follows. The edited channel's flag plays no part here.
-                        if (device_config.ChannelXo[device_config.Preset, LowCh].XOLinkLR == 1)
+                        if (device_config.ChannelXo[device_config.Preset, NearCh].XOLinkLR == 1)
                         {
                             // The neighbour's counterpart is looked up and checked against 0 to 8,
                             // as elsewhere.
-                            int NY = device_config.Get_LR_ChannelIndex(LowCh);
-                            if ((0 <= NY) && (NY <= 8))
+                            int LrCh = device_config.Get_LR_ChannelIndex(NearCh);
+                            if ((0 <= LrCh) && (LrCh <= 8))
                             {
                                 // The counterpart takes the neighbour's high-pass indices and
                                 // model as scalars.
-                                device_config.ChannelXo[device_config.Preset, NY].HpFr = device_config.ChannelXo[device_config.Preset, LowCh].HpFr;
-                                device_config.ChannelXo[device_config.Preset, NY].HpSl = device_config.ChannelXo[device_config.Preset, LowCh].HpSl;
-                                device_config.ChannelXo[device_config.Preset, NY].FilterModel = device_config.ChannelXo[device_config.Preset, LowCh].FilterModel;
-                                // Coefficients are copied from LowCh rather than recalculated. The
-                                // counterpart's arrays therefore reflect LowCh's filter type,
+                                device_config.ChannelXo[device_config.Preset, LrCh].HpFr = device_config.ChannelXo[device_config.Preset, NearCh].HpFr;
+                                device_config.ChannelXo[device_config.Preset, LrCh].HpSl = device_config.ChannelXo[device_config.Preset, NearCh].HpSl;
+                                device_config.ChannelXo[device_config.Preset, LrCh].FilterModel = device_config.ChannelXo[device_config.Preset, NearCh].FilterModel;
+                                // Coefficients are copied from NearCh rather than recalculated. The
+                                // counterpart's arrays therefore reflect NearCh's filter type,
                                 // low-pass side and phase setting, not its own fields.
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].LpParams, 0);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].HpParams, 0);
-                                Message.MsgXo(device_config.Preset, (byte)NY, device_config.ChannelXo[device_config.Preset, NY]);
-                                XO_settings_changed.Add(NY);
+                                device_config.ChannelXo[device_config.Preset, NearCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh].LpParams, 0);
+                                device_config.ChannelXo[device_config.Preset, NearCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh].HpParams, 0);
+                                Message.MsgXo(device_config.Preset, (byte)LrCh, device_config.ChannelXo[device_config.Preset, LrCh]);
+                                XO_settings_changed.Add(LrCh);
                                 // The chain continues to the counterpart's bridged partner with
-                                // the same high-pass-only copy taken from NY.
-                                if ((device_config.DeviceIO.OutChannels[NY].Bridged) && (device_config.DeviceIO.OutChannels[NY].CanBridge == 1))
+                                // the same high-pass-only copy taken from LrCh.
+                                if ((device_config.DeviceIO.OutChannels[LrCh].Bridged) && (device_config.DeviceIO.OutChannels[LrCh].CanBridge == 1))
                                 {
-                                    device_config.ChannelXo[device_config.Preset, NY + 1].HpFr = device_config.ChannelXo[device_config.Preset, NY].HpFr;
-                                    device_config.ChannelXo[device_config.Preset, NY + 1].HpSl = device_config.ChannelXo[device_config.Preset, NY].HpSl;
-                                    device_config.ChannelXo[device_config.Preset, NY + 1].FilterModel = device_config.ChannelXo[device_config.Preset, NY].FilterModel;
-                                    device_config.ChannelXo[device_config.Preset, NY].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].LpParams, 0);
-                                    device_config.ChannelXo[device_config.Preset, NY].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].HpParams, 0);
-                                    Message.MsgXo(device_config.Preset, (byte)(NY + 1), device_config.ChannelXo[device_config.Preset, NY + 1]);
-                                    XO_settings_changed.Add(NY + 1);
+                                    device_config.ChannelXo[device_config.Preset, LrCh + 1].HpFr = device_config.ChannelXo[device_config.Preset, LrCh].HpFr;
+                                    device_config.ChannelXo[device_config.Preset, LrCh + 1].HpSl = device_config.ChannelXo[device_config.Preset, LrCh].HpSl;
+                                    device_config.ChannelXo[device_config.Preset, LrCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, LrCh].FilterModel;
+                                    device_config.ChannelXo[device_config.Preset, LrCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].LpParams, 0);
+                                    device_config.ChannelXo[device_config.Preset, LrCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].HpParams, 0);
+                                    Message.MsgXo(device_config.Preset, (byte)(LrCh + 1), device_config.ChannelXo[device_config.Preset, LrCh + 1]);
+                                    XO_settings_changed.Add(LrCh + 1);
                                 }
                             }
                         }
@@ -311,170 +308,168 @@ namespace DspAmp
                     // low-pass corner equal to the edited channel's high-pass corner.
                     if (!(device_config.DeviceIO.OutChannels[device_config.Channel].LowerBandChannelIndex == -1) && device_config.ChannelXo[device_config.Preset, device_config.Channel].HpFr >= 0)
                     {
-                        // Here too, UppCh is the edited channel and LowCh is its lower-band
-                        // neighbour.
-                        int UppCh = (int)device_config.Channel;
-                        float[] abc_LP = new float[6];
-                        float[] abc_HP = new float[6];
-                        int LowCh = device_config.DeviceIO.OutChannels[device_config.Channel].LowerBandChannelIndex;
+                        // Here NearCh is the edited channel's lower-band neighbour.
+                        int EditCh = device_config.Channel;
+                        float[] abc_LP;
+                        float[] abc_HP;
+                        int NearCh = device_config.DeviceIO.OutChannels[device_config.Channel].LowerBandChannelIndex;
                         // For example, an edited channel that high-passes at frequency index 12
                         // with slope index 2 makes the lower neighbour low-pass at index 12 with
                         // slope index 2. The neighbour's high-pass settings are left as they were.
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpFr = device_config.ChannelXo[device_config.Preset, UppCh].HpFr;
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpSl = device_config.ChannelXo[device_config.Preset, UppCh].HpSl;
-                        device_config.ChannelXo[device_config.Preset, LowCh].FilterModel = device_config.ChannelXo[device_config.Preset, UppCh].FilterModel;
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpFr = device_config.ChannelXo[device_config.Preset, EditCh].HpFr;
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpSl = device_config.ChannelXo[device_config.Preset, EditCh].HpSl;
+                        device_config.ChannelXo[device_config.Preset, NearCh].FilterModel = device_config.ChannelXo[device_config.Preset, EditCh].FilterModel;
                         // A full recomputation from the neighbour's record, as in the first pass,
                         // so its unchanged high-pass side is re-derived too.
-                        FilterSettingsCtrl.ReferenceFilterSettings.CalculateParameters(device_config.ChannelXo[device_config.Preset, LowCh].FilterType,
-                                                                                   device_config.ChannelXo[device_config.Preset, LowCh].FilterModel,
-                                                                                   device_config.ChannelXo[device_config.Preset, LowCh].LpFr, device_config.ChannelXo[device_config.Preset, LowCh].LpSl,
-                                                                                   device_config.ChannelXo[device_config.Preset, LowCh].HpFr, device_config.ChannelXo[device_config.Preset, LowCh].HpSl,
-                                                                                   device_config.ChannelXo[device_config.Preset, LowCh].InvertPhase, out abc_LP, out abc_HP);
+                        FilterSettingsCtrl.ReferenceFilterSettings.CalculateParameters(device_config.ChannelXo[device_config.Preset, NearCh].FilterType,
+                                                                                   device_config.ChannelXo[device_config.Preset, NearCh].FilterModel,
+                                                                                   device_config.ChannelXo[device_config.Preset, NearCh].LpFr, device_config.ChannelXo[device_config.Preset, NearCh].LpSl,
+                                                                                   device_config.ChannelXo[device_config.Preset, NearCh].HpFr, device_config.ChannelXo[device_config.Preset, NearCh].HpSl,
+                                                                                   device_config.ChannelXo[device_config.Preset, NearCh].InvertPhase, out abc_LP, out abc_HP);
                         // The same conversion pattern is applied to the lower neighbour's computed
                         // arrays.
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams[0] = Utils.Float2UInt_32(1, 31, abc_LP[0]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams[1] = Utils.Float2UInt_32(1, 31, abc_LP[1]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams[2] = Utils.Float2UInt_32(0, 32, abc_LP[2]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams[3] = Utils.Float2UInt_32(1, 31, abc_LP[3]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams[4] = Utils.Float2UInt_32(1, 31, abc_LP[4]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams[5] = Utils.Float2UInt_32(0, 32, abc_LP[5]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams[0] = Utils.Float2UInt_32(1, 31, abc_HP[0]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams[1] = Utils.Float2UInt_32(1, 31, abc_HP[1]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams[2] = Utils.Float2UInt_32(0, 32, abc_HP[2]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams[3] = Utils.Float2UInt_32(1, 31, abc_HP[3]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams[4] = Utils.Float2UInt_32(1, 31, abc_HP[4]);
-                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpParams[0] = Utils.Float2UInt_32(1, 31, abc_LP[0]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpParams[1] = Utils.Float2UInt_32(1, 31, abc_LP[1]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpParams[2] = Utils.Float2UInt_32(0, 32, abc_LP[2]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpParams[3] = Utils.Float2UInt_32(1, 31, abc_LP[3]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpParams[4] = Utils.Float2UInt_32(1, 31, abc_LP[4]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].LpParams[5] = Utils.Float2UInt_32(0, 32, abc_LP[5]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpParams[0] = Utils.Float2UInt_32(1, 31, abc_HP[0]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpParams[1] = Utils.Float2UInt_32(1, 31, abc_HP[1]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpParams[2] = Utils.Float2UInt_32(0, 32, abc_HP[2]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpParams[3] = Utils.Float2UInt_32(1, 31, abc_HP[3]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpParams[4] = Utils.Float2UInt_32(1, 31, abc_HP[4]);
+                        device_config.ChannelXo[device_config.Preset, NearCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
                         // Sent and marked as touched, so the later two-step passes do not
                         // recompute it.
-                        Message.MsgXo(device_config.Preset, (byte)LowCh, device_config.ChannelXo[device_config.Preset, LowCh]);
-                        XO_settings_changed.Add(LowCh);
+                        Message.MsgXo(device_config.Preset, (byte)NearCh, device_config.ChannelXo[device_config.Preset, NearCh]);
+                        XO_settings_changed.Add(NearCh);
                         // The bridged partner copies only the low-pass side and model, plus both
                         // coefficient arrays.
-                        if ((device_config.DeviceIO.OutChannels[LowCh].Bridged) && (device_config.DeviceIO.OutChannels[LowCh].CanBridge == 1))
+                        if ((device_config.DeviceIO.OutChannels[NearCh].Bridged) && (device_config.DeviceIO.OutChannels[NearCh].CanBridge == 1))
                         {
-                            device_config.ChannelXo[device_config.Preset, LowCh + 1].LpFr = device_config.ChannelXo[device_config.Preset, LowCh].LpFr;
-                            device_config.ChannelXo[device_config.Preset, LowCh + 1].LpSl = device_config.ChannelXo[device_config.Preset, LowCh].LpSl;
-                            device_config.ChannelXo[device_config.Preset, LowCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, LowCh].FilterModel;
-                            device_config.ChannelXo[device_config.Preset, LowCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LowCh + 1].LpParams, 0);
-                            device_config.ChannelXo[device_config.Preset, LowCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LowCh + 1].HpParams, 0);
-                            Message.MsgXo(device_config.Preset, (byte)(LowCh + 1), device_config.ChannelXo[device_config.Preset, LowCh + 1]);
-                            XO_settings_changed.Add(LowCh + 1);
+                            device_config.ChannelXo[device_config.Preset, NearCh + 1].LpFr = device_config.ChannelXo[device_config.Preset, NearCh].LpFr;
+                            device_config.ChannelXo[device_config.Preset, NearCh + 1].LpSl = device_config.ChannelXo[device_config.Preset, NearCh].LpSl;
+                            device_config.ChannelXo[device_config.Preset, NearCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, NearCh].FilterModel;
+                            device_config.ChannelXo[device_config.Preset, NearCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NearCh + 1].LpParams, 0);
+                            device_config.ChannelXo[device_config.Preset, NearCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NearCh + 1].HpParams, 0);
+                            Message.MsgXo(device_config.Preset, (byte)(NearCh + 1), device_config.ChannelXo[device_config.Preset, NearCh + 1]);
+                            XO_settings_changed.Add(NearCh + 1);
                         }
                         // The lower neighbour's own link flag decides whether its counterpart
-                        // follows. Values flow from LowCh to the counterpart, then on to that
+                        // follows. Values flow from NearCh to the counterpart, then on to that
                         // counterpart's bridged partner.
-                        if (device_config.ChannelXo[device_config.Preset, LowCh].XOLinkLR == 1)
+                        if (device_config.ChannelXo[device_config.Preset, NearCh].XOLinkLR == 1)
                         {
-                            int NY = device_config.Get_LR_ChannelIndex(LowCh);
-                            if ((0 <= NY) && (NY <= 8))
+                            int LrCh = device_config.Get_LR_ChannelIndex(NearCh);
+                            if ((0 <= LrCh) && (LrCh <= 8))
                             {
                                 // Low-pass indices and model are copied as scalars, and
                                 // coefficients are copied rather than recomputed.
-                                device_config.ChannelXo[device_config.Preset, NY].LpFr = device_config.ChannelXo[device_config.Preset, LowCh].LpFr;
-                                device_config.ChannelXo[device_config.Preset, NY].LpSl = device_config.ChannelXo[device_config.Preset, LowCh].LpSl;
-                                device_config.ChannelXo[device_config.Preset, NY].FilterModel = device_config.ChannelXo[device_config.Preset, LowCh].FilterModel;
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].LpParams, 0);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].HpParams, 0);
-                                Message.MsgXo(device_config.Preset, (byte)NY, device_config.ChannelXo[device_config.Preset, NY]);
-                                XO_settings_changed.Add(NY);
-                                // Same bridge test, copying the low-pass side from NY to NY + 1.
-                                if ((device_config.DeviceIO.OutChannels[NY].Bridged) && (device_config.DeviceIO.OutChannels[NY].CanBridge == 1))
+                                device_config.ChannelXo[device_config.Preset, LrCh].LpFr = device_config.ChannelXo[device_config.Preset, NearCh].LpFr;
+                                device_config.ChannelXo[device_config.Preset, LrCh].LpSl = device_config.ChannelXo[device_config.Preset, NearCh].LpSl;
+                                device_config.ChannelXo[device_config.Preset, LrCh].FilterModel = device_config.ChannelXo[device_config.Preset, NearCh].FilterModel;
+                                device_config.ChannelXo[device_config.Preset, NearCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh].LpParams, 0);
+                                device_config.ChannelXo[device_config.Preset, NearCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh].HpParams, 0);
+                                Message.MsgXo(device_config.Preset, (byte)LrCh, device_config.ChannelXo[device_config.Preset, LrCh]);
+                                XO_settings_changed.Add(LrCh);
+                                // Same bridge test, copying the low-pass side from LrCh to LrCh + 1.
+                                if ((device_config.DeviceIO.OutChannels[LrCh].Bridged) && (device_config.DeviceIO.OutChannels[LrCh].CanBridge == 1))
                                 {
-                                    device_config.ChannelXo[device_config.Preset, NY + 1].LpFr = device_config.ChannelXo[device_config.Preset, NY].LpFr;
-                                    device_config.ChannelXo[device_config.Preset, NY + 1].LpSl = device_config.ChannelXo[device_config.Preset, NY].LpSl;
-                                    device_config.ChannelXo[device_config.Preset, NY + 1].FilterModel = device_config.ChannelXo[device_config.Preset, NY].FilterModel;
-                                    device_config.ChannelXo[device_config.Preset, NY].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].LpParams, 0);
-                                    device_config.ChannelXo[device_config.Preset, NY].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].HpParams, 0);
-                                    Message.MsgXo(device_config.Preset, (byte)(NY + 1), device_config.ChannelXo[device_config.Preset, NY + 1]);
-                                    XO_settings_changed.Add(NY + 1);
+                                    device_config.ChannelXo[device_config.Preset, LrCh + 1].LpFr = device_config.ChannelXo[device_config.Preset, LrCh].LpFr;
+                                    device_config.ChannelXo[device_config.Preset, LrCh + 1].LpSl = device_config.ChannelXo[device_config.Preset, LrCh].LpSl;
+                                    device_config.ChannelXo[device_config.Preset, LrCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, LrCh].FilterModel;
+                                    device_config.ChannelXo[device_config.Preset, LrCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].LpParams, 0);
+                                    device_config.ChannelXo[device_config.Preset, LrCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].HpParams, 0);
+                                    Message.MsgXo(device_config.Preset, (byte)(LrCh + 1), device_config.ChannelXo[device_config.Preset, LrCh + 1]);
+                                    XO_settings_changed.Add(LrCh + 1);
                                 }
                             }
                         }
                     }
-                    // Third pass, two steps up from the edited channel. LowCh here holds the
-                    // higher-band neighbour already updated in the first pass, and HighCh takes
+                    // Third pass, two steps up from the edited channel. NearCh here holds the
+                    // higher-band neighbour already updated in the first pass, and FarCh takes
                     // each of that neighbour's own neighbours in turn.
                     if (!(device_config.DeviceIO.OutChannels[device_config.Channel].HigherBandChannelIndex == -1))
                     {
-                        int LowCh = device_config.DeviceIO.OutChannels[device_config.Channel].HigherBandChannelIndex;
-                        // As before, these arrays are only placeholders for the out arguments.
-                        float[] abc_LP = new float[6];
-                        float[] abc_HP = new float[6];
+                        int NearCh = device_config.DeviceIO.OutChannels[device_config.Channel].HigherBandChannelIndex;
+                        float[] abc_LP;
+                        float[] abc_HP;
                         // The neighbour's own higher-band channel is the one two steps up. It gets
                         // the same corner-matching rule as the first pass, one step further out.
-                        if (!(device_config.DeviceIO.OutChannels[LowCh].HigherBandChannelIndex == -1))
+                        if (!(device_config.DeviceIO.OutChannels[NearCh].HigherBandChannelIndex == -1))
                         {
-                            int HighCh = device_config.DeviceIO.OutChannels[LowCh].HigherBandChannelIndex;
+                            int FarCh = device_config.DeviceIO.OutChannels[NearCh].HigherBandChannelIndex;
                             // Skipped when the index is already in the touched list, for example
                             // when that channel was set earlier in this event as a bridged partner
                             // or linked counterpart.
-                            if (!XO_settings_changed.Contains(HighCh) && device_config.ChannelXo[device_config.Preset, LowCh].LpFr >= 0)
+                            if (!XO_settings_changed.Contains(FarCh) && device_config.ChannelXo[device_config.Preset, NearCh].LpFr >= 0)
                             {
                                 // Uses the neighbour's low-pass values as they stand. The first
                                 // pass changed only the neighbour's high-pass side and model, so
                                 // these are its existing low-pass settings.
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpFr = device_config.ChannelXo[device_config.Preset, LowCh].LpFr;
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpSl = device_config.ChannelXo[device_config.Preset, LowCh].LpSl;
-                                device_config.ChannelXo[device_config.Preset, HighCh].FilterModel = device_config.ChannelXo[device_config.Preset, LowCh].FilterModel;
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpFr = device_config.ChannelXo[device_config.Preset, NearCh].LpFr;
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpSl = device_config.ChannelXo[device_config.Preset, NearCh].LpSl;
+                                device_config.ChannelXo[device_config.Preset, FarCh].FilterModel = device_config.ChannelXo[device_config.Preset, NearCh].FilterModel;
                                 // The two-step channel's coefficients are recomputed from its full
                                 // record, including its own filter type and phase.
-                                FilterSettingsCtrl.ReferenceFilterSettings.CalculateParameters(device_config.ChannelXo[device_config.Preset, HighCh].FilterType,
-                                                                                           device_config.ChannelXo[device_config.Preset, HighCh].FilterModel,
-                                                                                           device_config.ChannelXo[device_config.Preset, HighCh].LpFr, device_config.ChannelXo[device_config.Preset, HighCh].LpSl,
-                                                                                           device_config.ChannelXo[device_config.Preset, HighCh].HpFr, device_config.ChannelXo[device_config.Preset, HighCh].HpSl,
-                                                                                           device_config.ChannelXo[device_config.Preset, HighCh].InvertPhase, out abc_LP, out abc_HP);
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpParams[0] = Utils.Float2UInt_32(1, 31, abc_LP[0]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpParams[1] = Utils.Float2UInt_32(1, 31, abc_LP[1]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpParams[2] = Utils.Float2UInt_32(0, 32, abc_LP[2]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpParams[3] = Utils.Float2UInt_32(1, 31, abc_LP[3]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpParams[4] = Utils.Float2UInt_32(1, 31, abc_LP[4]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpParams[5] = Utils.Float2UInt_32(0, 32, abc_LP[5]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpParams[0] = Utils.Float2UInt_32(1, 31, abc_HP[0]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpParams[1] = Utils.Float2UInt_32(1, 31, abc_HP[1]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpParams[2] = Utils.Float2UInt_32(0, 32, abc_HP[2]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpParams[3] = Utils.Float2UInt_32(1, 31, abc_HP[3]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpParams[4] = Utils.Float2UInt_32(1, 31, abc_HP[4]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
+                                FilterSettingsCtrl.ReferenceFilterSettings.CalculateParameters(device_config.ChannelXo[device_config.Preset, FarCh].FilterType,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].FilterModel,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].LpFr, device_config.ChannelXo[device_config.Preset, FarCh].LpSl,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].HpFr, device_config.ChannelXo[device_config.Preset, FarCh].HpSl,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].InvertPhase, out abc_LP, out abc_HP);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[0] = Utils.Float2UInt_32(1, 31, abc_LP[0]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[1] = Utils.Float2UInt_32(1, 31, abc_LP[1]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[2] = Utils.Float2UInt_32(0, 32, abc_LP[2]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[3] = Utils.Float2UInt_32(1, 31, abc_LP[3]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[4] = Utils.Float2UInt_32(1, 31, abc_LP[4]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[5] = Utils.Float2UInt_32(0, 32, abc_LP[5]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[0] = Utils.Float2UInt_32(1, 31, abc_HP[0]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[1] = Utils.Float2UInt_32(1, 31, abc_HP[1]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[2] = Utils.Float2UInt_32(0, 32, abc_HP[2]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[3] = Utils.Float2UInt_32(1, 31, abc_HP[3]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[4] = Utils.Float2UInt_32(1, 31, abc_HP[4]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
                                 // Sent and recorded as touched, so the next branch of this pass
                                 // will not rewrite it.
-                                Message.MsgXo(device_config.Preset, (byte)HighCh, device_config.ChannelXo[device_config.Preset, HighCh]);
-                                XO_settings_changed.Add(HighCh);
+                                Message.MsgXo(device_config.Preset, (byte)FarCh, device_config.ChannelXo[device_config.Preset, FarCh]);
+                                XO_settings_changed.Add(FarCh);
                                 // Its bridged partner copies the high-pass side, model and both
                                 // coefficient arrays.
-                                if ((device_config.DeviceIO.OutChannels[HighCh].Bridged) && (device_config.DeviceIO.OutChannels[HighCh].CanBridge == 1))
+                                if ((device_config.DeviceIO.OutChannels[FarCh].Bridged) && (device_config.DeviceIO.OutChannels[FarCh].CanBridge == 1))
                                 {
-                                    device_config.ChannelXo[device_config.Preset, HighCh + 1].HpFr = device_config.ChannelXo[device_config.Preset, HighCh].HpFr;
-                                    device_config.ChannelXo[device_config.Preset, HighCh + 1].HpSl = device_config.ChannelXo[device_config.Preset, HighCh].HpSl;
-                                    device_config.ChannelXo[device_config.Preset, HighCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, HighCh].FilterModel;
-                                    device_config.ChannelXo[device_config.Preset, HighCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, HighCh + 1].LpParams, 0);
-                                    device_config.ChannelXo[device_config.Preset, HighCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, HighCh + 1].HpParams, 0);
-                                    Message.MsgXo(device_config.Preset, (byte)(HighCh + 1), device_config.ChannelXo[device_config.Preset, HighCh + 1]);
-                                    XO_settings_changed.Add(HighCh + 1);
+                                    device_config.ChannelXo[device_config.Preset, FarCh + 1].HpFr = device_config.ChannelXo[device_config.Preset, FarCh].HpFr;
+                                    device_config.ChannelXo[device_config.Preset, FarCh + 1].HpSl = device_config.ChannelXo[device_config.Preset, FarCh].HpSl;
+                                    device_config.ChannelXo[device_config.Preset, FarCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, FarCh].FilterModel;
+                                    device_config.ChannelXo[device_config.Preset, FarCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, FarCh + 1].LpParams, 0);
+                                    device_config.ChannelXo[device_config.Preset, FarCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, FarCh + 1].HpParams, 0);
+                                    Message.MsgXo(device_config.Preset, (byte)(FarCh + 1), device_config.ChannelXo[device_config.Preset, FarCh + 1]);
+                                    XO_settings_changed.Add(FarCh + 1);
                                 }
                                 // The two-step channel's own link flag decides whether its
                                 // counterpart and that counterpart's bridged partner follow, with
-                                // coefficients copied from HighCh.
-                                if (device_config.ChannelXo[device_config.Preset, HighCh].XOLinkLR == 1)
+                                // coefficients copied from FarCh.
+                                if (device_config.ChannelXo[device_config.Preset, FarCh].XOLinkLR == 1)
                                 {
-                                    int NY = device_config.Get_LR_ChannelIndex(HighCh);
-                                    if ((0 <= NY) && (NY <= 8))
+                                    int LrCh = device_config.Get_LR_ChannelIndex(FarCh);
+                                    if ((0 <= LrCh) && (LrCh <= 8))
                                     {
-                                        device_config.ChannelXo[device_config.Preset, NY].HpFr = device_config.ChannelXo[device_config.Preset, HighCh].HpFr;
-                                        device_config.ChannelXo[device_config.Preset, NY].HpSl = device_config.ChannelXo[device_config.Preset, HighCh].HpSl;
-                                        device_config.ChannelXo[device_config.Preset, NY].FilterModel = device_config.ChannelXo[device_config.Preset, HighCh].FilterModel;
-                                        device_config.ChannelXo[device_config.Preset, HighCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].LpParams, 0);
-                                        device_config.ChannelXo[device_config.Preset, HighCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].HpParams, 0);
-                                        Message.MsgXo(device_config.Preset, (byte)NY, device_config.ChannelXo[device_config.Preset, NY]);
-                                        XO_settings_changed.Add(NY);
-                                        if ((device_config.DeviceIO.OutChannels[NY].Bridged) && (device_config.DeviceIO.OutChannels[NY].CanBridge == 1))
+                                        device_config.ChannelXo[device_config.Preset, LrCh].HpFr = device_config.ChannelXo[device_config.Preset, FarCh].HpFr;
+                                        device_config.ChannelXo[device_config.Preset, LrCh].HpSl = device_config.ChannelXo[device_config.Preset, FarCh].HpSl;
+                                        device_config.ChannelXo[device_config.Preset, LrCh].FilterModel = device_config.ChannelXo[device_config.Preset, FarCh].FilterModel;
+                                        device_config.ChannelXo[device_config.Preset, FarCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh].LpParams, 0);
+                                        device_config.ChannelXo[device_config.Preset, FarCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh].HpParams, 0);
+                                        Message.MsgXo(device_config.Preset, (byte)LrCh, device_config.ChannelXo[device_config.Preset, LrCh]);
+                                        XO_settings_changed.Add(LrCh);
+                                        if ((device_config.DeviceIO.OutChannels[LrCh].Bridged) && (device_config.DeviceIO.OutChannels[LrCh].CanBridge == 1))
                                         {
-                                            device_config.ChannelXo[device_config.Preset, NY + 1].HpFr = device_config.ChannelXo[device_config.Preset, NY].HpFr;
-                                            device_config.ChannelXo[device_config.Preset, NY + 1].HpSl = device_config.ChannelXo[device_config.Preset, NY].HpSl;
-                                            device_config.ChannelXo[device_config.Preset, NY + 1].FilterModel = device_config.ChannelXo[device_config.Preset, NY].FilterModel;
-                                            device_config.ChannelXo[device_config.Preset, NY].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].LpParams, 0);
-                                            device_config.ChannelXo[device_config.Preset, NY].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].HpParams, 0);
-                                            Message.MsgXo(device_config.Preset, (byte)(NY + 1), device_config.ChannelXo[device_config.Preset, NY + 1]);
-                                            XO_settings_changed.Add(NY + 1);
+                                            device_config.ChannelXo[device_config.Preset, LrCh + 1].HpFr = device_config.ChannelXo[device_config.Preset, LrCh].HpFr;
+                                            device_config.ChannelXo[device_config.Preset, LrCh + 1].HpSl = device_config.ChannelXo[device_config.Preset, LrCh].HpSl;
+                                            device_config.ChannelXo[device_config.Preset, LrCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, LrCh].FilterModel;
+                                            device_config.ChannelXo[device_config.Preset, LrCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].LpParams, 0);
+                                            device_config.ChannelXo[device_config.Preset, LrCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].HpParams, 0);
+                                            Message.MsgXo(device_config.Preset, (byte)(LrCh + 1), device_config.ChannelXo[device_config.Preset, LrCh + 1]);
+                                            XO_settings_changed.Add(LrCh + 1);
                                         }
                                     }
                                 }
@@ -484,157 +479,157 @@ namespace DspAmp
                         // at the edited channel, the touched-list check skips it; any other
                         // channel gets its low-pass corner matched to the neighbour's high-pass
                         // corner.
-                        if (!(device_config.DeviceIO.OutChannels[LowCh].LowerBandChannelIndex == -1))
+                        if (!(device_config.DeviceIO.OutChannels[NearCh].LowerBandChannelIndex == -1))
                         {
-                            int HighCh = device_config.DeviceIO.OutChannels[LowCh].LowerBandChannelIndex;
-                            if (!XO_settings_changed.Contains(HighCh) && device_config.ChannelXo[device_config.Preset, LowCh].HpFr >= 0)
+                            int FarCh = device_config.DeviceIO.OutChannels[NearCh].LowerBandChannelIndex;
+                            if (!XO_settings_changed.Contains(FarCh) && device_config.ChannelXo[device_config.Preset, NearCh].HpFr >= 0)
                             {
                                 // The neighbour's high-pass values were set in the first pass, so
                                 // this channel ends up low-passing at the edited channel's
                                 // low-pass frequency and slope.
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpFr = device_config.ChannelXo[device_config.Preset, LowCh].HpFr;
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpSl = device_config.ChannelXo[device_config.Preset, LowCh].HpSl;
-                                device_config.ChannelXo[device_config.Preset, HighCh].FilterModel = device_config.ChannelXo[device_config.Preset, LowCh].FilterModel;
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpFr = device_config.ChannelXo[device_config.Preset, NearCh].HpFr;
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpSl = device_config.ChannelXo[device_config.Preset, NearCh].HpSl;
+                                device_config.ChannelXo[device_config.Preset, FarCh].FilterModel = device_config.ChannelXo[device_config.Preset, NearCh].FilterModel;
                                 // Recomputed from this channel's full record, as in the other
                                 // passes.
-                                FilterSettingsCtrl.ReferenceFilterSettings.CalculateParameters(device_config.ChannelXo[device_config.Preset, HighCh].FilterType,
-                                                                                           device_config.ChannelXo[device_config.Preset, HighCh].FilterModel,
-                                                                                           device_config.ChannelXo[device_config.Preset, HighCh].LpFr, device_config.ChannelXo[device_config.Preset, HighCh].LpSl,
-                                                                                           device_config.ChannelXo[device_config.Preset, HighCh].HpFr, device_config.ChannelXo[device_config.Preset, HighCh].HpSl,
-                                                                                           device_config.ChannelXo[device_config.Preset, HighCh].InvertPhase, out abc_LP, out abc_HP);
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpParams[0] = Utils.Float2UInt_32(1, 31, abc_LP[0]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpParams[1] = Utils.Float2UInt_32(1, 31, abc_LP[1]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpParams[2] = Utils.Float2UInt_32(0, 32, abc_LP[2]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpParams[3] = Utils.Float2UInt_32(1, 31, abc_LP[3]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpParams[4] = Utils.Float2UInt_32(1, 31, abc_LP[4]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].LpParams[5] = Utils.Float2UInt_32(0, 32, abc_LP[5]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpParams[0] = Utils.Float2UInt_32(1, 31, abc_HP[0]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpParams[1] = Utils.Float2UInt_32(1, 31, abc_HP[1]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpParams[2] = Utils.Float2UInt_32(0, 32, abc_HP[2]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpParams[3] = Utils.Float2UInt_32(1, 31, abc_HP[3]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpParams[4] = Utils.Float2UInt_32(1, 31, abc_HP[4]);
-                                device_config.ChannelXo[device_config.Preset, HighCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
+                                FilterSettingsCtrl.ReferenceFilterSettings.CalculateParameters(device_config.ChannelXo[device_config.Preset, FarCh].FilterType,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].FilterModel,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].LpFr, device_config.ChannelXo[device_config.Preset, FarCh].LpSl,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].HpFr, device_config.ChannelXo[device_config.Preset, FarCh].HpSl,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].InvertPhase, out abc_LP, out abc_HP);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[0] = Utils.Float2UInt_32(1, 31, abc_LP[0]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[1] = Utils.Float2UInt_32(1, 31, abc_LP[1]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[2] = Utils.Float2UInt_32(0, 32, abc_LP[2]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[3] = Utils.Float2UInt_32(1, 31, abc_LP[3]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[4] = Utils.Float2UInt_32(1, 31, abc_LP[4]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[5] = Utils.Float2UInt_32(0, 32, abc_LP[5]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[0] = Utils.Float2UInt_32(1, 31, abc_HP[0]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[1] = Utils.Float2UInt_32(1, 31, abc_HP[1]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[2] = Utils.Float2UInt_32(0, 32, abc_HP[2]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[3] = Utils.Float2UInt_32(1, 31, abc_HP[3]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[4] = Utils.Float2UInt_32(1, 31, abc_HP[4]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
                                 // Sent and recorded as touched before its bridged and linked
                                 // partners are handled.
-                                Message.MsgXo(device_config.Preset, (byte)HighCh, device_config.ChannelXo[device_config.Preset, HighCh]);
-                                XO_settings_changed.Add(HighCh);
+                                Message.MsgXo(device_config.Preset, (byte)FarCh, device_config.ChannelXo[device_config.Preset, FarCh]);
+                                XO_settings_changed.Add(FarCh);
                                 // The bridged partner copies only the low-pass side, model and
                                 // coefficients.
-                                if ((device_config.DeviceIO.OutChannels[HighCh].Bridged) && (device_config.DeviceIO.OutChannels[HighCh].CanBridge == 1))
+                                if ((device_config.DeviceIO.OutChannels[FarCh].Bridged) && (device_config.DeviceIO.OutChannels[FarCh].CanBridge == 1))
                                 {
-                                    device_config.ChannelXo[device_config.Preset, HighCh + 1].LpFr = device_config.ChannelXo[device_config.Preset, HighCh].LpFr;
-                                    device_config.ChannelXo[device_config.Preset, HighCh + 1].LpSl = device_config.ChannelXo[device_config.Preset, HighCh].LpSl;
-                                    device_config.ChannelXo[device_config.Preset, HighCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, HighCh].FilterModel;
-                                    device_config.ChannelXo[device_config.Preset, HighCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, HighCh + 1].LpParams, 0);
-                                    device_config.ChannelXo[device_config.Preset, HighCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, HighCh + 1].HpParams, 0);
-                                    Message.MsgXo(device_config.Preset, (byte)(HighCh + 1), device_config.ChannelXo[device_config.Preset, HighCh + 1]);
-                                    XO_settings_changed.Add(HighCh + 1);
+                                    device_config.ChannelXo[device_config.Preset, FarCh + 1].LpFr = device_config.ChannelXo[device_config.Preset, FarCh].LpFr;
+                                    device_config.ChannelXo[device_config.Preset, FarCh + 1].LpSl = device_config.ChannelXo[device_config.Preset, FarCh].LpSl;
+                                    device_config.ChannelXo[device_config.Preset, FarCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, FarCh].FilterModel;
+                                    device_config.ChannelXo[device_config.Preset, FarCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, FarCh + 1].LpParams, 0);
+                                    device_config.ChannelXo[device_config.Preset, FarCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, FarCh + 1].HpParams, 0);
+                                    Message.MsgXo(device_config.Preset, (byte)(FarCh + 1), device_config.ChannelXo[device_config.Preset, FarCh + 1]);
+                                    XO_settings_changed.Add(FarCh + 1);
                                 }
                                 // The linked counterpart follows only when this channel's own link
                                 // flag is 1, then passes on to its bridged partner.
-                                if (device_config.ChannelXo[device_config.Preset, HighCh].XOLinkLR == 1)
+                                if (device_config.ChannelXo[device_config.Preset, FarCh].XOLinkLR == 1)
                                 {
-                                    int NY = device_config.Get_LR_ChannelIndex(HighCh);
-                                    if ((0 <= NY) && (NY <= 8))
+                                    int LrCh = device_config.Get_LR_ChannelIndex(FarCh);
+                                    if ((0 <= LrCh) && (LrCh <= 8))
                                     {
-                                        device_config.ChannelXo[device_config.Preset, NY].LpFr = device_config.ChannelXo[device_config.Preset, HighCh].LpFr;
-                                        device_config.ChannelXo[device_config.Preset, NY].LpSl = device_config.ChannelXo[device_config.Preset, HighCh].LpSl;
-                                        device_config.ChannelXo[device_config.Preset, NY].FilterModel = device_config.ChannelXo[device_config.Preset, HighCh].FilterModel;
-                                        device_config.ChannelXo[device_config.Preset, HighCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].LpParams, 0);
-                                        device_config.ChannelXo[device_config.Preset, HighCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].HpParams, 0);
-                                        Message.MsgXo(device_config.Preset, (byte)NY, device_config.ChannelXo[device_config.Preset, NY]);
-                                        XO_settings_changed.Add(NY);
-                                        if ((device_config.DeviceIO.OutChannels[NY].Bridged) && (device_config.DeviceIO.OutChannels[NY].CanBridge == 1))
+                                        device_config.ChannelXo[device_config.Preset, LrCh].LpFr = device_config.ChannelXo[device_config.Preset, FarCh].LpFr;
+                                        device_config.ChannelXo[device_config.Preset, LrCh].LpSl = device_config.ChannelXo[device_config.Preset, FarCh].LpSl;
+                                        device_config.ChannelXo[device_config.Preset, LrCh].FilterModel = device_config.ChannelXo[device_config.Preset, FarCh].FilterModel;
+                                        device_config.ChannelXo[device_config.Preset, FarCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh].LpParams, 0);
+                                        device_config.ChannelXo[device_config.Preset, FarCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh].HpParams, 0);
+                                        Message.MsgXo(device_config.Preset, (byte)LrCh, device_config.ChannelXo[device_config.Preset, LrCh]);
+                                        XO_settings_changed.Add(LrCh);
+                                        if ((device_config.DeviceIO.OutChannels[LrCh].Bridged) && (device_config.DeviceIO.OutChannels[LrCh].CanBridge == 1))
                                         {
-                                            device_config.ChannelXo[device_config.Preset, NY + 1].LpFr = device_config.ChannelXo[device_config.Preset, NY].LpFr;
-                                            device_config.ChannelXo[device_config.Preset, NY + 1].LpSl = device_config.ChannelXo[device_config.Preset, NY].LpSl;
-                                            device_config.ChannelXo[device_config.Preset, NY + 1].FilterModel = device_config.ChannelXo[device_config.Preset, NY].FilterModel;
-                                            device_config.ChannelXo[device_config.Preset, NY].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].LpParams, 0);
-                                            device_config.ChannelXo[device_config.Preset, NY].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].HpParams, 0);
-                                            Message.MsgXo(device_config.Preset, (byte)(NY + 1), device_config.ChannelXo[device_config.Preset, NY + 1]);
-                                            XO_settings_changed.Add(NY + 1);
+                                            device_config.ChannelXo[device_config.Preset, LrCh + 1].LpFr = device_config.ChannelXo[device_config.Preset, LrCh].LpFr;
+                                            device_config.ChannelXo[device_config.Preset, LrCh + 1].LpSl = device_config.ChannelXo[device_config.Preset, LrCh].LpSl;
+                                            device_config.ChannelXo[device_config.Preset, LrCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, LrCh].FilterModel;
+                                            device_config.ChannelXo[device_config.Preset, LrCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].LpParams, 0);
+                                            device_config.ChannelXo[device_config.Preset, LrCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].HpParams, 0);
+                                            Message.MsgXo(device_config.Preset, (byte)(LrCh + 1), device_config.ChannelXo[device_config.Preset, LrCh + 1]);
+                                            XO_settings_changed.Add(LrCh + 1);
                                         }
                                     }
                                 }
                             }
                         }
                     }
-                    // Fourth pass, two steps down. HighCh holds the lower-band neighbour updated
-                    // in the second pass, and LowCh takes each of that neighbour's own neighbours.
+                    // Fourth pass, two steps down. NearCh holds the lower-band neighbour updated
+                    // in the second pass, and FarCh takes each of that neighbour's own neighbours.
                     if (!(device_config.DeviceIO.OutChannels[device_config.Channel].LowerBandChannelIndex == -1))
                     {
-                        int HighCh = device_config.DeviceIO.OutChannels[device_config.Channel].LowerBandChannelIndex;
-                        float[] abc_LP = new float[6];
-                        float[] abc_HP = new float[6];
+                        int NearCh = device_config.DeviceIO.OutChannels[device_config.Channel].LowerBandChannelIndex;
+                        float[] abc_LP;
+                        float[] abc_HP;
                         // The lower neighbour's higher-band channel. When that is the edited
                         // channel, the touched-list check makes this branch do nothing.
-                        if (!(device_config.DeviceIO.OutChannels[HighCh].HigherBandChannelIndex == -1))
+                        if (!(device_config.DeviceIO.OutChannels[NearCh].HigherBandChannelIndex == -1))
                         {
-                            int LowCh = device_config.DeviceIO.OutChannels[HighCh].HigherBandChannelIndex;
-                            if (!XO_settings_changed.Contains(LowCh) && device_config.ChannelXo[device_config.Preset, HighCh].LpFr >= 0)
+                            int FarCh = device_config.DeviceIO.OutChannels[NearCh].HigherBandChannelIndex;
+                            if (!XO_settings_changed.Contains(FarCh) && device_config.ChannelXo[device_config.Preset, NearCh].LpFr >= 0)
                             {
                                 // Its high-pass corner follows the lower neighbour's low-pass
                                 // corner, which the second pass set to the edited channel's
                                 // high-pass values.
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpFr = device_config.ChannelXo[device_config.Preset, HighCh].LpFr;
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpSl = device_config.ChannelXo[device_config.Preset, HighCh].LpSl;
-                                device_config.ChannelXo[device_config.Preset, LowCh].FilterModel = device_config.ChannelXo[device_config.Preset, HighCh].FilterModel;
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpFr = device_config.ChannelXo[device_config.Preset, NearCh].LpFr;
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpSl = device_config.ChannelXo[device_config.Preset, NearCh].LpSl;
+                                device_config.ChannelXo[device_config.Preset, FarCh].FilterModel = device_config.ChannelXo[device_config.Preset, NearCh].FilterModel;
                                 // Recomputed from the full record of this channel.
-                                FilterSettingsCtrl.ReferenceFilterSettings.CalculateParameters(device_config.ChannelXo[device_config.Preset, LowCh].FilterType,
-                                                                                           device_config.ChannelXo[device_config.Preset, LowCh].FilterModel,
-                                                                                           device_config.ChannelXo[device_config.Preset, LowCh].LpFr, device_config.ChannelXo[device_config.Preset, LowCh].LpSl,
-                                                                                           device_config.ChannelXo[device_config.Preset, LowCh].HpFr, device_config.ChannelXo[device_config.Preset, LowCh].HpSl,
-                                                                                           device_config.ChannelXo[device_config.Preset, LowCh].InvertPhase, out abc_LP, out abc_HP);
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams[0] = Utils.Float2UInt_32(1, 31, abc_LP[0]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams[1] = Utils.Float2UInt_32(1, 31, abc_LP[1]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams[2] = Utils.Float2UInt_32(0, 32, abc_LP[2]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams[3] = Utils.Float2UInt_32(1, 31, abc_LP[3]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams[4] = Utils.Float2UInt_32(1, 31, abc_LP[4]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams[5] = Utils.Float2UInt_32(0, 32, abc_LP[5]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams[0] = Utils.Float2UInt_32(1, 31, abc_HP[0]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams[1] = Utils.Float2UInt_32(1, 31, abc_HP[1]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams[2] = Utils.Float2UInt_32(0, 32, abc_HP[2]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams[3] = Utils.Float2UInt_32(1, 31, abc_HP[3]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams[4] = Utils.Float2UInt_32(1, 31, abc_HP[4]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
+                                FilterSettingsCtrl.ReferenceFilterSettings.CalculateParameters(device_config.ChannelXo[device_config.Preset, FarCh].FilterType,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].FilterModel,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].LpFr, device_config.ChannelXo[device_config.Preset, FarCh].LpSl,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].HpFr, device_config.ChannelXo[device_config.Preset, FarCh].HpSl,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].InvertPhase, out abc_LP, out abc_HP);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[0] = Utils.Float2UInt_32(1, 31, abc_LP[0]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[1] = Utils.Float2UInt_32(1, 31, abc_LP[1]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[2] = Utils.Float2UInt_32(0, 32, abc_LP[2]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[3] = Utils.Float2UInt_32(1, 31, abc_LP[3]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[4] = Utils.Float2UInt_32(1, 31, abc_LP[4]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[5] = Utils.Float2UInt_32(0, 32, abc_LP[5]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[0] = Utils.Float2UInt_32(1, 31, abc_HP[0]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[1] = Utils.Float2UInt_32(1, 31, abc_HP[1]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[2] = Utils.Float2UInt_32(0, 32, abc_HP[2]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[3] = Utils.Float2UInt_32(1, 31, abc_HP[3]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[4] = Utils.Float2UInt_32(1, 31, abc_HP[4]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
                                 // Sends this channel's record once the coefficients are converted.
-                                Message.MsgXo(device_config.Preset, (byte)LowCh, device_config.ChannelXo[device_config.Preset, LowCh]);
-                                XO_settings_changed.Add(LowCh);
+                                Message.MsgXo(device_config.Preset, (byte)FarCh, device_config.ChannelXo[device_config.Preset, FarCh]);
+                                XO_settings_changed.Add(FarCh);
                                 // Bridged partner receives the high-pass side, model and copied
                                 // coefficient arrays.
-                                if ((device_config.DeviceIO.OutChannels[LowCh].Bridged) && (device_config.DeviceIO.OutChannels[LowCh].CanBridge == 1))
+                                if ((device_config.DeviceIO.OutChannels[FarCh].Bridged) && (device_config.DeviceIO.OutChannels[FarCh].CanBridge == 1))
                                 {
-                                    device_config.ChannelXo[device_config.Preset, LowCh + 1].HpFr = device_config.ChannelXo[device_config.Preset, LowCh].HpFr;
-                                    device_config.ChannelXo[device_config.Preset, LowCh + 1].HpSl = device_config.ChannelXo[device_config.Preset, LowCh].HpSl;
-                                    device_config.ChannelXo[device_config.Preset, LowCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, LowCh].FilterModel;
-                                    device_config.ChannelXo[device_config.Preset, LowCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LowCh + 1].LpParams, 0);
-                                    device_config.ChannelXo[device_config.Preset, LowCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LowCh + 1].HpParams, 0);
-                                    Message.MsgXo(device_config.Preset, (byte)(LowCh + 1), device_config.ChannelXo[device_config.Preset, LowCh + 1]);
-                                    XO_settings_changed.Add(LowCh + 1);
+                                    device_config.ChannelXo[device_config.Preset, FarCh + 1].HpFr = device_config.ChannelXo[device_config.Preset, FarCh].HpFr;
+                                    device_config.ChannelXo[device_config.Preset, FarCh + 1].HpSl = device_config.ChannelXo[device_config.Preset, FarCh].HpSl;
+                                    device_config.ChannelXo[device_config.Preset, FarCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, FarCh].FilterModel;
+                                    device_config.ChannelXo[device_config.Preset, FarCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, FarCh + 1].LpParams, 0);
+                                    device_config.ChannelXo[device_config.Preset, FarCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, FarCh + 1].HpParams, 0);
+                                    Message.MsgXo(device_config.Preset, (byte)(FarCh + 1), device_config.ChannelXo[device_config.Preset, FarCh + 1]);
+                                    XO_settings_changed.Add(FarCh + 1);
                                 }
                                 // Its counterpart follows only when this channel's own link flag
                                 // is 1 and the index lies in 0 to 8.
-                                if (device_config.ChannelXo[device_config.Preset, LowCh].XOLinkLR == 1)
+                                if (device_config.ChannelXo[device_config.Preset, FarCh].XOLinkLR == 1)
                                 {
-                                    int NY = device_config.Get_LR_ChannelIndex(LowCh);
-                                    if ((0 <= NY) && (NY <= 8))
+                                    int LrCh = device_config.Get_LR_ChannelIndex(FarCh);
+                                    if ((0 <= LrCh) && (LrCh <= 8))
                                     {
-                                        device_config.ChannelXo[device_config.Preset, NY].HpFr = device_config.ChannelXo[device_config.Preset, LowCh].HpFr;
-                                        device_config.ChannelXo[device_config.Preset, NY].HpSl = device_config.ChannelXo[device_config.Preset, LowCh].HpSl;
-                                        device_config.ChannelXo[device_config.Preset, NY].FilterModel = device_config.ChannelXo[device_config.Preset, LowCh].FilterModel;
-                                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].LpParams, 0);
-                                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].HpParams, 0);
-                                        Message.MsgXo(device_config.Preset, (byte)NY, device_config.ChannelXo[device_config.Preset, NY]);
-                                        XO_settings_changed.Add(NY);
-                                        if ((device_config.DeviceIO.OutChannels[NY].Bridged) && (device_config.DeviceIO.OutChannels[NY].CanBridge == 1))
+                                        device_config.ChannelXo[device_config.Preset, LrCh].HpFr = device_config.ChannelXo[device_config.Preset, FarCh].HpFr;
+                                        device_config.ChannelXo[device_config.Preset, LrCh].HpSl = device_config.ChannelXo[device_config.Preset, FarCh].HpSl;
+                                        device_config.ChannelXo[device_config.Preset, LrCh].FilterModel = device_config.ChannelXo[device_config.Preset, FarCh].FilterModel;
+                                        device_config.ChannelXo[device_config.Preset, FarCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh].LpParams, 0);
+                                        device_config.ChannelXo[device_config.Preset, FarCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh].HpParams, 0);
+                                        Message.MsgXo(device_config.Preset, (byte)LrCh, device_config.ChannelXo[device_config.Preset, LrCh]);
+                                        XO_settings_changed.Add(LrCh);
+                                        if ((device_config.DeviceIO.OutChannels[LrCh].Bridged) && (device_config.DeviceIO.OutChannels[LrCh].CanBridge == 1))
                                         {
-                                            device_config.ChannelXo[device_config.Preset, NY + 1].HpFr = device_config.ChannelXo[device_config.Preset, NY].HpFr;
-                                            device_config.ChannelXo[device_config.Preset, NY + 1].HpSl = device_config.ChannelXo[device_config.Preset, NY].HpSl;
-                                            device_config.ChannelXo[device_config.Preset, NY + 1].FilterModel = device_config.ChannelXo[device_config.Preset, NY].FilterModel;
-                                            device_config.ChannelXo[device_config.Preset, NY].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].LpParams, 0);
-                                            device_config.ChannelXo[device_config.Preset, NY].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].HpParams, 0);
-                                            Message.MsgXo(device_config.Preset, (byte)(NY + 1), device_config.ChannelXo[device_config.Preset, NY + 1]);
-                                            XO_settings_changed.Add(NY + 1);
+                                            device_config.ChannelXo[device_config.Preset, LrCh + 1].HpFr = device_config.ChannelXo[device_config.Preset, LrCh].HpFr;
+                                            device_config.ChannelXo[device_config.Preset, LrCh + 1].HpSl = device_config.ChannelXo[device_config.Preset, LrCh].HpSl;
+                                            device_config.ChannelXo[device_config.Preset, LrCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, LrCh].FilterModel;
+                                            device_config.ChannelXo[device_config.Preset, LrCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].LpParams, 0);
+                                            device_config.ChannelXo[device_config.Preset, LrCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].HpParams, 0);
+                                            Message.MsgXo(device_config.Preset, (byte)(LrCh + 1), device_config.ChannelXo[device_config.Preset, LrCh + 1]);
+                                            XO_settings_changed.Add(LrCh + 1);
                                         }
                                     }
                                 }
@@ -643,72 +638,72 @@ namespace DspAmp
                         // The lower neighbour's own lower-band channel gets its low-pass corner
                         // matched to the lower neighbour's high-pass corner, unless it is already
                         // in the touched list.
-                        if (!(device_config.DeviceIO.OutChannels[HighCh].LowerBandChannelIndex == -1))
+                        if (!(device_config.DeviceIO.OutChannels[NearCh].LowerBandChannelIndex == -1))
                         {
-                            int LowCh = device_config.DeviceIO.OutChannels[HighCh].LowerBandChannelIndex;
-                            if (!XO_settings_changed.Contains(LowCh) && device_config.ChannelXo[device_config.Preset, HighCh].HpFr >= 0)
+                            int FarCh = device_config.DeviceIO.OutChannels[NearCh].LowerBandChannelIndex;
+                            if (!XO_settings_changed.Contains(FarCh) && device_config.ChannelXo[device_config.Preset, NearCh].HpFr >= 0)
                             {
                                 // For example, if the lower neighbour high-passes at frequency
                                 // index 8 with slope index 1, this channel now low-passes at index
                                 // 8 with slope index 1.
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpFr = device_config.ChannelXo[device_config.Preset, HighCh].HpFr;
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpSl = device_config.ChannelXo[device_config.Preset, HighCh].HpSl;
-                                device_config.ChannelXo[device_config.Preset, LowCh].FilterModel = device_config.ChannelXo[device_config.Preset, HighCh].FilterModel;
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpFr = device_config.ChannelXo[device_config.Preset, NearCh].HpFr;
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpSl = device_config.ChannelXo[device_config.Preset, NearCh].HpSl;
+                                device_config.ChannelXo[device_config.Preset, FarCh].FilterModel = device_config.ChannelXo[device_config.Preset, NearCh].FilterModel;
                                 // Recomputed from this channel's full record after the low-pass
                                 // indices and model are replaced.
-                                FilterSettingsCtrl.ReferenceFilterSettings.CalculateParameters(device_config.ChannelXo[device_config.Preset, LowCh].FilterType,
-                                                                                           device_config.ChannelXo[device_config.Preset, LowCh].FilterModel,
-                                                                                           device_config.ChannelXo[device_config.Preset, LowCh].LpFr, device_config.ChannelXo[device_config.Preset, LowCh].LpSl,
-                                                                                           device_config.ChannelXo[device_config.Preset, LowCh].HpFr, device_config.ChannelXo[device_config.Preset, LowCh].HpSl,
-                                                                                           device_config.ChannelXo[device_config.Preset, LowCh].InvertPhase, out abc_LP, out abc_HP);
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams[0] = Utils.Float2UInt_32(1, 31, abc_LP[0]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams[1] = Utils.Float2UInt_32(1, 31, abc_LP[1]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams[2] = Utils.Float2UInt_32(0, 32, abc_LP[2]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams[3] = Utils.Float2UInt_32(1, 31, abc_LP[3]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams[4] = Utils.Float2UInt_32(1, 31, abc_LP[4]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].LpParams[5] = Utils.Float2UInt_32(0, 32, abc_LP[5]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams[0] = Utils.Float2UInt_32(1, 31, abc_HP[0]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams[1] = Utils.Float2UInt_32(1, 31, abc_HP[1]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams[2] = Utils.Float2UInt_32(0, 32, abc_HP[2]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams[3] = Utils.Float2UInt_32(1, 31, abc_HP[3]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams[4] = Utils.Float2UInt_32(1, 31, abc_HP[4]);
-                                device_config.ChannelXo[device_config.Preset, LowCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
+                                FilterSettingsCtrl.ReferenceFilterSettings.CalculateParameters(device_config.ChannelXo[device_config.Preset, FarCh].FilterType,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].FilterModel,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].LpFr, device_config.ChannelXo[device_config.Preset, FarCh].LpSl,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].HpFr, device_config.ChannelXo[device_config.Preset, FarCh].HpSl,
+                                                                                           device_config.ChannelXo[device_config.Preset, FarCh].InvertPhase, out abc_LP, out abc_HP);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[0] = Utils.Float2UInt_32(1, 31, abc_LP[0]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[1] = Utils.Float2UInt_32(1, 31, abc_LP[1]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[2] = Utils.Float2UInt_32(0, 32, abc_LP[2]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[3] = Utils.Float2UInt_32(1, 31, abc_LP[3]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[4] = Utils.Float2UInt_32(1, 31, abc_LP[4]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].LpParams[5] = Utils.Float2UInt_32(0, 32, abc_LP[5]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[0] = Utils.Float2UInt_32(1, 31, abc_HP[0]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[1] = Utils.Float2UInt_32(1, 31, abc_HP[1]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[2] = Utils.Float2UInt_32(0, 32, abc_HP[2]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[3] = Utils.Float2UInt_32(1, 31, abc_HP[3]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[4] = Utils.Float2UInt_32(1, 31, abc_HP[4]);
+                                device_config.ChannelXo[device_config.Preset, FarCh].HpParams[5] = Utils.Float2UInt_32(0, 32, abc_HP[5]);
                                 // Sends the channel two steps down once its coefficients are
                                 // converted.
-                                Message.MsgXo(device_config.Preset, (byte)LowCh, device_config.ChannelXo[device_config.Preset, LowCh]);
+                                Message.MsgXo(device_config.Preset, (byte)FarCh, device_config.ChannelXo[device_config.Preset, FarCh]);
                                 // The bridged partner copies the low-pass side, model and both
                                 // arrays.
-                                if ((device_config.DeviceIO.OutChannels[LowCh].Bridged) && (device_config.DeviceIO.OutChannels[LowCh].CanBridge == 1))
+                                if ((device_config.DeviceIO.OutChannels[FarCh].Bridged) && (device_config.DeviceIO.OutChannels[FarCh].CanBridge == 1))
                                 {
-                                    device_config.ChannelXo[device_config.Preset, LowCh + 1].LpFr = device_config.ChannelXo[device_config.Preset, LowCh].LpFr;
-                                    device_config.ChannelXo[device_config.Preset, LowCh + 1].LpSl = device_config.ChannelXo[device_config.Preset, LowCh].LpSl;
-                                    device_config.ChannelXo[device_config.Preset, LowCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, LowCh].FilterModel;
-                                    device_config.ChannelXo[device_config.Preset, LowCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LowCh + 1].LpParams, 0);
-                                    device_config.ChannelXo[device_config.Preset, LowCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LowCh + 1].HpParams, 0);
-                                    Message.MsgXo(device_config.Preset, (byte)(LowCh + 1), device_config.ChannelXo[device_config.Preset, LowCh + 1]);
+                                    device_config.ChannelXo[device_config.Preset, FarCh + 1].LpFr = device_config.ChannelXo[device_config.Preset, FarCh].LpFr;
+                                    device_config.ChannelXo[device_config.Preset, FarCh + 1].LpSl = device_config.ChannelXo[device_config.Preset, FarCh].LpSl;
+                                    device_config.ChannelXo[device_config.Preset, FarCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, FarCh].FilterModel;
+                                    device_config.ChannelXo[device_config.Preset, FarCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, FarCh + 1].LpParams, 0);
+                                    device_config.ChannelXo[device_config.Preset, FarCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, FarCh + 1].HpParams, 0);
+                                    Message.MsgXo(device_config.Preset, (byte)(FarCh + 1), device_config.ChannelXo[device_config.Preset, FarCh + 1]);
                                 }
                                 // The linked counterpart and its bridged partner receive the
                                 // low-pass side and copied coefficients when this channel's link
                                 // flag is 1.
-                                if (device_config.ChannelXo[device_config.Preset, LowCh].XOLinkLR == 1)
+                                if (device_config.ChannelXo[device_config.Preset, FarCh].XOLinkLR == 1)
                                 {
-                                    int NY = device_config.Get_LR_ChannelIndex(LowCh);
-                                    if ((0 <= NY) && (NY <= 8))
+                                    int LrCh = device_config.Get_LR_ChannelIndex(FarCh);
+                                    if ((0 <= LrCh) && (LrCh <= 8))
                                     {
-                                        device_config.ChannelXo[device_config.Preset, NY].LpFr = device_config.ChannelXo[device_config.Preset, LowCh].LpFr;
-                                        device_config.ChannelXo[device_config.Preset, NY].LpSl = device_config.ChannelXo[device_config.Preset, LowCh].LpSl;
-                                        device_config.ChannelXo[device_config.Preset, NY].FilterModel = device_config.ChannelXo[device_config.Preset, LowCh].FilterModel;
-                                        device_config.ChannelXo[device_config.Preset, LowCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].LpParams, 0);
-                                        device_config.ChannelXo[device_config.Preset, LowCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY].HpParams, 0);
-                                        Message.MsgXo(device_config.Preset, (byte)NY, device_config.ChannelXo[device_config.Preset, NY]);
-                                        if ((device_config.DeviceIO.OutChannels[NY].Bridged) && (device_config.DeviceIO.OutChannels[NY].CanBridge == 1))
+                                        device_config.ChannelXo[device_config.Preset, LrCh].LpFr = device_config.ChannelXo[device_config.Preset, FarCh].LpFr;
+                                        device_config.ChannelXo[device_config.Preset, LrCh].LpSl = device_config.ChannelXo[device_config.Preset, FarCh].LpSl;
+                                        device_config.ChannelXo[device_config.Preset, LrCh].FilterModel = device_config.ChannelXo[device_config.Preset, FarCh].FilterModel;
+                                        device_config.ChannelXo[device_config.Preset, FarCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh].LpParams, 0);
+                                        device_config.ChannelXo[device_config.Preset, FarCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh].HpParams, 0);
+                                        Message.MsgXo(device_config.Preset, (byte)LrCh, device_config.ChannelXo[device_config.Preset, LrCh]);
+                                        if ((device_config.DeviceIO.OutChannels[LrCh].Bridged) && (device_config.DeviceIO.OutChannels[LrCh].CanBridge == 1))
                                         {
-                                            device_config.ChannelXo[device_config.Preset, NY + 1].LpFr = device_config.ChannelXo[device_config.Preset, NY].LpFr;
-                                            device_config.ChannelXo[device_config.Preset, NY + 1].LpSl = device_config.ChannelXo[device_config.Preset, NY].LpSl;
-                                            device_config.ChannelXo[device_config.Preset, NY + 1].FilterModel = device_config.ChannelXo[device_config.Preset, NY].FilterModel;
-                                            device_config.ChannelXo[device_config.Preset, NY].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].LpParams, 0);
-                                            device_config.ChannelXo[device_config.Preset, NY].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, NY + 1].HpParams, 0);
-                                            Message.MsgXo(device_config.Preset, (byte)(NY + 1), device_config.ChannelXo[device_config.Preset, NY + 1]);
+                                            device_config.ChannelXo[device_config.Preset, LrCh + 1].LpFr = device_config.ChannelXo[device_config.Preset, LrCh].LpFr;
+                                            device_config.ChannelXo[device_config.Preset, LrCh + 1].LpSl = device_config.ChannelXo[device_config.Preset, LrCh].LpSl;
+                                            device_config.ChannelXo[device_config.Preset, LrCh + 1].FilterModel = device_config.ChannelXo[device_config.Preset, LrCh].FilterModel;
+                                            device_config.ChannelXo[device_config.Preset, LrCh].LpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].LpParams, 0);
+                                            device_config.ChannelXo[device_config.Preset, LrCh].HpParams.CopyTo(device_config.ChannelXo[device_config.Preset, LrCh + 1].HpParams, 0);
+                                            Message.MsgXo(device_config.Preset, (byte)(LrCh + 1), device_config.ChannelXo[device_config.Preset, LrCh + 1]);
                                         }
                                     }
                                 }
@@ -717,64 +712,63 @@ namespace DspAmp
                     }
                 }
 
-                // Builds the graph input. Three slots hold filter settings, and Params holds
-                // equalizer pinpoints, for channels marked in the channel list. Slots that no
+                // Builds the graph input. Three slots hold filter settings, and extraPinpoints
+                // holds equalizer pinpoints, for channels marked in the channel list. Slots that no
                 // marked channel fills stay null and are passed to SetFilterGraphics as null.
-                DraggingEqualizerCtrl.FilterParams[] SEL_FILTER_PARAMS = new FilterParams[3];
-                object[] Params = new object[3];
+                DraggingEqualizerCtrl.FilterParams[] extraFilterParametersArray = new FilterParams[3];
+                object[] extraPinpoints = new object[3];
                 // Next free slot, which also counts the marked channels found so far.
-                int SEL_CH = 0;
+                int curvesCount = 0;
 
                 // Walks the output slots in order, so the first marked channel fills slot 0.
-                for (int SEL_ITERATOR = 0; SEL_ITERATOR < ChannelsListItem.ChannelSelection.Length && SEL_CH < 3; SEL_ITERATOR++)
+                for (int i = 0; i < ChannelsListItem.ChannelSelection.Length && curvesCount < 3; i++)
                 {
                     // Only entries whose selection value equals 2 take a slot; the loop stops once
                     // the three slots are filled.
-                    if (ChannelsListItem.ChannelSelection[SEL_ITERATOR] == 2)
+                    if (ChannelsListItem.ChannelSelection[i] == 2)
                     {
                         // ChannelSelection is indexed by output slot, the ChannelXo and ChannelEq
                         // index.
-                        int PhCh = SEL_ITERATOR;
-                        SEL_FILTER_PARAMS[SEL_CH] = new FilterParams();
-                        SEL_FILTER_PARAMS[SEL_CH].FilterType = device_config.ChannelXo[device_config.Preset, PhCh].FilterType;
-                        SEL_FILTER_PARAMS[SEL_CH].FilterModel = device_config.ChannelXo[device_config.Preset, PhCh].FilterModel;
+                        extraFilterParametersArray[curvesCount] = new FilterParams();
+                        extraFilterParametersArray[curvesCount].FilterType = device_config.ChannelXo[device_config.Preset, i].FilterType;
+                        extraFilterParametersArray[curvesCount].FilterModel = device_config.ChannelXo[device_config.Preset, i].FilterModel;
                         // The frequency index is looked up in FilterSettings.filter_frequencies;
                         // for example, an LpFr of 15 gives filter_frequencies[15]. A negative
                         // index skips the lookup and leaves LPFc at whatever a new FilterParams
                         // holds.
-                        if (device_config.ChannelXo[device_config.Preset, PhCh].LpFr >= 0) SEL_FILTER_PARAMS[SEL_CH].LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, PhCh].LpFr];
+                        if (device_config.ChannelXo[device_config.Preset, i].LpFr >= 0) extraFilterParametersArray[curvesCount].LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, i].LpFr];
                         // Order is the slope index plus one, so slope index 0 gives order 1 and
                         // slope index 3 gives order 4.
-                        SEL_FILTER_PARAMS[SEL_CH].LPOrd = device_config.ChannelXo[device_config.Preset, PhCh].LpSl + 1;
+                        extraFilterParametersArray[curvesCount].LPOrd = device_config.ChannelXo[device_config.Preset, i].LpSl + 1;
                         // The high-pass side uses the same guard and table lookup as the low-pass
                         // side.
-                        if (device_config.ChannelXo[device_config.Preset, PhCh].HpFr >= 0) SEL_FILTER_PARAMS[SEL_CH].HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, PhCh].HpFr];
-                        SEL_FILTER_PARAMS[SEL_CH].HPOrd = device_config.ChannelXo[device_config.Preset, PhCh].HpSl + 1;
-                        SEL_FILTER_PARAMS[SEL_CH].InvertPhase = device_config.ChannelXo[device_config.Preset, PhCh].InvertPhase;
+                        if (device_config.ChannelXo[device_config.Preset, i].HpFr >= 0) extraFilterParametersArray[curvesCount].HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, i].HpFr];
+                        extraFilterParametersArray[curvesCount].HPOrd = device_config.ChannelXo[device_config.Preset, i].HpSl + 1;
+                        extraFilterParametersArray[curvesCount].InvertPhase = device_config.ChannelXo[device_config.Preset, i].InvertPhase;
                         // The same channel's equalizer pinpoints go into the matching slot of
-                        // Params. They are stored as object and cast back to Pinpoint[] for the
-                        // graph call.
-                        Params[SEL_CH] = device_config.ChannelEq[device_config.Preset, PhCh].Pinpoints;
-                        SEL_CH += 1;
+                        // extraPinpoints. They are stored as object and cast back to Pinpoint[] for
+                        // the graph call.
+                        extraPinpoints[curvesCount] = device_config.ChannelEq[device_config.Preset, i].Pinpoints;
+                        curvesCount += 1;
                     }
                 }
                 // The edited channel's curve is built separately with the same lookups and order
                 // offset. It is read back from ChannelXo after all propagation, so it shows the
                 // stored values rather than the event's.
-                FilterParams XO_P = new FilterParams();
-                XO_P.FilterType = device_config.ChannelXo[device_config.Preset, (int)device_config.Channel].FilterType;
-                XO_P.FilterModel = device_config.ChannelXo[device_config.Preset, (int)device_config.Channel].FilterModel;
+                FilterParams filterParameters = new FilterParams();
+                filterParameters.FilterType = device_config.ChannelXo[device_config.Preset, device_config.Channel].FilterType;
+                filterParameters.FilterModel = device_config.ChannelXo[device_config.Preset, device_config.Channel].FilterModel;
                 // Same negative-index guard as for the marked channels.
-                if (device_config.ChannelXo[device_config.Preset, (int)device_config.Channel].LpFr >= 0) XO_P.LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, (int)device_config.Channel].LpFr];
-                XO_P.LPOrd = device_config.ChannelXo[device_config.Preset, (int)device_config.Channel].LpSl + 1;
-                if (device_config.ChannelXo[device_config.Preset, (int)device_config.Channel].HpFr >= 0) XO_P.HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, (int)device_config.Channel].HpFr];
-                XO_P.HPOrd = device_config.ChannelXo[device_config.Preset, (int)device_config.Channel].HpSl + 1;
-                XO_P.InvertPhase = device_config.ChannelXo[device_config.Preset, (int)device_config.Channel].InvertPhase;
+                if (device_config.ChannelXo[device_config.Preset, device_config.Channel].LpFr >= 0) filterParameters.LPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, device_config.Channel].LpFr];
+                filterParameters.LPOrd = device_config.ChannelXo[device_config.Preset, device_config.Channel].LpSl + 1;
+                if (device_config.ChannelXo[device_config.Preset, device_config.Channel].HpFr >= 0) filterParameters.HPFc = FilterSettingsCtrl.FilterSettings.filter_frequencies[device_config.ChannelXo[device_config.Preset, device_config.Channel].HpFr];
+                filterParameters.HPOrd = device_config.ChannelXo[device_config.Preset, device_config.Channel].HpSl + 1;
+                filterParameters.InvertPhase = device_config.ChannelXo[device_config.Preset, device_config.Channel].InvertPhase;
                 // The edited channel's curve, the three slots and their pinpoints are passed
-                // together. Params entries that were never set are null and cast to null Pinpoint
-                // arrays.
-                DraggingEqualizerItem.SetFilterGraphics(XO_P, SEL_FILTER_PARAMS[0], SEL_FILTER_PARAMS[1], SEL_FILTER_PARAMS[2],
-                                                              (TelteZo.Pinpoint[])Params[0], (TelteZo.Pinpoint[])Params[1], (TelteZo.Pinpoint[])Params[2]);
+                // together. extraPinpoints entries that were never set are null and cast to null
+                // Pinpoint arrays.
+                DraggingEqualizerItem.SetFilterGraphics(filterParameters, extraFilterParametersArray[0], extraFilterParametersArray[1], extraFilterParametersArray[2],
+                                                              (TelteZo.Pinpoint[])extraPinpoints[0], (TelteZo.Pinpoint[])extraPinpoints[1], (TelteZo.Pinpoint[])extraPinpoints[2]);
             }
         }
 
