@@ -108,10 +108,7 @@ namespace DspAmp
             WndSensitivity win = new WndSensitivity(usbdev, device_config, langpack, true);
             win.Owner = this;
 
-            if (win.ShowDialog() == true)
-            {
-
-            }
+            win.ShowDialog();
         }
         /// <summary>
         /// Closes every open dialog whose type name is listed, setting DialogResult to false first

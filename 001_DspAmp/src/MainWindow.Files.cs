@@ -83,10 +83,10 @@ namespace DspAmp
             if (!AskYesNo("0209"))
                 return;
 
-            int[,] reference_filter_settings = new int[9, 6];
-            float[,] lp_params = new float[9, 6];
-            float[,] hp_params = new float[9, 6];
-            for (int out_channel = 0; out_channel < 9; out_channel++)
+            int[,] reference_filter_settings = new int[IOSettings.NOMAX, 6];
+            float[,] lp_params = new float[IOSettings.NOMAX, 6];
+            float[,] hp_params = new float[IOSettings.NOMAX, 6];
+            for (int out_channel = 0; out_channel < IOSettings.NOMAX; out_channel++)
             {
                 FilterSettingsCtrl.ReferenceFilterSettings refflt = new FilterSettingsCtrl.ReferenceFilterSettings(
                     NextChannelNoFilter(out_channel),
