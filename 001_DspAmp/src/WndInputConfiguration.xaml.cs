@@ -416,18 +416,18 @@ namespace DspAmp
         }
 
         /// <summary>
-        /// Sets the layout description and the subwoofer source text for layout number i, from 1 to
+        /// Sets the layout description and the subwoofer source text for layout number option, from 1 to
         /// 11. For a value outside that range, LabelConfig is not set and LabelSubComp's visibility
         /// is left as it was, but the subwoofer text is still updated.
         /// </summary>
-        public void SelectOption(int i)
+        public void SelectOption(int option)
         {
             // Takes bits 7 and 6 of ExternalAmplifiers as a two-bit value from 0 to 3. For
             // example, 0x80 gives (0x80 & 0xC0) >> 6 = 2, and 0x7F gives (0x40) >> 6 = 1.
-            byte st = ((byte)((devcon.ExternalAmplifiers & 0xC0) >> 6));
+            byte sub_source = (byte)((devcon.ExternalAmplifiers & 0xC0) >> 6);
 
             // Value 3 has no case, so LabelSubComp keeps whatever text it already had.
-            switch(st)
+            switch(sub_source)
             {
                 case 0x00:
                     LabelSubComp.Text = "SUB derived from FRONTS";
@@ -444,7 +444,7 @@ namespace DspAmp
             // others, so its text is computed every time but seen only in those two cases. The
             // description key is 0901 followed by the layout number as two decimal digits, so case
             // 0x0A looks up 090110.
-            switch (i)
+            switch (option)
 	        {
                 case 0x01:
                     LanguageManager.SetElementStyle(LabelConfig, langpack.GetItem("07", "090101"));

@@ -93,17 +93,17 @@ namespace DspAmp
             {
                 this.Dispatcher.Invoke(new Action(() =>
                 {
-                    UInt16 gian; UInt16 ic; UInt16 sst; UInt16 vm;
-                    float scale; float cspk;
+                    UInt16 ntc; UInt16 cur; UInt16 vbf; UInt16 mut;
+                    float cur1; float attenuation;
                     // One call fills all six outputs. The four 16-bit values are shown as integers
                     // and the two floats with default formatting.
-                    Message.MsgAdConverters(out gian, out ic, out sst, out vm, out scale, out cspk);
-                    ADntc.Text = gian.ToString();
-                    ADcur.Text = ic.ToString();
-                    ADvbf.Text = sst.ToString();
-                    ADmut.Text = vm.ToString();
-                    ADcur1.Text = scale.ToString();
-                    Attenuation.Text = cspk.ToString();
+                    Message.MsgAdConverters(out ntc, out cur, out vbf, out mut, out cur1, out attenuation);
+                    ADntc.Text = ntc.ToString();
+                    ADcur.Text = cur.ToString();
+                    ADvbf.Text = vbf.ToString();
+                    ADmut.Text = mut.ToString();
+                    ADcur1.Text = cur1.ToString();
+                    Attenuation.Text = attenuation.ToString();
                 }), null);
             }
             catch (Exception e)
@@ -123,7 +123,7 @@ namespace DspAmp
             {
                 this.Dispatcher.Invoke(new Action(() =>
                 {
-                    float[] rms = new float[6];
+                    float[] rms;
                     // Each of the six values is shown with two decimals in the current culture;
                     // for example, 0.5 becomes 0.50.
                     Message.GetInputClip(out rms);
@@ -148,7 +148,7 @@ namespace DspAmp
 
         void usbdev_OnDeviceStatusChanged(object sender, DeviceStatusEventArgs value)
         {
-            if (value.StatusCode == 0)
+            if (value.StatusCode == (int)Defines.DEVICE_CONNECTION_STATUS.NOT_CONNECTED)
             {
                 // Stopping the timer before disposing it keeps further ticks from being scheduled
                 // while the window closes.
