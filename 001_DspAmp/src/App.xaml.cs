@@ -14,10 +14,10 @@ namespace DspAmp
     {
         private void Application_Startup(object sender, StartupEventArgs e)
         {
-            Process describe_process = Process.GetCurrentProcess();
+            Process current_process = Process.GetCurrentProcess();
             // The count includes this process itself, so more than one means another copy is
             // running.
-            if (Process.GetProcessesByName(describe_process.ProcessName).Length > 1)
+            if (Process.GetProcessesByName(current_process.ProcessName).Length > 1)
             {
                 MessageBox.Show("Application running");
                 App.Current.Shutdown();

@@ -38,8 +38,7 @@ namespace DspAmp
         /// </summary>
         public float[] GetFilterCoeffs()
         {
-            float[] b = {(float)a0, (float)a1, (float)a2, (float)b0, (float)b1, (float)b2};
-            return b;
+            return new float[] {(float)a0, (float)a1, (float)a2, (float)b0, (float)b1, (float)b2};
         }
 
         /// <summary>

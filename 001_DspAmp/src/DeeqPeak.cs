@@ -41,8 +41,7 @@ namespace DspAmp
             double t_c = (2 * t_shape - sn) / (2 * t_shape + sn);
             double t_a = cn;
             // Returned order is t_c, cos w0, then the linear gain 10^(g/20).
-            float[] b = { (float)t_c, (float)t_a, (float)t_A };
-            return b;
+            return new float[] { (float)t_c, (float)t_a, (float)t_A };
         }
 
         public override void SetAsFlat()
