@@ -741,12 +741,12 @@ namespace DspAmp
                             if (Message.MsgFinalize() == false)
                             {
                                 // do a message box telling the user that the DSP was not finalized yet
-                                WndMessageBox box2 = new WndMessageBox(this,
+                                WndMessageBox error_box = new WndMessageBox(this,
                                     langpack.GetItem("08", "03"),
                                     langpack.GetItem("08", "0303"),
                                     langpack.GetItem("99", "9901"),
                                     WND_MESSAGE_TYPE.WND_MESSAGE_ERROR, false);
-                                box2.ShowDialog();
+                                error_box.ShowDialog();
                                 SetBusyStatus(false, langpack.GetItem("08", "1001"));
                             }
                             else

@@ -175,7 +175,7 @@ namespace DspAmp
         public static bool GetInputClip(out float[] rms)
         {
             Fields f = Measure(OPCODES.MSG_INPUT_CLIP);
-            rms = new float[6];
+            rms = new float[IOSettings.NIMAX];
             for (int i = 0; i < rms.Length; i++)
                 rms[i] = f.Float();
             return f.Ok;
