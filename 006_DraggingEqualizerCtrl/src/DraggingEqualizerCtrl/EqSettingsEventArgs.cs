@@ -40,7 +40,7 @@ namespace DraggingEqualizerCtrl
             // Unused filters are all set to type = 0 (peaking filter).
             for (int K = 0; K < MAX_PINPOINTS; K++)
                 Pinpoints[K] = new Pinpoint((float)Math.Log10(1000.0), 0.0f, 2, -1);
-            // Pinpoint type = 2: Flat line passing by 0dB.
+            // Pinpoint type = -1: unused, no point is drawn; 0 dB keeps the line flat.
         }
         /////////////////////////////////////////////
         public void SetFilterParams(int index, int type, float f1, float f2, float f3)
